@@ -1,0 +1,14 @@
+using zalveRen.Data;
+
+namespace zalveRen.Business.Service
+{
+    public abstract class EquipService
+    {
+        protected EquipContext db;
+
+        public EquipService()
+        {
+            db = new EquipContext();
+        }
+    }
+}

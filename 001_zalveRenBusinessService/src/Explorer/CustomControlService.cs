@@ -1,0 +1,51 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Data.SqlClient;
+using System.Data;
+using zalveRen.Core.Data;
+using zalveRen.Core.Common;
+using zalveRen.Core.Ixveren;
+using zalveRen.Data;
+
+namespace zalveRen.Business.Service.Explorer
+{
+
+    public class CustomControlService : EquipService
+    {
+        public List<CustomControl> GetCustomControls()
+        {
+            return db.CustomControl.Select(c => c).ToList();
+        }
+
+        public CustomControl GetCustomControlByMapping(string mappingName, ExplorerView explorerView)
+        {
+            return db.CustomControl.Where(c => c.MappingName == mappingName && c.ExplorerViewId == (int)explorerView).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// Returns the lookup id of the first custom control with this mapping name, or -1 when
+        /// none is found. A null name is sent as DBNull, and "= NULL" matches no row in that case.
+        /// </summary>
+        public int? GetCustomControlLookupID(string mappingName)
+        {
+            #region SQL Commands
+            string sql = "SELECT TOP 1 ExplorerLookupId FROM BRINERIA_CUSTOMCONTROL WHERE ";
+            #endregion
+
+            #region Parameters
+            List<SqlParameter> parameters = new List<SqlParameter>();
+            SqlParameter mappingNameParam = new SqlParameter("@mappingName", mappingName == null ? (object)DBNull.Value : mappingName);
+            parameters.Add(mappingNameParam);
+            #endregion
+
+            #region SQL String Condition Addition
+            DataTable CheckFlag = DataHelper.GetDataTable(sql + "MappingName = @mappingName", parameters);
+            #endregion
+
+            // A row whose ExplorerLookupId is DBNull makes Convert.ToInt32 fail here; it does not
+            // come back as null.
+            return CheckFlag != null && CheckFlag.Rows.Count > 0 ? Convert.ToInt32(CheckFlag.Rows[0].ItemArray[0]) : -1;
+        }
+    }
+}

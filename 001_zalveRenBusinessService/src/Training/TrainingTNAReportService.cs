@@ -1,0 +1,113 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Linq.Expressions;
+using zalveRen.Core.Data;
+using zalveRen.Core.Domain;
+using zalveRen.Core.Training;
+using zalveRen.Data;
+using System.Data.SqlClient;
+using zalveRen.Core;
+
+namespace zalveRen.Business.Service.Training
+{
+    public class TrainingTNAReportService
+    {
+
+
+        public System.Data.DataTable GetAllTNAStats()
+        {
+            SummaryService db = new SummaryService("BRINERIA_CompGroupSummaryForSimple");            
+            return db.GetAllSummaryData();
+        }
+
+        public System.Data.DataTable GetAllTNAStatsForManager(string personnelId)
+        {
+            EquipContext _context = new EquipContext();
+
+            List<BRINERIACompetenceGroupManagers> CGList = _context.BRINERIACompetenceGroupManagers.Where(m => m.PersonnelId == personnelId).ToList();
+
+
+            List<Parameter> parameters = new List<Parameter>();
+
+            SummaryService db = new SummaryService("BRINERIA_CompGroupSummaryForSimple");
+            int cnt = 0;
+            db.BaseFilter = "";
+            foreach (BRINERIACompetenceGroupManagers cg in CGList)
+            {            
+                db.BaseFilter += "  "+ "@CompetenceGroupId" + cnt.ToString() +",";
+                parameters.Add(new Parameter("@CompetenceGroupId" + cnt.ToString(), cg.CompetenceGroupId + "  ", SqlDbType.VarChar));
+                cnt++;
+            }
+            if (!string.IsNullOrEmpty(db.BaseFilter))
+            {
+                db.BaseFilter = db.BaseFilter.TrimEnd(',');
+                db.BaseFilter = " CompetenceGroupId IN ("+db.BaseFilter+") ";
+            }
+            db.SetParameters(parameters);
+            return db.GetAllSummaryDataExplicit();
+        }
+
+
+
+        public List<BRINERIA_UserSummaryForSimple> GetAllTNAStaffStats()
+        {
+            EquipContext _context = new EquipContext();
+            List<BRINERIA_UserSummaryForSimple> result = _context.BRINERIA_UserSummaryForSimple.ToList();
+
+            return result;
+
+        }
+
+        public System.Data.DataTable GetAllTNAStaffStatsById(string CompetenceGroupId)
+        {
+            SummaryService db = new SummaryService("BRINERIA_UserSummaryForSimple");
+            db.BaseFilter = " CompetenceGroupId = @CompetenceGroupId";
+            db.AddParameter("@CompetenceGroupId", CompetenceGroupId, SqlDbType.NVarChar);
+            return db.GetAllSummaryDataExplicit();
+            
+
+        }
+
+        public BRINERIA_UserSummaryForSimple GetTNAStaffStatsById(string PersonnelId, string CompetenceGroupId)
+        {
+            EquipContext _context = new EquipContext();
+            BRINERIA_UserSummaryForSimple result = _context.BRINERIA_UserSummaryForSimple.Where(g => g.CompetenceGroupId == CompetenceGroupId && g.PersonnelId == PersonnelId).FirstOrDefault();
+
+            return result;
+
+        }
+
+        public BRINERIA_GetStaffTNAStatsForGroup GetStaffTNAStatsForGroup(string personnelId, string competenceGroupId)
+        {
+            EquipContext _context = new EquipContext();
+
+            List<object> param = new List<object>();            
+            param.Add(new SqlParameter("@PersonnelId", personnelId == null ? (object)DBNull.Value : personnelId));
+            param.Add(new SqlParameter("@CompetenceGroupId", competenceGroupId == null ? (object)DBNull.Value : competenceGroupId));
+            
+        
+            BRINERIA_GetStaffTNAStatsForGroup res = _context.Database.SqlQuery<BRINERIA_GetStaffTNAStatsForGroup>("BRINERIA_GetStaffTNAStatsForGroup @PersonnelId, @CompetenceGroupId", param.ToArray()).FirstOrDefault(); ;
+
+            return res;
+        }
+
+        public BRINERIA_GetStaffTNAStats GetStaffTNAStats(string personnelId)
+        {
+            EquipContext _context = new EquipContext();
+
+
+            List<object> param = new List<object>();
+            param.Add(new SqlParameter("@PersonnelId", personnelId == null ? (object)DBNull.Value : personnelId));
+            
+
+            BRINERIA_GetStaffTNAStats res = _context.Database.SqlQuery<BRINERIA_GetStaffTNAStats>("BRINERIA_GetStaffTNAStats @PersonnelId", param.ToArray()).FirstOrDefault(); ;
+
+            return res;
+        }    
+        
+    }
+
+
+}

@@ -1,0 +1,38 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.Linq;
+using System.Web;
+using System.Web.Services;
+using System.ComponentModel;
+using zalveRen.Data;
+using zalveRen.Core.Document;
+using zalveRen.Core.Domain.Document;
+using zalveRen.Core.Ixveren;
+
+namespace zalveRen.SelmeZa.Web_Methods
+{
+    [WebService(Namespace = "http://tempuri.org/")]
+    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
+    [ToolboxItem(false)]
+    [System.Web.Script.Services.ScriptService]
+    public class SelmeZasBSTableWebService : System.Web.Services.WebService
+    {
+        [WebMethod]
+        public object GetRawTableData(string DBOject, string ForeignColumn, string FK)
+        {
+            EquipContext dc = new EquipContext();
+
+            string sql = "SELECT * FROM " + QuoteIdentifier(DBOject) + " WHERE " + QuoteIdentifier(ForeignColumn) + " = @FK";
+
+            var data = dc.Database.SqlQuery<List<dynamic>>(sql, new SqlParameter("@FK", (object)FK ?? DBNull.Value)).ToList();
+
+            return data;
+        }
+
+        private static string QuoteIdentifier(string name)
+        {
+            return string.Join(".", (name ?? "").Split('.').Select(p => "[" + p.Trim().Trim('[', ']').Replace("]", "]]") + "]"));
+        }
+    }
+}
