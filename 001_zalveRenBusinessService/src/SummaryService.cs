@@ -165,7 +165,7 @@ namespace zalveRen.Business.Service
             {
                 GridColumn gridColumn = ExplorerGrid.GridColumns.FirstOrDefault(g => g.FieldName == this.SortExpression.Replace("[", "").Replace("]", "").Replace("DESC", "").Replace(" ",""));
                 if (gridColumn != null
-                    && gridColumn.ColumnDataType == ColumnDataType.String)
+                    && gridColumn.ColumnDataType == ColumnDataType.@string)
                 {
                     if (this.SortExpression.Contains("DESC"))
                     {
@@ -301,7 +301,7 @@ namespace zalveRen.Business.Service
                         whereClause = whereClause.Replace(
                             filterWord.Substring(filterWord.IndexOf("'"), filterWord.LastIndexOf("'") - filterWord.IndexOf("'") + 1), parameterName);
 
-                        AddParameter(parameterName, columnFilter, (columnDataType == ColumnDataType.DateTime));
+                        AddParameter(parameterName, columnFilter, (columnDataType == ColumnDataType.datetime));
                     }
                     else
                     {

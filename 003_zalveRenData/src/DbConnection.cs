@@ -50,7 +50,7 @@ namespace zalveRen.Data {
 
                 // Always applied, and true by default, so passing a user and password also needs
                 // ixverentedSecuity set to false for them to be used.
-                sqlConnectionStrBuilder.IxverentedSecurity = ixverentedSecuity;
+                sqlConnectionStrBuilder.IntegratedSecurity = ixverentedSecuity;
 
                 // Any exception while building or assigning the string is swallowed, leaving the
                 // previous connection string in place.

@@ -163,7 +163,7 @@ namespace zalveRen.Business.Service.Filter
             if (data.Rows.Count > 0)
             {
 
-                if (view == ExplorerView.Assets)
+                if (view == ExplorerView.Asset)
                 {
                     whereClause = whereClause + " AssetLocationId IN (";
                 }
@@ -198,7 +198,7 @@ namespace zalveRen.Business.Service.Filter
             if (data.Rows.Count > 0)
             {
 
-                if (view == ExplorerView.Assets)
+                if (view == ExplorerView.Asset)
                 {
                     whereClause = whereClause + " AssetSiteId IN (";
                 }
@@ -231,7 +231,7 @@ namespace zalveRen.Business.Service.Filter
             if (data.Rows.Count > 0)
             {
 
-                if (view == ExplorerView.Assets)
+                if (view == ExplorerView.Asset)
                 {
                     whereClause = whereClause + " AssetBranchId IN (";
                 }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Web;
 using zalveRen.Core.Domain.Tasks;

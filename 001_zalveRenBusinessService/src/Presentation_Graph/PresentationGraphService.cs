@@ -20,19 +20,19 @@ namespace zalveRen.Business.Service.Presentation_Graph
 			// Each case sets Data and Labels together, with counts and labels in matching
 			// positions. Any other value returns a graph with only the title set.
 			switch (graphPresentedData){
-				case GraphPresentedData.RequiredCompentecyLevel:
+				case GraphPresentedData.IndividualTrainingRequiredCompetency:
 					graph.Data = GetIndividualRequiredTrainingCompetency(PersonnelId);
 					graph.Labels = new string[] { "Not Set", "Not Used", "Used"};
 					break;
-				case GraphPresentedData.AttainedCompetencyLevel:
+				case GraphPresentedData.IndividualTrainingAttainedCompetency:
 					graph.Data = GetIndividualAttainedTrainingCompetency(PersonnelId);
 					graph.Labels = new string[] { "Not Set", "Not Competent", "Competent" };
 					break;
-				case GraphPresentedData.CurrentCompetencyLevel:
+				case GraphPresentedData.IndividualTrainingTrafficLight:
 					graph.Data = GetIndividualTrafficLightTrainingCompetency(PersonnelId);
 					graph.Labels = new string[] { "Not Set", "Below Required", "Above Required", "At Required" };
 					break;
-				case GraphPresentedData.TrainingNeedsComplete:
+				case GraphPresentedData.OverallTNAValidationCompletion:
 					graph.Data = GetTNACompletionData(PersonnelId);
 					graph.Labels = new string[] { "Not Set", "Rejected", "Approved", "Needs Reviewing" };
 					break;

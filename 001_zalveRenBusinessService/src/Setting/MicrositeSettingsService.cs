@@ -27,7 +27,7 @@ namespace zalveRen.Business.Service.Setting
 
         public IEnumerable<MicrositeSetting> GetAllSettings()
         {
-            return equipContext.MicroSiteSettings.ToList();
+            return equipContext.MicroSiteSettings.AsNoTracking().ToList();
         }
 
         public MicrositeSetting GetSettingById(int id)

@@ -436,13 +436,16 @@ namespace zalveRen.Business.Service.Training
         }
 
         /// <summary>
-        /// The personnelId argument is not used here, and the result is always an empty list.
+        /// The training users in the competence groups this person is responsible for (all groups when null).
         /// </summary>
         public static List<TrainingUser> GetAllTrainingUsersInCompGroups(string personnelId = null)
         {
-            var trainingUsers = new List<TrainingUser>();
-
-            return trainingUsers;
+            using (var context = new EquipContext())
+            {
+                var groupIds = context.CompetenceGroup.Where(g => personnelId == null || g.ResponsibleId == personnelId).Select(g => g.CompetenceGroupId);
+                var members = context.CompetenceGroupPersonnel.Where(m => groupIds.Contains(m.CompetenceGroupId)).Select(m => m.PersonnelId);
+                return context.TrainingUser.Where(t => members.Contains(t.PersonnelId)).ToList();
+            }
         }
         #endregion
 

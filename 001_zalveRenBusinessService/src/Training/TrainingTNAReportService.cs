@@ -37,7 +37,7 @@ namespace zalveRen.Business.Service.Training
             foreach (BRINERIACompetenceGroupManagers cg in CGList)
             {            
                 db.BaseFilter += "  "+ "@CompetenceGroupId" + cnt.ToString() +",";
-                parameters.Add(new Parameter("@CompetenceGroupId" + cnt.ToString(), cg.CompetenceGroupId + "  ", SqlDbType.VarChar));
+                parameters.Add(new Parameter("@CompetenceGroupId" + cnt.ToString(), cg.CompetenceGroupId, SqlDbType.VarChar));
                 cnt++;
             }
             if (!string.IsNullOrEmpty(db.BaseFilter))
@@ -54,7 +54,7 @@ namespace zalveRen.Business.Service.Training
         public List<BRINERIA_UserSummaryForSimple> GetAllTNAStaffStats()
         {
             EquipContext _context = new EquipContext();
-            List<BRINERIA_UserSummaryForSimple> result = _context.BRINERIA_UserSummaryForSimple.ToList();
+            List<BRINERIA_UserSummaryForSimple> result = _context.BRINERIA_UserSummaryForSimple.AsNoTracking().ToList();
 
             return result;
 

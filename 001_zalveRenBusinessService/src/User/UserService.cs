@@ -199,7 +199,7 @@ namespace zalveRen.Business.Service.User
         {
             var eContext = new EquipContext();
             var user = eContext.User.FirstOrDefault(u => u.UserId.Trim() == UserId.Trim());
-            return (user.Inactive ?? false);
+            return !(user.Inactive ?? false);
         }
 
         public bool AuthenticateUser(string username, string password, out string equipUserId)

@@ -10,6 +10,7 @@ namespace zalveRen.Core.Ixveren
         Outlook=2,
         QueryBuilder=3,
         AdvQueryBuilder=4,
-        SQL=5
+        SQL=5,
+        ExplorerAnonymousFilter=6
     }
 }

@@ -8,5 +8,6 @@ namespace zalveRen.Core.Ixveren
         Domain = 34
         ,TNAUserGroupName = 65
         ,TNAUserRoleName = 66
+        ,LdapServerAddress = 67
     }
 }

@@ -115,5 +115,6 @@ namespace zalveRen.Core.Ixveren
         , TNAItemStatusClass = 103
         , CompetenceMethod = 104
         , StaffGrade = 105
+        , PersonnelCompetenceStatus = 106
     }
 }
