@@ -14,9 +14,12 @@ if [ -n "$missing" ]; then
   apt-get update -qq
   DEBIAN_FRONTEND=noninteractive apt-get install -y -qq --no-install-recommends $missing >/dev/null
 fi
+# npm brings Bootstrap 3 and jQuery into the site (start.sh).
+command -v npm >/dev/null || { apt-get update -qq; DEBIAN_FRONTEND=noninteractive apt-get install -y -qq npm >/dev/null; }
 
 dotnet build zalveRen.sln -nologo -v q
 
+# The tests start what they need: the database stand-in (tests/Support) and the site (./start.sh, stopped after).
 rm -rf TestResults
 dotnet test tests/zalveRen.Tests.csproj --no-build -nologo \
   --logger "trx;LogFileName=results.trx" --results-directory "$ROOT/TestResults"

@@ -28,8 +28,8 @@ namespace zalveRen.SelmeZa
 
             if (session == null)
             {
-                sg.ExplorerGridColumn = new ExplorerGrid(ConfigurationManager.AppSettings["DefaultAssetSummaryColumns"], ExplorerView.AssetAsset);
-                sg.BaseFilter = UserFilterService.GetAnnonymousLoginSql(ExplorerView.AssetAsset);
+                sg.ExplorerGridColumn = new ExplorerGrid(ConfigurationManager.AppSettings["DefaultAssetSummaryColumns"], ExplorerView.Asset);
+                sg.BaseFilter = UserFilterService.GetAnnonymousLoginSql(ExplorerView.Asset);
 
                 if (!string.IsNullOrEmpty(sg.BaseFilter))
                 {
@@ -44,14 +44,14 @@ namespace zalveRen.SelmeZa
                 }
 
                 sg.ExplorerGridColumn = session?.AssetExplorerGrid ??
-                                        new ExplorerGrid(ConfigurationManager.AppSettings["DefaultAssetSummaryColumns"], ExplorerView.AssetAsset);
+                                        new ExplorerGrid(ConfigurationManager.AppSettings["DefaultAssetSummaryColumns"], ExplorerView.Asset);
                 sg.BaseFilter = session.AssetBaseFilter;
                 sg.LoadData = true;
             }
 
             sg.NavigateDetailsPage = "AssetDetail.aspx";
             sg.DataObject = CommonHelper.GetConfigSetting("AssetDbObject", "");
-            sg.QuickFilterView = ExplorerView.AssetAsset;
+            sg.QuickFilterView = ExplorerView.Asset;
 
             var feedback = (Request.QueryString["Msg"]);
             var format = (Request.QueryString["Format"]);

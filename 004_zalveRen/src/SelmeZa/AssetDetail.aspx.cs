@@ -31,7 +31,7 @@ namespace zalveRen.SelmeZa
                 tdv.DataObject = CommonHelper.GetConfigSetting("AssetDbObject", "");
                 tdv.ObjectPk = "EquipmentId";
                 tdv.DataUpdateTable = "Equipment";
-                tdv.ExplorerView = ExplorerView.AssetAsset;
+                tdv.ExplorerView = ExplorerView.Asset;
             }
         }
     }

@@ -11,7 +11,7 @@ namespace zalveRen.SelmeZa
 
         protected void Application_Start(object sender, EventArgs e)
         {
-
+            zalveRen.Business.AppStart.OnAppStart();
         }
 
         protected void Session_Start(object sender, EventArgs e)

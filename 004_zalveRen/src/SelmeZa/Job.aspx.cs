@@ -44,8 +44,8 @@ namespace zalveRen.SelmeZa
             if (session == null)
             {
                 sg.ExplorerGridColumn = new ExplorerGrid(CommonHelper.GetConfigSetting("DefaultJobSummaryColumns", ""),
-                                                         ExplorerView.AssetJob);
-                sg.BaseFilter = UserFilterService.GetAnnonymousLoginSql(ExplorerView.AssetJob);
+                                                         ExplorerView.Job);
+                sg.BaseFilter = UserFilterService.GetAnnonymousLoginSql(ExplorerView.Job);
 
                 if (!string.IsNullOrEmpty(sg.BaseFilter))
                 {
@@ -57,14 +57,14 @@ namespace zalveRen.SelmeZa
             {
                 sg.ExplorerGridColumn = session.JobExplorerGrid ??
                                         new ExplorerGrid(CommonHelper.GetConfigSetting("DefaultJobSummaryColumns", ""),
-                                                         ExplorerView.AssetJob);
+                                                         ExplorerView.Job);
                 sg.BaseFilter = session.JobBaseFilter;
                 sg.LoadData = true;
             }
 
             sg.NavigateDetailsPage = "JobDetail.aspx";
             sg.DataObject = CommonHelper.GetConfigSetting("JobDbObject", "");
-            sg.QuickFilterView = ExplorerView.AssetJob;
+            sg.QuickFilterView = ExplorerView.Job;
             sg.ShowGridColumnFilter = CommonHelper.GetConfigSetting("JobDbObject", true);
 
             var feedback = Request.QueryString["Msg"];

@@ -48,7 +48,7 @@ namespace zalveRen.SelmeZa
 
                 tdv.DataObject = CommonHelper.GetConfigSetting("JobDbObject", "");
                 tdv.ObjectPk = "JobId";
-                tdv.ExplorerView = ExplorerView.AssetJob;
+                tdv.ExplorerView = ExplorerView.Job;
                 tdv.DataUpdateTable = "Job";
             }
         }

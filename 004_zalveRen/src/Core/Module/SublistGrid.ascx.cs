@@ -51,7 +51,7 @@ namespace zalveRen.Core.Module
 
             foreach (GridColumn gridColumn in ExplorerGrid.GridColumns)
             {
-                if (gridColumn.ColumnDataType == ColumnDataType.HyperLink)
+                if (gridColumn.ColumnDataType == ColumnDataType.info)
                 {
                     string val = ((ControlDataItem)(e.Row.Items[grdSummary.Columns[gridColumn.FieldName + "hidden"].Index])).Value.ToString();
                     if (string.IsNullOrEmpty(val))

@@ -82,7 +82,7 @@ namespace zalveRen.Core.Module
         public SummaryGrid()
         {
             PageSize = CommonHelper.GetConfigSetting("GridRowCount", 10);
-            QuickFilterView = ExplorerView.NONE;
+            QuickFilterView = ExplorerView.None;
            
         }
         #endregion
@@ -102,7 +102,7 @@ namespace zalveRen.Core.Module
                 }
 
                 grdSummary.Behaviors.Paging.PageSize = PageSize;
-                if (QuickFilterView != ExplorerView.NONE)
+                if (QuickFilterView != ExplorerView.None)
                 {
                     ExplorerQFViewService QuickFilterService = new ExplorerQFViewService();
                     ddLookIn.DataSource = QuickFilterService.GetExplorerQFByView(QuickFilterView);

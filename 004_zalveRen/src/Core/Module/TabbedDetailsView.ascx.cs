@@ -82,7 +82,7 @@ namespace zalveRen.Core.Module
                 PageNewRecordWarning();
             }
 
-            if(ExplorerView == ExplorerView.ShowEquipment)
+            if(ExplorerView == ExplorerView.Asset)
             {
                 if (ObjectId == "NEW" && !IsPostBack)
                 {
@@ -98,7 +98,7 @@ namespace zalveRen.Core.Module
 
                 layout = DetailsLayoutService.ReadSelmeZasDetailsLayout(Server.MapPath("XML/AssetDisplayLayout.xml"));
             }
-            else if (ExplorerView == ExplorerView.Jobs)
+            else if (ExplorerView == ExplorerView.Job)
             {
                 if (ObjectId == "NEW" && !IsPostBack)
                 {
@@ -301,7 +301,7 @@ namespace zalveRen.Core.Module
                 //site, location, service providor and service modal dialouge
                 else if (tabField.Field == "SiteShortName" || tabField.Field == "LocationShortName" || tabField.Field == "OrganisationShortName" || tabField.Field == "BranchShortName")
                 {
-                    if (forceReadOnly || ExplorerView == ExplorerView.Jobs)
+                    if (forceReadOnly || ExplorerView == ExplorerView.Job)
                     {
                         phTabDetail.Controls.Add(controlBuilder.CreateTextBoxControl(tabField, tableField, true, ObjectId));
                     }
@@ -314,7 +314,7 @@ namespace zalveRen.Core.Module
                 //Brand, Category and Model modal dialouge
                 else if (tabField.Field == "ModelShortName" || tabField.Field == "BrandShortName" || tabField.Field == "CategoryShortName")
                 {
-                    if (forceReadOnly || ExplorerView == ExplorerView.Jobs)
+                    if (forceReadOnly || ExplorerView == ExplorerView.Job)
                     {
                         phTabDetail.Controls.Add(controlBuilder.CreateTextBoxControl(tabField, tableField, true, ObjectId));
                     }

@@ -79,7 +79,7 @@ namespace zalveRen.Core.Module
             currencyLabel.InnerText = CommonHelper.GetConfigSetting("UserCurrency", "None");
 
 
-           DoneBy.DataSource = DropDownDataListService.GetLookupDataList(userId, ExplorerLookup.Users).OrderBy(d => d.DisplayName);
+           DoneBy.DataSource = DropDownDataListService.GetLookupDataList(userId, ExplorerLookup.Personnel, "").OrderBy(d => d.DisplayName);
            DoneBy.DataValueField = "Id";
             DoneBy.DataTextField = "DisplayName";
             DoneBy.DataBind();
@@ -87,7 +87,7 @@ namespace zalveRen.Core.Module
 
 
 
-            JobTaskStatusShortName.DataSource = DropDownDataListService.GetLookupDataList(userId, ExplorerLookup.JobTaskStatusPick).OrderBy(d => d.DisplayName);
+            JobTaskStatusShortName.DataSource = DropDownDataListService.GetLookupDataList(userId, ExplorerLookup.JobTaskStatus, "").OrderBy(d => d.DisplayName);
             JobTaskStatusShortName.DataValueField = "Id";
            JobTaskStatusShortName.DataTextField = "DisplayName";
             JobTaskStatusShortName.DataBind();
@@ -95,7 +95,7 @@ namespace zalveRen.Core.Module
 
 
 
-            JobTaskTypeShortName.DataSource = DropDownDataListService.GetLookupDataList(userId, ExplorerLookup.JobTaskTypePick).OrderBy(d => d.DisplayName);
+            JobTaskTypeShortName.DataSource = DropDownDataListService.GetLookupDataList(userId, ExplorerLookup.JobTaskType, "").OrderBy(d => d.DisplayName);
             JobTaskTypeShortName.DataValueField = "Id";
             JobTaskTypeShortName.DataTextField = "DisplayName";
             JobTaskTypeShortName.DataBind();
@@ -125,7 +125,7 @@ namespace zalveRen.Core.Module
 
             foreach (GridColumn gridColumn in ExplorerGrid.GridColumns)
             {
-                if (gridColumn.ColumnDataType == ColumnDataType.HyperLink)
+                if (gridColumn.ColumnDataType == ColumnDataType.info)
                 {
                     string val = ((ControlDataItem)(e.Row.Items[grdSummary.Columns[gridColumn.FieldName  + "hidden"].Index])).Value.ToString();
                     if (string.IsNullOrEmpty(val))

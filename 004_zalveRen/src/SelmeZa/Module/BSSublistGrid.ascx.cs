@@ -119,7 +119,7 @@ namespace zalveRen.SelmeZa.Module
 
                 foreach (var column in TableColumns)
                 {
-                    var dateType = column.DataType == (int)zalveRen.Core.Grid.GridColumnDataTypes.DateTime ? "data-formatter=\"dateFormat\"" : "";
+                    var dateType = column.DataType == (int)zalveRen.Core.Grid.DBXDataType.DateTime ? "data-formatter=\"dateFormat\"" : "";
 
                     BSTableColumns.Controls.Add(new LiteralControl(
                         "<th data-field=\"" + column.RawName + "\" data-sortable=\"true\" " + dateType + ">" + column.ColumnHeading + "</th>"

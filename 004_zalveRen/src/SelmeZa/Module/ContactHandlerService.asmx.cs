@@ -22,8 +22,8 @@ namespace zalveRen.SelmeZa.Module
         public string UpdateContactTelephone(string contact, string LookupId)
         {
             ExplorerLookup lookupId = (ExplorerLookup)Convert.ToInt32(LookupId);
-            var table = lookupId != ExplorerLookup.Engineers ? lookupId.ToString() : "vbEngineer";
-            var tableid = lookupId != ExplorerLookup.Engineers ? lookupId.ToString() + "Id" : "PersonnelId";
+            var table = lookupId != ExplorerLookup.Engineer ? lookupId.ToString() : "vbEngineer";
+            var tableid = lookupId != ExplorerLookup.Engineer ? lookupId.ToString() + "Id" : "PersonnelId";
 
 
             var sql = "SELECT TOP 1 Tel1 FROM " + table + " WHERE ";

@@ -33,7 +33,7 @@ namespace zalveRen.SelmeZa.Module
             ContactDropDown = ContactDD;
             hfLookupVal.Value = LookupId.ToString();
 
-            ContactDD.DataSource = DropDownDataListService.GetLookupDataList(userId, (ExplorerLookup)LookupId.Value).OrderBy(d => d.DisplayName);
+            ContactDD.DataSource = DropDownDataListService.GetLookupDataList(userId, (ExplorerLookup)LookupId.Value, "").OrderBy(d => d.DisplayName);
             ContactDD.DataValueField = "Id";
             ContactDD.DataTextField = "DisplayName";
             ContactDD.DataBind();

@@ -58,11 +58,11 @@ namespace zalveRen.SelmeZa.Module
 
         public void LoadDropDown(HtmlSelect dropdown, string field, DetailPageDataItem data)
         {
-            var control = customControlService.GetCustomControlByMapping(field, Core.Ixveren.ExplorerView.Equipment);
+            var control = customControlService.GetCustomControlByMapping(field, Core.Ixveren.ExplorerView.Asset);
             List<DropDownDataList> lookupItems = new List<DropDownDataList>();
             if (control.ExplorerLookupId != null)
             {
-                lookupItems = DropDownDataListService.GetLookupDataList(userID, (Core.Ixveren.ExplorerLookup)control.ExplorerLookupId);
+                lookupItems = DropDownDataListService.GetLookupDataList(userID, (Core.Ixveren.ExplorerLookup)control.ExplorerLookupId, "");
             }
 
             dropdown.Style.Add("width", "100%");

@@ -89,7 +89,7 @@ namespace zalveRen.SelmeZa.Module
         public void LoadDropDown(HtmlSelect dropdown, string field, DetailPageDataItem data)
         {
             // Create the data source
-            CustomControl control = this.customControlService.GetCustomControlByMapping(field, ExplorerView.Site);
+            CustomControl control = this.customControlService.GetCustomControlByMapping(field, ExplorerView.Asset);
             List<DropDownDataList> list = new List<DropDownDataList>();
             // A control without a lookup id leaves the list empty, so the dropdown holds only the
             // blank first entry.

@@ -69,7 +69,7 @@ namespace zalveRen.SelmeZa.WebCalls
             List<object> resultList = new List<object>();
             if (String.IsNullOrWhiteSpace(searchParam)) return resultList;
 
-            DataTable dataTable = DropDownDataListService.GetLookupData("", ExplorerLookup.SparePartExplorer, searchParam
+            DataTable dataTable = DropDownDataListService.GetLookupData("", ExplorerLookup.SparePart, searchParam
                                                                       , null, null, null, null
                                                                       , null, null, null, null
                                                                       , null, null, null, null
@@ -119,9 +119,9 @@ namespace zalveRen.SelmeZa.WebCalls
         {
             List<DropDownDataList> resultData;
             if (!String.IsNullOrWhiteSpace(SparePartId))
-                resultData = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.SparePartLocationExplorer, "", "SparePart", SparePartId);
+                resultData = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.SparePartLocationLookup, "", "SparePart", SparePartId);
             else
-                resultData = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.SparePartLocationExplorer, "", null, null);
+                resultData = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.SparePartLocationLookup, "", null, null);
             List<DropDownDataList> result = resultData.OrderBy(d => d.DisplayName).ToList();
 
             if (result.Count > 0)
@@ -135,7 +135,7 @@ namespace zalveRen.SelmeZa.WebCalls
         [WebMethod(EnableSession = true)]
         public string GetDataForSparePartBudgetDD()
         {
-            var Budgets = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.BudgetExplorer, "", "Active", "Dummy", "Active1", "Dummy");
+            var Budgets = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Budget, "", "Active", "Dummy", "Active1", "Dummy");
             List<DropDownDataList> result = Budgets.OrderBy(d => d.DisplayName).ToList();
 
             if (result.Count > 0)
@@ -149,7 +149,7 @@ namespace zalveRen.SelmeZa.WebCalls
         [WebMethod(EnableSession = true)]
         public string GetDataForSparePartStatusDD()
         {
-            var SparePartStatus = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.SparePartStatusExplorer, "", "Active", "Dummy", "Active1", "Dummy");
+            var SparePartStatus = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.SparePartJobStatus, "", "Active", "Dummy", "Active1", "Dummy");
             List<DropDownDataList> result = SparePartStatus.OrderBy(d => d.DisplayName).ToList();
             if (result.Count > 0)
             {
@@ -205,9 +205,9 @@ namespace zalveRen.SelmeZa.WebCalls
             List<DropDownDataList> Results;
             if (!string.IsNullOrWhiteSpace(partCode))
 
-                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.LocationExplorer, "", "Active", "Dummy", "Site", partCode);
+                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Location, "", "Active", "Dummy", "Site", partCode);
              else
-                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.LocationExplorer, "", "Active", "Dummy", null, null);
+                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Location, "", "Active", "Dummy", null, null);
 
 
           var results =Results.OrderBy(d => d.DisplayName).ToList();
@@ -226,9 +226,9 @@ namespace zalveRen.SelmeZa.WebCalls
             List<DropDownDataList> Results;
             if (!string.IsNullOrWhiteSpace(partCode))
 
-                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.SiteExplorer, "", "Active", "Dummy", "Location", partCode);
+                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Site, "", "Active", "Dummy", "Location", partCode);
             else
-                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.SiteExplorer, "", "Active", "Dummy", null, null);
+                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Site, "", "Active", "Dummy", null, null);
           var  results=Results.OrderBy(d => d.DisplayName).ToList();
 
             if (results.Count > 0)
@@ -242,7 +242,7 @@ namespace zalveRen.SelmeZa.WebCalls
         [WebMethod]
         public string UpdateProviderDropDownData(string partCode)
         {
-            var Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.ServiceExplorer, "", "Active", "Dummy", "Branch", partCode);
+            var Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Organisation, "", "Active", "Dummy", "Branch", partCode);
 
 
             var results = Results.OrderBy(d => d.DisplayName).ToList();
@@ -269,9 +269,9 @@ namespace zalveRen.SelmeZa.WebCalls
             List<DropDownDataList> Results;
             if (!string.IsNullOrWhiteSpace(partCode))
 
-                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.BranchExplorer, "", "Active", "Dummy", "Organisation", partCode);
+                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Branch, "", "Active", "Dummy", "Organisation", partCode);
             else
-                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.BranchExplorer, "", "Active", "Dummy", null, null);
+                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Branch, "", "Active", "Dummy", null, null);
             var results = Results.OrderBy(d => d.DisplayName).ToList();
             if (results.Count > 0)
             {
@@ -286,14 +286,14 @@ namespace zalveRen.SelmeZa.WebCalls
         {
             List<DropDownDataList> Results;
             if (!string.IsNullOrWhiteSpace(brandCode) && !string.IsNullOrWhiteSpace(categoryCode))
-                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.ModelExplorer, "", "Active", "Dummy", "Brand", brandCode, "Category", categoryCode);
+                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Model, "", "Active", "Dummy", "Brand", brandCode, "Category", categoryCode);
             else if (!string.IsNullOrWhiteSpace(brandCode))
-                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.ModelExplorer, "", "Active", "Dummy", "Brand", brandCode);
+                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Model, "", "Active", "Dummy", "Brand", brandCode);
             else if (!string.IsNullOrWhiteSpace(categoryCode))
-                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.ModelExplorer, "", "Active", "Dummy", "Category", categoryCode);
+                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Model, "", "Active", "Dummy", "Category", categoryCode);
 
             else
-                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.ModelExplorer, "", "Active", "Dummy", null, null);
+                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Model, "", "Active", "Dummy", null, null);
             var results = Results.OrderBy(d => d.DisplayName).ToList();
             if (results.Count > 0)
             {
@@ -306,7 +306,7 @@ namespace zalveRen.SelmeZa.WebCalls
         [WebMethod]
         public string UpdateCategoryDropDownData(string partCode)
         {
-            List<DropDownDataList> Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.CategoryExplorer, "", "Active", "Dummy", "Brand", partCode);
+            List<DropDownDataList> Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Category, "", "Active", "Dummy", "Brand", partCode);
 
             var results = Results.OrderBy(d => d.DisplayName).ToList();
 
@@ -324,9 +324,9 @@ namespace zalveRen.SelmeZa.WebCalls
             List<DropDownDataList> Results;
             if (!string.IsNullOrWhiteSpace(partCode))
 
-                Results = DropDownDataListService.GetLookupDataList(GetUserId(),  ExplorerLookup.CategoryExplorer, "", "Active", "Dummy", "Model", partCode);
+                Results = DropDownDataListService.GetLookupDataList(GetUserId(),  ExplorerLookup.Category, "", "Active", "Dummy", "Model", partCode);
             else
-                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.CategoryExplorer, "", "Active", "Dummy", null, null);
+                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Category, "", "Active", "Dummy", null, null);
 
             var results = Results.OrderBy(d => d.DisplayName).ToList();
 
@@ -344,9 +344,9 @@ namespace zalveRen.SelmeZa.WebCalls
             List<DropDownDataList> Results;
             if (!string.IsNullOrWhiteSpace(partCode))
 
-                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.BrandExplorer, "", "Active", "Dummy", "Model", partCode);
+                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Brand, "", "Active", "Dummy", "Model", partCode);
             else
-                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.BrandExplorer, "", "Active", "Dummy", null, null);
+                Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Brand, "", "Active", "Dummy", null, null);
 
             var results = Results.OrderBy(d => d.DisplayName).ToList();
 

@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="ContactHandlerService.asmx.cs" Class="zalveRen.SelmeZa.Module.ContactHandlerService" %>

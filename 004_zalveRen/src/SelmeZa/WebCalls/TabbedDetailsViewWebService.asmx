@@ -1,0 +1,1 @@
+<%@ WebService Language="C#" CodeBehind="TabbedDetailsViewWebService.asmx.cs" Class="zalveRen.SelmeZa.WebCalls.TabbedDetailsViewWebService" %>

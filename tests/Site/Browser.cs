@@ -1,0 +1,93 @@
+// Test support: a browser-like client for the site. Keeps cookies, follows redirects, and posts a page
+// back with its hidden fields (__VIEWSTATE, __EVENTVALIDATION, ...) as a WebForms browser does.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Text;
+using System.Text.RegularExpressions;
+using System.Web;
+
+namespace zalveRen.Tests.Site
+{
+    public class Browser
+    {
+        private readonly CookieContainer cookies = new CookieContainer();
+        private readonly Uri baseUri;
+
+        public Browser(string url)
+        {
+            baseUri = new Uri(url);
+        }
+
+        public string Html { get; private set; }
+        public Uri Address { get; private set; }
+        public int Status { get; private set; }
+        public byte[] Body { get; private set; }
+        public WebHeaderCollection Headers { get; private set; }
+
+        public string Get(string path)
+        {
+            return Send(new Uri(baseUri, path), null);
+        }
+
+        /// <summary>Posts the current page back with its hidden fields plus the given fields.</summary>
+        public string PostBack(IDictionary<string, string> fields)
+        {
+            var form = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(Html, "<input[^>]*type=\"hidden\"[^>]*>"))
+            {
+                string name = Attribute(input.Value, "name");
+                if (name != null)
+                    form[name] = Attribute(input.Value, "value") ?? "";
+            }
+            foreach (var field in fields)
+                form[field.Key] = field.Value;
+            string body = string.Join("&", form.Select(f => HttpUtility.UrlEncode(f.Key) + "=" + HttpUtility.UrlEncode(f.Value)));
+            return Send(Address, body);
+        }
+
+        private string Send(Uri uri, string formBody)
+        {
+            var request = (HttpWebRequest)WebRequest.Create(uri);
+            request.CookieContainer = cookies;
+            request.AllowAutoRedirect = true;
+            request.Timeout = 120000;
+            if (formBody != null)
+            {
+                request.Method = "POST";
+                request.ContentType = "application/x-www-form-urlencoded";
+                byte[] bytes = Encoding.UTF8.GetBytes(formBody);
+                using (var stream = request.GetRequestStream())
+                    stream.Write(bytes, 0, bytes.Length);
+            }
+            HttpWebResponse response;
+            try
+            {
+                response = (HttpWebResponse)request.GetResponse();
+            }
+            catch (WebException e) when (e.Response != null)
+            {
+                response = (HttpWebResponse)e.Response;
+            }
+            using (response)
+            using (var memory = new MemoryStream())
+            {
+                response.GetResponseStream().CopyTo(memory);
+                Body = memory.ToArray();
+                Status = (int)response.StatusCode;
+                Headers = response.Headers;
+                Address = response.ResponseUri;
+            }
+            Html = Encoding.UTF8.GetString(Body);
+            return Html;
+        }
+
+        private static string Attribute(string tag, string name)
+        {
+            var match = Regex.Match(tag, "\\s" + name + "=\"([^\"]*)\"");
+            return match.Success ? HttpUtility.HtmlDecode(match.Groups[1].Value) : null;
+        }
+    }
+}
