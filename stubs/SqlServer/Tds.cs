@@ -360,11 +360,11 @@ namespace SqlServerStub
                     }
                 case 0x23: case 0x63: case 0x22:
                     {
+                        // In an RPC parameter: max length, collation (text types), then length + data, no text pointer.
                         I32(); if (tt != 0x22) Bytes(5);
-                        byte tpLen = U8();
-                        if (tpLen == 0) return (new ColType(tt == 0x22 ? SType.VarBinary : SType.NVarChar), null);
-                        Bytes(tpLen); Bytes(8);
-                        int len = I32(); var raw = Bytes(len);
+                        int len = I32();
+                        if (len == -1) return (new ColType(tt == 0x22 ? SType.VarBinary : SType.NVarChar), null);
+                        var raw = Bytes(len);
                         if (tt == 0x22) return (new ColType(SType.VarBinary), raw);
                         return (new ColType(SType.NVarChar), tt == 0x63 ? Encoding.Unicode.GetString(raw) : Encoding.Latin1.GetString(raw));
                     }
