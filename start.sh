@@ -1,8 +1,8 @@
 #!/usr/bin/env bash
 # Starts the site on 127.0.0.1: the database stand-in, fastcgi-mono-server4 and nginx; prints the URL.
 # Builds first when a source is newer than the last build. Run state and logs go to .run/; ./stop.sh stops it.
-# Settings (environment): SITE_PORT (8080), FASTCGI_PORT (9000), SQL_PORT (14330; Web.config's
-# connection strings name this port), SQL_FRESH=1 rebuilds the database from Database/*.sql.
+# Settings (environment): SITE_PORT (8080), FASTCGI_PORT (9000), SQL_PORT (14330; start.sh writes the
+# site's connection strings with it), SQL_FRESH=1 rebuilds the database from Database/*.sql.
 set -euo pipefail
 cd "$(dirname "$0")"
 ROOT=$(pwd)
@@ -47,6 +47,17 @@ if [ ! -f "$SITE/lib/jquery/jquery.min.js" ] || [ ! -f "$SITE/lib/bootstrap/js/b
   cp -r "$RUN/npm/node_modules/bootstrap/dist/." "$SITE/lib/bootstrap/"
   cp -r "$RUN/npm/node_modules/jquery/dist/." "$SITE/lib/jquery/"
 fi
+
+# The site's connection strings (Web.config's configSource) at the database stand-in's port.
+cs="Data Source=127.0.0.1,$SQL_PORT;Initial Catalog=Equip;User ID=sa;Password=sa;Connect Timeout=10"
+cat >"$SITE/connectionStrings.config.new" <<EOF
+<connectionStrings>
+  <add name="EquipConnectionString" connectionString="$cs" providerName="System.Data.SqlClient" />
+  <add name="EquipContext" connectionString="$cs" providerName="System.Data.SqlClient" />
+</connectionStrings>
+EOF
+cmp -s "$SITE/connectionStrings.config.new" "$SITE/connectionStrings.config" 2>/dev/null &&
+  rm "$SITE/connectionStrings.config.new" || mv "$SITE/connectionStrings.config.new" "$SITE/connectionStrings.config"
 
 # The database stand-in.
 if ! alive sqlserver; then
