@@ -191,6 +191,7 @@ namespace SqlServerStub
 
         public string Rewrite(List<Tok> t, int from, int to)
         {
+            if (t.Skip(from).Take(to - from).Any(x => x.Is("APPLY"))) { t = Unapply(t.GetRange(from, to - from)); from = 0; to = t.Count; }
             var sb = new StringBuilder();
             // pending LIMIT clauses from TOP, keyed by the paren depth of their SELECT
             var pending = new Stack<(int depth, string limit)>();
@@ -354,6 +355,65 @@ namespace SqlServerStub
             }
             while (pending.Count > 0) Emit("LIMIT " + pending.Pop().limit);
             return sb.ToString();
+        }
+
+        // SQLite has no APPLY: `OUTER|CROSS APPLY (SELECT TOP (1) items FROM rest) AS a` is dropped and each a.name becomes
+        // the correlated `(SELECT TOP (1) item FROM rest)`; CROSS APPLY also adds `EXISTS (SELECT 1 FROM rest)` to the WHERE.
+        static List<Tok> Unapply(List<Tok> t)
+        {
+            for (int k = 0; k + 1 < t.Count; k++)
+            {
+                if (!(t[k].Is("OUTER") || t[k].Is("CROSS")) || !t[k + 1].Is("APPLY")) continue;
+                int o = k + 2, j = k + 5, close = o < t.Count && t[o].IsP("(") ? Match(t, o) : -1, fromAt = -1, d = 0;
+                if (close > j + 2 && t[o + 1].Is("SELECT") && t[o + 2].Is("TOP"))
+                {
+                    if (t[j].IsP("(") && t[j + 1].Text == "1" && t[j + 2].IsP(")")) j += 3;
+                    else if (t[j].Text == "1" && t[j].Kind == TokKind.Num) j++;
+                    else j = -1;
+                    for (int m = j; j > 0 && m < close && fromAt < 0; m++)
+                    { if (t[m].IsP("(")) d++; else if (t[m].IsP(")")) d--; else if (d == 0 && t[m].Is("FROM")) fromAt = m; }
+                }
+                int a = close + 1 < t.Count && t[close + 1].Is("AS") ? close + 2 : close + 1;
+                if (fromAt < 0 || a >= t.Count || !t[a].IsName)
+                    throw new SqlError(102, "The SQL Server stand-in supports OUTER/CROSS APPLY only as APPLY (SELECT TOP (1) ... FROM ...) AS alias.");
+                var rest = t.GetRange(fromAt + 1, close - fromAt - 1);
+                var cols = new Dictionary<string, List<Tok>>(StringComparer.OrdinalIgnoreCase);
+                foreach (var e in SplitTop(t, j, fromAt))
+                {
+                    if (e.Count >= 2 && e[e.Count - 2].Is("AS")) cols[e[e.Count - 1].Text] = e.GetRange(0, e.Count - 2);
+                    else if (e.Count >= 2 && e[e.Count - 1].IsName && !e[e.Count - 2].IsP(".")) cols[e[e.Count - 1].Text] = e.GetRange(0, e.Count - 1);
+                    else if (e.Count > 0) cols[e[e.Count - 1].Text] = e;
+                }
+                var u = t.Take(k).Concat(t.Skip(a + 1)).ToList();
+                if (t[k].Is("CROSS"))
+                {
+                    // close the outer WHERE (or add one) at the first clause or ')' of this SELECT's level after the APPLY
+                    int e = k, where = -1; d = 0;
+                    for (; e < u.Count; e++)
+                    {
+                        if (u[e].IsP("(")) d++;
+                        else if (u[e].IsP(")")) { if (d == 0) break; d--; }
+                        else if (d == 0 && u[e].Is("WHERE")) where = e;
+                        else if (d == 0 && (u[e].Is("GROUP") || u[e].Is("ORDER") || u[e].Is("UNION") || u[e].Is("EXCEPT") || u[e].Is("INTERSECT") || u[e].Is("OPTION") || u[e].IsP(";"))) break;
+                    }
+                    var ex = Lexer.Lex("EXISTS (SELECT 1 FROM"); ex.AddRange(rest); ex.AddRange(Lexer.Lex(")"));
+                    if (where < 0) { ex.InsertRange(0, Lexer.Lex("WHERE")); u.InsertRange(e, ex); }
+                    else { u.InsertRange(e, Lexer.Lex(")")); ex.AddRange(Lexer.Lex("AND (")); u.InsertRange(where + 1, ex); }
+                }
+                var res = new List<Tok>();
+                for (int i = 0; i < u.Count; i++)
+                {
+                    if (u[i].IsName && u[i].Text.Equals(t[a].Text, StringComparison.OrdinalIgnoreCase) && i + 2 < u.Count && u[i + 1].IsP(".") && (i == 0 || !u[i - 1].IsP(".")))
+                    {
+                        if (!cols.TryGetValue(u[i + 2].Text, out var ce)) throw new SqlError(207, "Invalid column name '" + u[i + 2].Text + "'.");
+                        res.AddRange(Lexer.Lex("(SELECT TOP (1)")); res.AddRange(ce); res.AddRange(Lexer.Lex("FROM")); res.AddRange(rest); res.AddRange(Lexer.Lex(")"));
+                        i += 2; continue;
+                    }
+                    res.Add(u[i]);
+                }
+                t = res; k = -1;
+            }
+            return t;
         }
 
         static bool IsHint(string s)

@@ -32,7 +32,7 @@ namespace zalveRen.Business.Service.Setting
 
         public MicrositeSetting GetSettingById(int id)
         {
-            return equipContext.MicroSiteSettings.Find(id);
+            return equipContext.MicroSiteSettings.FirstOrDefault(s => s.MicrositeId == id);
         }
 
         public MicrositeSetting GetSettingByName(string name, Microsite microsite)

@@ -1,0 +1,56 @@
+using System.Linq;
+using Xunit;
+using zalveRen.Business.Service.Explorer;
+using zalveRen.Core.Ixveren;
+
+namespace zalveRen.Tests.Services
+{
+    [Collection("Database")]
+    public class ExplorerServiceTests
+    {
+        [Fact]
+        public void GetShareFiltersForUserById_ListsTheUsersFiltersForTheView()
+        {
+            var filters = ExplorerGridFilterService.GetShareFiltersForUserById(ExplorerView.Job, "SVCUSR000001", FilterShareType.Personnel);
+            Assert.Contains(filters, f => f.ExplorerFilterId == "SVCFLT000001" && f.ViewId == (int)ExplorerView.Job);
+        }
+
+        [Fact]
+        public void GetAllSharedFilters_ListsFiltersOfTheSharingUser()
+        {
+            var ids = ExplorerGridFilterService.GetAllSharedFilters(ExplorerView.Job).Select(f => f.ExplorerFilterId).ToList();
+            Assert.Contains("SVCFLT000002", ids);
+            Assert.DoesNotContain("SVCFLT000001", ids);
+        }
+
+        [Fact]
+        public void GetFilterById_ReadsFilter()
+        {
+            Assert.Equal("My open jobs", ExplorerGridFilterService.GetFilterById("SVCFLT000001").ExplorerFilterName);
+        }
+
+        [Fact]
+        public void GetGridColumnsByUserId_ListsColumnsThatResolveToGridColumns()
+        {
+            var service = new GridColumnService();
+            var schemas = service.GetGridColumnsByUserId((int)ExplorerView.Job, 0, "SVCUSR000001");
+            Assert.NotEmpty(schemas);
+            var columns = service.GetColumnItemById(schemas);
+            Assert.All(columns, c => Assert.Equal((int)ExplorerView.Job, c.ViewId));
+        }
+
+        [Fact]
+        public void GetCustomControls_ListsControls()
+        {
+            Assert.Contains(new CustomControlService().GetCustomControls(), c => c.MappingName == "SvcTeamPicker");
+        }
+
+        [Fact]
+        public void GetCustomControlLookupID_ReadsLookupOrMinusOne()
+        {
+            var service = new CustomControlService();
+            Assert.Equal((int)ExplorerLookup.Team, service.GetCustomControlLookupID("SvcTeamPicker"));
+            Assert.Equal(-1, service.GetCustomControlLookupID("NoSuchMapping"));
+        }
+    }
+}
