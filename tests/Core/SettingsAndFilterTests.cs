@@ -1,6 +1,7 @@
 using Xunit;
 using zalveRen.Core;
 using zalveRen.Core.Ixveren;
+using zalveRen.Tests.Support;
 
 namespace zalveRen.Tests.Core
 {
@@ -9,6 +10,7 @@ namespace zalveRen.Tests.Core
         [Fact]
         public void SettingsAreReadInTheDefaultsType()
         {
+            TestRequest.KeepTestConfiguration();
             Assert.False(CommonHelper.GetConfigSetting("SMTPEnableSSL", true));
             Assert.Equal(0, CommonHelper.GetConfigSetting("SMTPPort", 25));
             // A value of another type, or none at all, gives the default (as for "JobDbObject", true).
