@@ -515,12 +515,14 @@ BEGIN
         ORDER BY b.BudgetShortName
         RETURN 0
     END
-    IF @LookupId = 21 -- Personnel (restrictions Site, Location)
+    IF @LookupId = 21 -- Personnel (restrictions Site, Location, Trainer, Assessor)
     BEGIN
         SELECT p.PersonnelId AS Id, p.PersonnelShortName AS DisplayName, p.PersonnelCode AS Code FROM Personnel p
         WHERE (@Active = 0 OR ISNULL(p.Inactive, 0) = 0) AND p.PersonnelShortName LIKE @Search
           AND (@Site IS NULL OR p.SiteId = @Site)
           AND (@Location IS NULL OR p.LocationId = @Location)
+          AND (@Trainer IS NULL OR p.PersonnelId IN (SELECT k.PersonnelId FROM BRINERIA_ModelKeyTrainers k WHERE k.ModelId = @Trainer))
+          AND (@Assessor IS NULL OR p.PersonnelId IN (SELECT k.PersonnelId FROM BRINERIA_ModelKeyTrainers k WHERE k.ModelId = @Assessor))
         ORDER BY p.PersonnelShortName
         RETURN 0
     END

@@ -43,7 +43,10 @@ namespace zalveRen.Tests.Support
                 catch (SocketException)
                 {
                     if (server.HasExited || DateTime.Now > until)
+                    {
+                        Dispose();
                         throw new InvalidOperationException("The SMTP sink did not start on port " + port);
+                    }
                     Thread.Sleep(200);
                 }
             }
