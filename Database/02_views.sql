@@ -620,6 +620,7 @@ SELECT
     o.OrganisationShortName,
     e.BranchId,
     br.BranchShortName,
+    e.SiteId AS AssetSiteId, e.LocationId AS AssetLocationId, e.BranchId AS AssetBranchId,
     e.SupportLevelId,
     sl.SupportLevelShortName,
     e.JobPriorityId,

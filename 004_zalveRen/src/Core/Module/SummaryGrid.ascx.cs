@@ -230,6 +230,7 @@ namespace zalveRen.Core.Module
             rec.BaseFilter = BaseFilter;
             rec.GridFilter = e.FilterExpression;
             rec.LookInLookForFilter = lookForFilter;
+            rec.LookForLookInValue = txtLookFor.Text;
             rec.DateRangeFilter = dateRangeFitler;
             rec.DateRangePatameters = dateRangeParameters;
 
@@ -252,7 +253,7 @@ namespace zalveRen.Core.Module
 
             foreach (GridColumn gridColumn in ExplorerGridColumn.GridColumns)
             {
-                if (gridColumn.ColumnDataType == ColumnDataType.HyperLink)
+                if (gridColumn.ColumnDataType == ColumnDataType.info)
                 {
                     string val = ((ControlDataItem)(e.Row.Items[grdSummary.Columns[gridColumn.FieldName  + "hidden"].Index])).Value.ToString();
                     if (string.IsNullOrEmpty(val))
@@ -327,6 +328,7 @@ namespace zalveRen.Core.Module
             rec.BaseFilter = BaseFilter;
             rec.GridFilter = filterForExport;
             rec.LookInLookForFilter = lookForFilterForExport;
+            rec.LookForLookInValue = txtLookFor.Text;
             rec.DateRangeFilter = dateRangeFitler;
             rec.DateRangePatameters = dateRangeParameters;
 
