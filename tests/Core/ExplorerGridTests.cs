@@ -53,5 +53,62 @@ namespace zalveRen.Tests.Core
             Assert.Equal(150, grid.GridColumns[2].ColumnWidth);
             Assert.Equal("DoubleCost", grid.GridColumns[3].CalculatedFieldName);
         }
+
+        [Theory]
+        [InlineData("bit", ColumnDataType.boolean)]
+        [InlineData("DateTime", ColumnDataType.datetime)]
+        [InlineData("smalldatetime", ColumnDataType.datetime)]
+        [InlineData("ntext", ColumnDataType.text)]
+        [InlineData("uniqueidentifier", ColumnDataType.@string)]
+        public void TypeNamesGiveTheColumnType(string typeName, ColumnDataType expected)
+        {
+            // Enum names in any case, then SQL type names; anything else shows as a string.
+            var grid = new ExplorerGrid("[Field,Header," + typeName + ",wide]", ExplorerView.None);
+
+            Assert.Equal(expected, grid.GridColumns.Single().ColumnDataType);
+            Assert.Equal(150, grid.GridColumns.Single().ColumnWidth);
+        }
+
+        [Fact]
+        public void EmptyEntryEndsTheList()
+        {
+            var grid = new ExplorerGrid("[SerialNo,Serial],[],[Cost,Cost,money]", ExplorerView.None);
+
+            Assert.Equal("SerialNo", grid.FieldNameList);
+        }
+
+        [Fact]
+        public void CompetenceMatrixKeepsTheGivenColumnsOnly()
+        {
+            var grid = new ExplorerGrid("[CompetenceGroupShortName,Group,string],[ModelShortName,Model,info]", ExplorerView.CompetenceMatrixItem);
+
+            Assert.Equal("CompetenceGroupShortName,ModelShortName", grid.FieldNameList);
+            Assert.Null(grid.IdColumn);
+        }
+
+        [Fact]
+        public void StoredKeyColumnIsNotAddedAgain()
+        {
+            var mapping = new dsEquip.qBRINERIA_GetViewFieldExplorerMappingDataTable();
+            mapping.Rows.Add(1, "vbAsset", "EquipmentId", "Id", "nvarchar", true);
+            mapping.Rows.Add(2, "vbAsset", "EquipmentCode", "Code", "nvarchar", false);
+            var stored = new dsEquip.ExplorerGridColumnDataTable();
+            stored.Rows.Add("2", "Code", 0, 0, null, null, null);
+            stored.Rows.Add("1", "Id", 0, 1, null, null, null);
+
+            var grid = new ExplorerGrid(stored, mapping, ExplorerView.Asset);
+
+            Assert.Equal("EquipmentCode,EquipmentId", grid.FieldNameList);
+        }
+
+        [Fact]
+        public void FirstVisibleColumnBecomesTheLink()
+        {
+            var grid = new ExplorerGrid("[EquipmentId,Id,id],[Site,Site,hidden],[Cost,Cost,money],[Model,Model,string]", ExplorerView.None);
+
+            grid.SetFirstVisibleToHyperLink();
+
+            Assert.Equal(new[] { ColumnDataType.id, ColumnDataType.hidden, ColumnDataType.info, ColumnDataType.@string }, grid.GridColumns.Select(c => c.ColumnDataType).ToArray());
+        }
     }
 }

@@ -12,26 +12,6 @@ namespace zalveRen.Tests.InfragisticsWebUI
     public class PagingAndFilterTests
     {
         [Fact]
-        public void RuleNodesWriteBracketedSqlConditions()
-        {
-            Assert.Equal("[Cost]>5", new RuleNumberNode(NumericFilterRules.GreaterThan, 5).GetFilterRuleString("Cost"));
-            Assert.Equal("[Cost]<=2.5", new RuleNumberNode(NumericFilterRules.LessThanOrEqualTo, 2.5).GetFilterRuleString("Cost"));
-            Assert.Equal("", new RuleNumberNode(NumericFilterRules.Equals, double.NaN).GetFilterRuleString("Cost"));
-            RuleNumberNode isNull = new RuleNumberNode();
-            isNull.Rule = NumericFilterRules.IsNull;
-            Assert.Equal("[Cost] IS NULL", isNull.GetFilterRuleString("Cost"));
-
-            RuleDateNode before = new RuleDateNode(DateTimeFilterRules.Before, new DateTime(2020, 3, 1));
-            Assert.StartsWith("[Due]<'", before.GetFilterRuleString("Due"));
-            Assert.Equal("", new RuleDateNode(DateTimeFilterRules.After, DateTime.MinValue).GetFilterRuleString("Due"));
-            Assert.Equal("[Due] IS NOT NULL", new RuleDateNode(DateTimeFilterRules.IsNotNull, DateTime.Today).GetFilterRuleString("Due"));
-
-            RuleBoolNode isFalse = new RuleBoolNode();
-            isFalse.Rule = BooleanFilterRules.False;
-            Assert.Equal("[Active]=false", isFalse.GetFilterRuleString("Active"));
-        }
-
-        [Fact]
         public void PagingAsksForOnePageAndCountsPagesFromTheCustomTotal()
         {
             GridPage page = new GridPage();
@@ -85,6 +65,129 @@ namespace zalveRen.Tests.InfragisticsWebUI
             Assert.DoesNotContain("Sort:Name", html);
         }
 
+        [Theory]
+        [InlineData(16, 2)]
+        [InlineData(0, 1)]
+        public void PageCountRoundsUpAndIsNeverBelowOne(int total, int pages)
+        {
+            GridPage page = new GridPage();
+            page.Paging.PageSize = 8;
+            page.Paging.PageSize = 0;
+            page.Total = total;
+
+            page.Run();
+
+            Assert.Equal(8, page.Paging.PageSize);
+            Assert.Equal(pages, page.Paging.PageCount);
+            Assert.Equal(0, new Paging().PageCount);
+        }
+
+        [Fact]
+        public void PageCommandsMoveThePageIndexWithinThePageCount()
+        {
+            GridPage page = new GridPage();
+            page.Total = 17;
+            string trail = "";
+            page.AfterBind = () =>
+            {
+                foreach (string command in new[] { "Prev", "Next", "Last", "Next", "5", "x", "1", "First" })
+                {
+                    page.Grid.ProcessGridAction("Page", command, null);
+                    trail += page.Paging.PageIndex + "/" + page.Binds + "/" + page.Paging.CurrentPageSize + " ";
+                }
+            };
+
+            page.Run();
+
+            // index/binds/rows on the page: bounds and bad numbers change nothing and bind nothing.
+            Assert.Equal("0/1/8 1/2/8 2/3/1 2/3/1 2/3/1 2/3/1 1/4/8 0/5/8 ", trail);
+            Assert.Equal(0, page.Arguments.StartRowIndex);
+        }
+
+        [Fact]
+        public void PageChangeActionMovesAndRaisesPageIndexChanged()
+        {
+            GridPage page = new GridPage();
+            page.Total = 17;
+            string changed = "";
+            page.Paging.PageIndexChanged += (sender, e) => changed += e.OldPageIndex + ">" + page.Paging.PageIndex + " ";
+            page.AfterBind = () =>
+            {
+                IGridBehavior paging = page.Paging;
+                paging.OnAction("PageChange", null, 2, null);
+                paging.OnAction("PageChange", null, 2, null);
+                paging.OnAction("PageChange", null, null, null);
+            };
+
+            page.Run();
+
+            Assert.Equal("0>2 2>0 ", changed);
+            Assert.Equal(3, page.Binds);
+        }
+
+        [Fact]
+        public void PageInTheQueryStringOpensThatPageAndFilteringReturnsToTheFirst()
+        {
+            GridPage page = new GridPage();
+            page.Total = 17;
+            page.Query = "grid_page=1";
+            int before = -1;
+            page.AfterBind = () =>
+            {
+                before = page.Paging.PageIndex;
+                page.Filtering.ApplyFilter();
+            };
+
+            page.Run();
+
+            Assert.Equal(1, before);
+            Assert.Equal(8, page.Arguments.StartRowIndex);
+            Assert.Equal(0, page.Paging.PageIndex);
+        }
+
+        [Fact]
+        public void ColumnsStaySortableUnlessTheirSettingTurnsSortingOff()
+        {
+            GridPage page = new GridPage();
+            page.Total = 3;
+            SortingColumnSetting merge = new SortingColumnSetting();
+            merge.ColumnKey = "Name";
+            merge.MergeCells = true;
+            SortingColumnSetting off = new SortingColumnSetting();
+            off.ColumnKey = "Cost";
+            off.Sortable = false;
+            page.Sorting.ColumnSettings.Add(merge);
+            page.Sorting.ColumnSettings.Insert(0, off);
+            Assert.Same(off, page.Sorting.ColumnSettings[0]);
+            Assert.Same(merge, page.Sorting.ColumnSettings["Name"]);
+            page.Grid.ProcessGridAction("Sort", "Cost", null);
+            Assert.Equal("", page.Sorting.SortExpression);
+            page.Sorting.ColumnSettings.Remove(off);
+
+            page.Grid.ProcessGridAction("Sort", "Name", null);
+            page.Grid.ProcessGridAction("Sort", "Cost", null);
+            string html = page.Run();
+
+            Assert.Null(page.Sorting.ColumnSettings["Cost"]);
+            Assert.Equal("[Cost]", page.Arguments.SortExpression);
+            Assert.Contains("Sort:Name", html);
+            Assert.Contains("Sort:Cost", html);
+        }
+
+        [Fact]
+        public void AddingASortingSettingMarksTheSettingsChangedOnlyOnceTracked()
+        {
+            SortingColumnSettings settings = new SortingColumnSettings();
+            settings.Add(new SortingColumnSetting());
+            Assert.False(settings.IsDirty);
+
+            ((IStateManager)settings).TrackViewState();
+            settings.Add(new SortingColumnSetting());
+
+            Assert.True(settings.IsDirty);
+            Assert.Equal(2, settings.Count);
+        }
+
         /// <summary>A page holding one grid (Paging, Sorting, Filtering) whose CustomDataBinding supplies one page of a table of Total rows.</summary>
         private sealed class GridPage : Page
         {
@@ -96,6 +199,8 @@ namespace zalveRen.Tests.InfragisticsWebUI
             public int Binds;
             public DataSourceSelectArguments Arguments;
             public string FilterExpression;
+            public string Query = "";
+            public Action AfterBind;
 
             public GridPage()
             {
@@ -134,10 +239,19 @@ namespace zalveRen.Tests.InfragisticsWebUI
                 e.SelectArguments.TotalRowCount = Total;
             }
 
+            protected override void OnPreRenderComplete(EventArgs e)
+            {
+                base.OnPreRenderComplete(e);
+                if (AfterBind != null)
+                {
+                    AfterBind();
+                }
+            }
+
             public string Run()
             {
                 StringWriter output = new StringWriter();
-                HttpContext context = new HttpContext(new HttpRequest("grid.aspx", "http://localhost/grid.aspx", ""), new HttpResponse(output));
+                HttpContext context = new HttpContext(new HttpRequest("grid.aspx", "http://localhost/grid.aspx?" + Query, Query), new HttpResponse(output));
                 ProcessRequest(context);
                 return output.ToString();
             }

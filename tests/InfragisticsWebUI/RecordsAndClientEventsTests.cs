@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using Infragistics.Web.UI.Framework;
+using Infragistics.Web.UI.Framework.Data;
+using Infragistics.Web.UI.GridControls;
+using Xunit;
+
+namespace zalveRen.Tests.InfragisticsWebUI
+{
+    /// <summary>005's SortableRecordsList sorting and the client-events store of its event classes.</summary>
+    public class RecordsAndClientEventsTests
+    {
+        [Fact]
+        public void RecordsAreSortedOnlyWhileTheOwnerKeepsThemSorted()
+        {
+            SortableRecordsCollection owner = new SortableRecordsCollection();
+            // The list is internal to the control library; it is reached through its public interfaces.
+            Type type = typeof(DataRecord).Assembly.GetType("Infragistics.Web.UI.Framework.Data.SortableRecordsList", true);
+            IList<DataRecord> records = (IList<DataRecord>)Activator.CreateInstance(type, owner);
+            object[] threeKey = { 3 };
+            DataRecord three = new DataRecord(threeKey);
+            records.Add(three);
+            records.Add(new DataRecord(new object[] { 1 }));
+            records.Add(new DataRecord(new object[] { 2 }));
+            Action sort = () => type.GetMethod("Sort").Invoke(records, null);
+
+            sort();
+            Assert.Equal("3,1,2", Keys(records));
+
+            owner.SortedRecords = new object();
+            sort();
+            Assert.Equal("1,2,3", Keys(records));
+            Assert.Same(three, ((IDictionary<object[], DataRecord>)records)[threeKey]);
+            Assert.Equal(2, records.IndexOf(three));
+        }
+
+        [Fact]
+        public void FilteringClientEventsStoreHandlersByIdAfterTheInheritedEvents()
+        {
+            WebDataGrid grid = new WebDataGrid();
+            Filtering filtering = new Filtering();
+            grid.Behaviors.Add(filtering);
+            FilteringClientEvents events = new FilteringClientEvents(grid, filtering, false);
+
+            events.DataFiltering = "onFiltering";
+            events.FilterDropdownHidden = "onHidden";
+
+            Assert.Equal("onFiltering", events.DataFiltering);
+            Assert.Equal("onHidden", events.FilterDropdownHidden);
+            Assert.Equal("", events.DataFiltered);
+            // Only DataFiltering posts back, as a full postback or, with Ajax, an asynchronous one.
+            Assert.Equal(AutoPostBackFlag.On, events.GetPostBackAction("DataFiltering"));
+            Assert.Equal(AutoPostBackFlag.Off, events.GetPostBackAction("DataFiltered"));
+            Assert.Equal(AutoPostBackFlag.Off, events.GetPostBackAction("EditingEnded"));
+            grid.EnableAjax = true;
+            Assert.Equal(AutoPostBackFlag.Async, events.GetPostBackAction("DataFiltering"));
+        }
+
+        private static string Keys(IList<DataRecord> records)
+        {
+            List<string> keys = new List<string>();
+            for (int i = 0; i < records.Count; i++)
+            {
+                keys.Add(records[i].DataKey[0].ToString());
+            }
+            return string.Join(",", keys);
+        }
+    }
+}
