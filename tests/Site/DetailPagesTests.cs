@@ -43,6 +43,15 @@ namespace zalveRen.Tests.Site
             }
         }
 
+        /// <summary>The markup of one tab pane, up to the next pane.</summary>
+        private static string Tab(string html, string name)
+        {
+            int start = html.IndexOf("<div id=\"" + name + "\" class=\"tab-pane", System.StringComparison.Ordinal);
+            Assert.True(start >= 0, name + " missing");
+            int end = html.IndexOf("class=\"tab-pane", start + name.Length + 30, System.StringComparison.Ordinal);
+            return end < 0 ? html.Substring(start) : html.Substring(start, end - start);
+        }
+
         [Fact]
         public void AssetDetailShowsFieldsOnTabsWithDocumentsAndServiceHistory()
         {
@@ -51,10 +60,14 @@ namespace zalveRen.Tests.Site
 
             Assert.Equal(200, browser.Status);
             Assert.Contains("href=\"#tabLocation\"", html);
-            Assert.Contains("value=\"SNMX01259\"", html);
-            Assert.Contains("value=\"Ward 1\"", html);
-            Assert.Contains("Electrical safety certificate EQP007", html);
-            Assert.Contains("20002", html);
+            Assert.Contains("value=\"SNMX01259\"", Tab(html, "tabAsset"));
+            Assert.Matches("value=\"4\"[^>]*RBMLikelihood\"[\\s\\S]*value=\"5\"[^>]*RBMConsequence\"[\\s\\S]*value=\"20\"[^>]*RBMValue\"", Tab(html, "tabAsset"));
+            Assert.Contains("value=\"Ward 1\"", Tab(html, "tabLocation"));
+            Assert.Contains("value=\"1650.0\"", Tab(html, "tabFinancial"));
+            Assert.Contains("value=\"15/08/2018\"", Tab(html, "tabFinancial"));
+            Assert.Contains("Electrical safety certificate EQP007", Tab(html, "tabDocuments"));
+            Assert.Contains("Screen flickers", Tab(html, "tabHistory"));
+            Assert.Matches("<td>20002</td><td>Repair</td><td>Logged</td>", Tab(html, "tabHistory"));
             Assert.DoesNotContain("btnSave", html);
         }
 
@@ -65,11 +78,16 @@ namespace zalveRen.Tests.Site
             string html = browser.Get("JobDetail.aspx?ID=JOB004");
 
             Assert.Equal(200, browser.Status);
-            Assert.Contains("value=\"20004\"", html);
-            Assert.Contains("Replaced battery pack", html);
-            Assert.Contains("data-field=\"SparePartShortName\"", html);
-            Assert.Contains("FinancialTabForm", html);
-            Assert.Contains("Job sheet 20004", html);
+            Assert.Contains("value=\"20004\"", Tab(html, "tabJob"));
+            Assert.Contains("<td>1</td><td>Visual inspection and electrical safety test</td>", Tab(html, "tabTasks"));
+            Assert.Contains("<td>2</td><td>Replaced battery pack</td><td>Eric Engineer</td><td>1.5</td>", Tab(html, "tabTasks"));
+            Assert.Matches("JobIdHF\"[^>]*value=\"JOB004\"[\\s\\S]*data-field=\"SparePartShortName\"", Tab(html, "tabSpareParts"));
+            string financials = Tab(html, "tabFinancials");
+            Assert.Matches("value=\"2.5\"[^>]*TechnicianHours\"", financials);
+            Assert.Matches("value=\"45\"[^>]*TechnicianRate\"", financials);
+            Assert.Contains("value=\"102.0\"", financials);
+            Assert.Contains("value=\"237.00\"", financials);
+            Assert.Contains("Job sheet 20004", Tab(html, "tabDocuments"));
         }
 
         [Fact]
@@ -92,7 +110,10 @@ namespace zalveRen.Tests.Site
             var browser = new Browser(site.Url);
 
             Assert.Contains("Something went wrong", browser.Get("AssetDetail.aspx?ID=NOPE"));
+            Assert.DoesNotContain("tab-pane", browser.Html);
             Assert.Contains("Something went wrong", browser.Get("JobDetail.aspx?ID=NOPE"));
+            Assert.Contains("Something went wrong", browser.Get("AssetDetail.aspx"));
+            Assert.Contains("Something went wrong", browser.Get("JobDetail.aspx"));
         }
 
         [Fact]
@@ -106,8 +127,18 @@ namespace zalveRen.Tests.Site
         [Fact]
         public void SparePartSearchAddListAndRemove()
         {
-            Assert.Contains("\"PartCode\":\"SP1003\"", Call(DetailsService + "SearchForSpareParts", "{\"searchParam\":\"latch\"}"));
-            Assert.Contains("Battery pack MX450", Call(DetailsService + "GetDataForSparePartOverviewTable", "{\"JobId\":\"JOB004\"}"));
+            string found = Call(DetailsService + "SearchForSpareParts", "{\"searchParam\":\"latch\"}");
+            Assert.Contains("\"PartCode\":\"SP1003\"", found);
+            Assert.Single(Regex.Matches(found, "\"PartCode\""));
+            string before = Call(DetailsService + "GetDataForSparePartOverviewTable", "{\"JobId\":\"JOB004\"}");
+            Assert.Contains("\"SparePartShortName\":\"Battery pack MX450\",\"Quantity\":1,\"SparePartLocationId\":\"SPL001\",\"Bin\":\"Bin A\"", before);
+            Assert.DoesNotContain("ECG lead set", before);
+            string part = Call(DetailsService + "GetDataForSparePart", "{\"SparePartId\":\"SPA003\"}");
+            Assert.Contains("\"SparePartShortName\":\"Pump door latch\"", part);
+            Assert.Contains("\"EffectivePrice\":18", part);
+            string edit = Call(DetailsService + "GetSparePartEditData", "{\"JobId\":\"JOB004\",\"SparePartJobId\":\"SPJ001\"}");
+            Assert.StartsWith("{\"d\":{", edit);
+            Assert.Contains("\"SparePartJobId\":\"SPJ001\",\"SparePartId\":\"SPA001\"", edit);
 
             Call(DetailsService + "AddSparePartToJob", "{\"SparePart\":{\"SparePartId\":\"SPA003\",\"SparePartShortName\":\"Pump door latch\",\"Quantity\":1},\"JobId\":\"JOB004\",\"StockPart\":true}");
             string list = Call(DetailsService + "GetDataForSparePartOverviewTable", "{\"JobId\":\"JOB004\"}");
@@ -121,26 +152,32 @@ namespace zalveRen.Tests.Site
         [Fact]
         public void BinBudgetAndStatusLists()
         {
-            Assert.Contains("Bin C", Call(DetailsService + "GetDataForSparePartBinDD", "{\"SparePartId\":\"SPA003\"}"));
-            Assert.DoesNotContain("Bin A", Call(DetailsService + "GetDataForSparePartBinDD", "{\"SparePartId\":\"SPA003\"}"));
-            Assert.Contains("Maintenance", Call(DetailsService + "GetDataForSparePartBudgetDD", "{}"));
-            Assert.Contains("On order", Call(DetailsService + "GetDataForSparePartStatusDD", "{}"));
+            Assert.Equal(List("SPL003", "Bin C"), Call(DetailsService + "GetDataForSparePartBinDD", "{\"SparePartId\":\"SPA003\"}"));
+            Assert.Equal(List("BUD002", "Capital", "BUD001", "Maintenance"), Call(DetailsService + "GetDataForSparePartBudgetDD", "{}"));
+            Assert.Equal(List("SJS002", "On order", "SJS001", "Used"), Call(DetailsService + "GetDataForSparePartStatusDD", "{}"));
         }
 
         [Fact]
         public void CascadingDropDownLists()
         {
-            string locations = Call(DetailsService + "UpdateLocationDropDownData", "{\"partCode\":\"SIT002\"}");
-            Assert.Contains("Outpatients", locations);
-            Assert.DoesNotContain("Ward 1", locations);
-            Assert.Contains("North Clinic", Call(DetailsService + "UpdateSiteDropDownData", "{\"partCode\":\"LOC005\"}"));
-            Assert.Contains("Medequip Services", Call(DetailsService + "UpdateProviderDropDownData", "{\"partCode\":\"BRA003\"}"));
+            Assert.Equal(List("LOC005", "Outpatients"), Call(DetailsService + "UpdateLocationDropDownData", "{\"partCode\":\"SIT002\"}"));
+            Assert.Equal(List("SIT002", "North Clinic"), Call(DetailsService + "UpdateSiteDropDownData", "{\"partCode\":\"LOC005\"}"));
+            Assert.Equal(List("ORG002", "Medequip Services Ltd"), Call(DetailsService + "UpdateProviderDropDownData", "{\"partCode\":\"BRA003\"}"));
             Assert.Equal("{\"d\":\"ORG002\"}", Call(DetailsService + "UpdateProviderDropDownValue", "{\"serviceId\":\"BRA003\"}"));
-            Assert.Contains("Field Service", Call(DetailsService + "UpdateBranchDropDownData", "{\"partCode\":\"ORG002\"}"));
-            Assert.Contains("Colleague Pump", Call(DetailsService + "UpdateModelDropDownData", "{\"brandCode\":\"BRD003\",\"categoryCode\":null}"));
-            Assert.Contains("Patient Monitor", Call(DetailsService + "UpdateCategoryDropDownData", "{\"partCode\":\"BRD001\"}"));
-            Assert.Contains("Patient Monitor", Call(DetailsService + "UpdateCategoryViaModelDropDownData", "{\"partCode\":\"MOD002\"}"));
-            Assert.Contains("Baxter", Call(DetailsService + "UpdateBrandDropDownData", "{\"partCode\":\"MOD003\"}"));
+            Assert.Equal(List("BRA003", "Field Service"), Call(DetailsService + "UpdateBranchDropDownData", "{\"partCode\":\"ORG002\"}"));
+            Assert.Equal(List("MOD003", "Colleague Pump", "MOD004", "Sigma Spectrum"), Call(DetailsService + "UpdateModelDropDownData", "{\"brandCode\":\"BRD003\",\"categoryCode\":null}"));
+            Assert.Equal(List("CAT001", "Patient Monitor"), Call(DetailsService + "UpdateCategoryDropDownData", "{\"partCode\":\"BRD001\"}"));
+            Assert.Equal(List("CAT001", "Patient Monitor"), Call(DetailsService + "UpdateCategoryViaModelDropDownData", "{\"partCode\":\"MOD002\"}"));
+            Assert.Equal(List("BRD003", "Baxter"), Call(DetailsService + "UpdateBrandDropDownData", "{\"partCode\":\"MOD003\"}"));
+        }
+
+        /// <summary>A drop-down list as the service answers it: a JSON string of Id/DisplayName pairs after an empty first item.</summary>
+        private static string List(params string[] idsAndNames)
+        {
+            string items = "{\\\"Id\\\":\\\"\\\",\\\"DisplayName\\\":\\\"\\\"}";
+            for (int i = 0; i < idsAndNames.Length; i += 2)
+                items += ",{\\\"Id\\\":\\\"" + idsAndNames[i] + "\\\",\\\"DisplayName\\\":\\\"" + idsAndNames[i + 1] + "\\\"}";
+            return "{\"d\":\"[" + items + "]\"}";
         }
 
         [Fact]
@@ -158,6 +195,7 @@ namespace zalveRen.Tests.Site
             string rows = Call("Web_Methods/SelmeZasBSTableWebService.asmx/GetRawTableData", "{\"DBOject\":\"SparePartLocation\",\"ForeignColumn\":\"LocationId\",\"FK\":\"LOC006\"}");
             Assert.Contains("\"SparePartLocationShortName\":\"Bin D\"", rows);
             Assert.Contains("\"SparePartLocationShortName\":\"Bin A\"", rows);
+            Assert.Equal("{\"d\":[]}", Call("Web_Methods/SelmeZasBSTableWebService.asmx/GetRawTableData", "{\"DBOject\":\"SparePartLocation\",\"ForeignColumn\":\"LocationId\",\"FK\":\"LOC001\"}"));
 
             Assert.Equal("{\"d\":\"01632 960100\"}", Call("Module/ContactHandlerService.asmx/UpdateContactTelephone", "{\"contact\":\"SIT001\",\"LookupId\":\"15\"}"));
         }

@@ -30,13 +30,13 @@ namespace zalveRen.SelmeZa.Module
             int likelihood;
             if (RBMLikelihoodData != null && Int32.TryParse(RBMLikelihoodData.Value, out likelihood))
             {
-                RBMLikelihood.Text = (likelihood - 1).ToString();
+                RBMLikelihood.Text = likelihood.ToString();
             }
 
             int consequence;
             if (RBMConsequenceData != null && Int32.TryParse(RBMConsequenceData.Value, out consequence))
             {
-                RBMConsequence.Text = (consequence - 1).ToString();
+                RBMConsequence.Text = consequence.ToString();
             }
 
              RBMLikelihood.ReadOnly = RBMConsequence.ReadOnly = ReadOnly;
