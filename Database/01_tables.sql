@@ -213,6 +213,9 @@ CREATE TABLE CompetenceGroupTNA (
     Inactive bit NULL,
     RequiredCompetenceTypeId nvarchar(50) NULL,
     AttainedCompetenceTypeId nvarchar(50) NULL,
+    PersonnelCompetenceStatusId nvarchar(50) NULL,
+    VerificationDate datetime NULL,
+    AlternativeReviewDate datetime NULL,
     ModificationDate datetime NULL
 )
 GO

@@ -1190,12 +1190,12 @@ SELECT
     t.AssessorId,
     asr.PersonnelShortName AS Assessor,
     t.CertificationDate AS DeclarationDate,
-    t.AssessmentDate AS VerificationDate,
+    t.VerificationDate,
     t.RefresherTrainingDate,
     CAST(NULL AS datetime) AS RefresherTrainingDate2,
-    CAST(NULL AS nvarchar(50)) AS PersonnelCompetenceStatusId,
-    CAST(NULL AS nvarchar(255)) AS PersonnelCompetenceStatusShortName,
-    CAST(NULL AS nvarchar(50)) AS PersonnelCompetenceStatusClassId,
+    t.PersonnelCompetenceStatusId,
+    pcs.PersonnelCompetenceStatusShortName AS PersonnelCompetenceStatusShortName,
+    pcs.PersonnelCompetenceStatusClassId AS PersonnelCompetenceStatusClassId,
     CAST(NULL AS bit) AS SelfCertifyHighRisk,
     CAST(NULL AS bit) AS SelfCertifyMediumRisk,
     CAST(NULL AS bit) AS SelfCertifyLowRisk,
@@ -1218,6 +1218,7 @@ LEFT JOIN CompetenceType rct ON rct.CompetenceTypeId = t.RequiredCompetenceTypeI
 LEFT JOIN CompetenceType act ON act.CompetenceTypeId = t.AttainedCompetenceTypeId
 LEFT JOIN Personnel tr ON tr.PersonnelId = t.TrainerId
 LEFT JOIN Personnel asr ON asr.PersonnelId = t.AssessorId
+LEFT JOIN PersonnelCompetenceStatus pcs ON pcs.PersonnelCompetenceStatusId = t.PersonnelCompetenceStatusId
 GO
 
 -- personnel with their training account (EF BRINERIA_TrainingUserManagement); TrainingAccountStatus = the account's InActive flag

@@ -2,18 +2,7 @@
 -- static-data lists, training users, staff TNA statistics), what they need beyond 01/02, and
 -- sample rows. Runs after 01_tables.sql, 02_views.sql and 03_procedures.sql; batches end with GO.
 -- A TNA item is a CompetenceGroupTNA row (competence group, person, model). Its declaration date is
--- CertificationDate (as vsCompetenceGroupTNA reads it); its review fields, which CompetenceGroupTNA
--- has no column for, are kept per person and model (the TNARecord key) in BRINERIA_TNAReview.
-
-CREATE TABLE BRINERIA_TNAReview (
-    PersonnelId nvarchar(128) NOT NULL,
-    ModelId nvarchar(128) NOT NULL,
-    PersonnelCompetenceStatusId nvarchar(50) NULL,
-    VerificationDate datetime NULL,
-    AlternativeReviewDate datetime NULL,
-    PRIMARY KEY (PersonnelId, ModelId)
-)
-GO
+-- CertificationDate (as vsCompetenceGroupTNA reads it).
 
 -- One row per TNA item with the person's organisation and the model's levels; the cross-tabs read it.
 CREATE VIEW BRINERIA_vTNACrossTab AS
@@ -56,15 +45,15 @@ BEGIN
         CAST(ISNULL(t.Trained, 0) AS bit) AS Trained, t.TrainingDate, t.TrainerId, tr.PersonnelShortName AS Trainer,
         t.AssessmentDate, t.AssessorId, asr.PersonnelShortName AS Assessor,
         CAST(ISNULL(t.SelfCertified, 0) AS bit) AS SelfCertified,
-        t.CertificationDate AS DeclarationDate, r.VerificationDate, r.AlternativeReviewDate,
+        t.CertificationDate AS DeclarationDate, t.VerificationDate, t.AlternativeReviewDate,
         rl.RiskLevelShortName, rl.RiskLevelClassId,
         CAST(0 AS bit) AS SelfCertifyHighRisk, CAST(0 AS bit) AS SelfCertifyMediumRisk, CAST(0 AS bit) AS SelfCertifyLowRisk,
         CAST(0 AS bit) AS ProfessionalsCanSelfCertify,
         CAST(ISNULL(p.IsProfessional, 0) AS bit) AS IsProfessional,
         CAST(ISNULL(p.MaternityLeave, 0) AS bit) AS MaternityLeave,
         CAST(ISNULL(p.LongTermLeave, 0) AS bit) AS LongTermLeave,
-        r.PersonnelCompetenceStatusId, s.PersonnelCompetenceStatusShortName, s.PersonnelCompetenceStatusClassId,
-        r.AlternativeReviewDate AS CalculatedReviewDate,
+        t.PersonnelCompetenceStatusId, s.PersonnelCompetenceStatusShortName, s.PersonnelCompetenceStatusClassId,
+        t.AlternativeReviewDate AS CalculatedReviewDate,
         CASE WHEN ISNULL(t.Competent, 0) = 0 AND t.TrainingDate IS NULL THEN 1 ELSE 0 END AS Red,
         CASE WHEN ISNULL(t.Competent, 0) = 0 AND t.TrainingDate IS NOT NULL THEN 1 ELSE 0 END AS Amber,
         CASE WHEN t.Competent = 1 THEN 1 ELSE 0 END AS Green,
@@ -89,8 +78,7 @@ BEGIN
         LEFT JOIN CompetenceType act ON act.CompetenceTypeId = t.AttainedCompetenceTypeId
         LEFT JOIN Personnel tr ON tr.PersonnelId = t.TrainerId
         LEFT JOIN Personnel asr ON asr.PersonnelId = t.AssessorId
-        LEFT JOIN BRINERIA_TNAReview r ON r.PersonnelId = t.PersonnelId AND r.ModelId = t.ModelId
-        LEFT JOIN PersonnelCompetenceStatus s ON s.PersonnelCompetenceStatusId = r.PersonnelCompetenceStatusId
+        LEFT JOIN PersonnelCompetenceStatus s ON s.PersonnelCompetenceStatusId = t.PersonnelCompetenceStatusId
     WHERE t.CompetenceGroupTNAId = @pk OR @pk LIKE t.CompetenceGroupTNAId + ',%'
     ORDER BY t.CompetenceGroupId
 END
@@ -140,12 +128,7 @@ BEGIN
         AttainedCompetenceTypeId = @AttainedCompetenceTypeId, Competent = @Competent,
         CertificationDate = @DeclarationDate, Trained = @Trained, TrainingDate = @TrainingDate,
         TrainerId = @TrainerId, SelfCertified = @SelfCertified, AssessmentDate = @AssessmentDate,
-        AssessorId = @AssessorId, ModificationDate = GETDATE()
-    WHERE PersonnelId = @PersonnelId AND ModelId = @ModelId
-    SELECT @Count = COUNT(*) FROM BRINERIA_TNAReview WHERE PersonnelId = @PersonnelId AND ModelId = @ModelId
-    IF @Count = 0
-        INSERT INTO BRINERIA_TNAReview (PersonnelId, ModelId) VALUES (@PersonnelId, @ModelId)
-    UPDATE BRINERIA_TNAReview SET PersonnelCompetenceStatusId = @PersonnelCompetenceStatusId,
+        AssessorId = @AssessorId, ModificationDate = GETDATE(), PersonnelCompetenceStatusId = @PersonnelCompetenceStatusId,
         VerificationDate = @VerificationDate, AlternativeReviewDate = @AlternativeReviewDate
     WHERE PersonnelId = @PersonnelId AND ModelId = @ModelId
 END
@@ -404,15 +387,14 @@ INSERT INTO CompetenceGroupPersonnel (CompetenceGroupPersonnelId, CompetenceGrou
 INSERT INTO CompetenceGroupModel (CompetenceGroupModelId, CompetenceGroupId, ModelId, Inactive) VALUES ('TRNCGM000001', 'TRNCGR000001', 'TRNMOD000001', 0)
 INSERT INTO CompetenceGroupModel (CompetenceGroupModelId, CompetenceGroupId, ModelId, Inactive) VALUES ('TRNCGM000002', 'TRNCGR000001', 'TRNMOD000002', 0)
 INSERT INTO BRINERIACompetenceGroupManagers (CompetenceGroupManagerId, CompetenceGroupId, PersonnelId, Inactive) VALUES ('TRNCGX000001', 'TRNCGR000001', 'TRNPER000001', 0)
-INSERT INTO CompetenceGroupTNA (CompetenceGroupTNAId, CompetenceGroupId, PersonnelId, ModelId, RequiredCompetenceTypeId, AttainedCompetenceTypeId, Competent, Trained, TrainingDate, TrainerId, CertificationDate, SelfCertified, Inactive)
-    VALUES ('6A1D3B52-0C4E-4F37-9B1A-2E5C7D9F0A11', 'TRNCGR000001', 'TRNPER000002', 'TRNMOD000001', 'TRNCTY000001', 'TRNCTY000002', 1, 1, '2026-01-15', 'TRNPER000003', '2026-01-20', 0, 0)
-INSERT INTO CompetenceGroupTNA (CompetenceGroupTNAId, CompetenceGroupId, PersonnelId, ModelId, RequiredCompetenceTypeId, AttainedCompetenceTypeId, Competent, Trained, SelfCertified, Inactive)
-    VALUES ('6A1D3B52-0C4E-4F37-9B1A-2E5C7D9F0A12', 'TRNCGR000001', 'TRNPER000002', 'TRNMOD000002', 'TRNCTY000002', 'TRNCTY000000', 0, 0, 0, 0)
+INSERT INTO CompetenceGroupTNA (CompetenceGroupTNAId, CompetenceGroupId, PersonnelId, ModelId, RequiredCompetenceTypeId, AttainedCompetenceTypeId, Competent, Trained, TrainingDate, TrainerId, CertificationDate, SelfCertified, Inactive, PersonnelCompetenceStatusId)
+    VALUES ('6A1D3B52-0C4E-4F37-9B1A-2E5C7D9F0A11', 'TRNCGR000001', 'TRNPER000002', 'TRNMOD000001', 'TRNCTY000001', 'TRNCTY000002', 1, 1, '2026-01-15', 'TRNPER000003', '2026-01-20', 0, 0, 'TRNPCS000001')
+INSERT INTO CompetenceGroupTNA (CompetenceGroupTNAId, CompetenceGroupId, PersonnelId, ModelId, RequiredCompetenceTypeId, AttainedCompetenceTypeId, Competent, Trained, SelfCertified, Inactive, PersonnelCompetenceStatusId)
+    VALUES ('6A1D3B52-0C4E-4F37-9B1A-2E5C7D9F0A12', 'TRNCGR000001', 'TRNPER000002', 'TRNMOD000002', 'TRNCTY000002', 'TRNCTY000000', 0, 0, 0, 0, 'TRNPCS000002')
 INSERT INTO CompetenceGroupTNA (CompetenceGroupTNAId, CompetenceGroupId, PersonnelId, ModelId, RequiredCompetenceTypeId, Trained, SelfCertified, Inactive)
     VALUES ('6A1D3B52-0C4E-4F37-9B1A-2E5C7D9F0A13', 'TRNCGR000001', 'TRNPER000005', 'TRNMOD000001', 'TRNCTY000001', 0, 0, 0)
 INSERT INTO CompetenceGroupTNA (CompetenceGroupTNAId, CompetenceGroupId, PersonnelId, ModelId, RequiredCompetenceTypeId, AttainedCompetenceTypeId, Competent, Trained, SelfCertified, Inactive)
     VALUES ('6A1D3B52-0C4E-4F37-9B1A-2E5C7D9F0A14', NULL, 'TRNPER000003', 'TRNMOD000001', 'TRNCTY000002', 'TRNCTY000002', 1, 1, 0, 0)
-INSERT INTO BRINERIA_TNAReview (PersonnelId, ModelId, PersonnelCompetenceStatusId) VALUES ('TRNPER000002', 'TRNMOD000001', 'TRNPCS000001')
 INSERT INTO BRINERIA_PersonnelCompetenceFlexibleFramework (PersonnelId, ModelId, GenericText1) VALUES ('TRNPER000002', 'TRNMOD000001', 'Annual refresher')
 INSERT INTO BRINERIA_TrainingUser (TrainingUserId, PersonnelId, InActive) VALUES ('TRNTUS000002', 'TRNPER000002', 1)
 INSERT INTO BRINERIA_TrainingUser (TrainingUserId, PersonnelId, InActive) VALUES ('TRNTUS000004', 'TRNPER000004', 1)

@@ -32,9 +32,9 @@ namespace zalveRen.Tests.Training
         }
 
         [Fact]
-        public void TNAValidationCompletion_CountsItemsOfManagedAccounts()
+        public void TNAValidationCompletion_CountsReviewStatusesOfManagedAccounts()
         {
-            Assert.Equal(new[] { 0, 0, 0, 2 }, Data(GraphPresentedData.OverallTNAValidationCompletion, "TRNPER000001"));
+            Assert.Equal(new[] { 0, 1, 1, 0 }, Data(GraphPresentedData.OverallTNAValidationCompletion, "TRNPER000001"));
         }
     }
 }
