@@ -13,7 +13,7 @@ namespace zalveRen.Tests.Site
 {
     public class Browser
     {
-        private readonly CookieContainer cookies = new CookieContainer();
+        public CookieContainer Cookies { get; } = new CookieContainer();
         private readonly Uri baseUri;
 
         public Browser(string url)
@@ -30,6 +30,14 @@ namespace zalveRen.Tests.Site
         public string Get(string path)
         {
             return Send(new Uri(baseUri, path), null);
+        }
+
+        /// <summary>Signs in on the home page's sign-in panel.</summary>
+        public Browser SignIn(string user, string password)
+        {
+            Get("Default.aspx");
+            PostBack(new Dictionary<string, string> { { "ctl00$txtUsername", user }, { "ctl00$txtPassword", password }, { "ctl00$btnLogin", "Login" } });
+            return this;
         }
 
         /// <summary>Posts the current page back with its hidden fields plus the given fields.</summary>
@@ -51,7 +59,7 @@ namespace zalveRen.Tests.Site
         private string Send(Uri uri, string formBody)
         {
             var request = (HttpWebRequest)WebRequest.Create(uri);
-            request.CookieContainer = cookies;
+            request.CookieContainer = Cookies;
             request.AllowAutoRedirect = true;
             request.Timeout = 120000;
             if (formBody != null)

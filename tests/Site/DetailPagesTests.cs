@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -169,6 +170,16 @@ namespace zalveRen.Tests.Site
             Assert.Equal(List("CAT001", "Patient Monitor"), Call(DetailsService + "UpdateCategoryDropDownData", "{\"partCode\":\"BRD001\"}"));
             Assert.Equal(List("CAT001", "Patient Monitor"), Call(DetailsService + "UpdateCategoryViaModelDropDownData", "{\"partCode\":\"MOD002\"}"));
             Assert.Equal(List("BRD003", "Baxter"), Call(DetailsService + "UpdateBrandDropDownData", "{\"partCode\":\"MOD003\"}"));
+        }
+
+        [Fact]
+        public void SignedInUserGetsCascadingDropDownList()
+        {
+            var browser = new Browser(site.Url).SignIn(SampleData.User, SampleData.Password);
+            cookies.Add(browser.Cookies.GetCookies(new Uri(site.Url)));
+
+            Assert.Equal(List("LOC003", "Intensive Care", "LOC001", "Ward 1", "LOC002", "Ward 2", "LOC006", "Workshop", "LOC004", "X-Ray"),
+                Call(DetailsService + "UpdateLocationDropDownData", "{\"partCode\":\"SIT001\"}"));
         }
 
         /// <summary>A drop-down list as the service answers it: a JSON string of Id/DisplayName pairs after an empty first item.</summary>

@@ -18,19 +18,6 @@ namespace zalveRen.Tests.Site
             this.site = site;
         }
 
-        private Browser SignIn(string user, string password)
-        {
-            var browser = new Browser(site.Url);
-            browser.Get("Default.aspx");
-            browser.PostBack(new Dictionary<string, string>
-            {
-                { "ctl00$txtUsername", user },
-                { "ctl00$txtPassword", password },
-                { "ctl00$btnLogin", "Login" }
-            });
-            return browser;
-        }
-
         [Fact]
         public void HomePageShowsHeaderAndLoginPanel()
         {
@@ -47,7 +34,7 @@ namespace zalveRen.Tests.Site
         [Fact]
         public void SignInShowsUserAndLogoutPanel_SignOutReturnsLoginPanel()
         {
-            var browser = SignIn(SampleData.User, SampleData.Password);
+            var browser = new Browser(site.Url).SignIn(SampleData.User, SampleData.Password);
 
             Assert.Contains(SampleData.User + " / " + SampleData.UserShortName, browser.Html);
             Assert.Contains("ctl00$btnLogout", browser.Html);
@@ -62,7 +49,7 @@ namespace zalveRen.Tests.Site
         [Fact]
         public void WrongPasswordIsRefused()
         {
-            var browser = SignIn(SampleData.User, SampleData.Password + "x");
+            var browser = new Browser(site.Url).SignIn(SampleData.User, SampleData.Password + "x");
 
             Assert.Contains("alert('Username or Password incorrect')", browser.Html);
             Assert.Contains("ctl00$txtUsername", browser.Html);
@@ -71,7 +58,7 @@ namespace zalveRen.Tests.Site
         [Fact]
         public void InactiveLoginIsRefused()
         {
-            var browser = SignIn(SampleData.InactiveUser, SampleData.InactivePassword);
+            var browser = new Browser(site.Url).SignIn(SampleData.InactiveUser, SampleData.InactivePassword);
 
             Assert.Contains("Your login is currently inactive", browser.Html);
             Assert.Contains("ctl00$txtUsername", browser.Html);
@@ -80,7 +67,7 @@ namespace zalveRen.Tests.Site
         [Fact]
         public void LoginWithoutPersonnelIsRefused()
         {
-            var browser = SignIn(SampleData.UserWithoutPersonnel, SampleData.UserWithoutPersonnelPassword);
+            var browser = new Browser(site.Url).SignIn(SampleData.UserWithoutPersonnel, SampleData.UserWithoutPersonnelPassword);
 
             Assert.Contains("have a staff / personnel record attached", browser.Html);
             Assert.Contains("ctl00$txtUsername", browser.Html);

@@ -198,13 +198,7 @@ namespace zalveRen.Tests.Site
         [Fact]
         public void UserWhoseGroupHasNoRightIsSentToTheHomePage()
         {
-            var browser = Open("Default.aspx");
-            browser.PostBack(new Dictionary<string, string>
-            {
-                { "ctl00$txtUsername", "norights" },
-                { "ctl00$txtPassword", "norights1" },
-                { "ctl00$btnLogin", "Login" }
-            });
+            var browser = new Browser(site.Url).SignIn("norights", "norights1");
 
             browser.Get("Asset.aspx");
             Assert.EndsWith("/Default.aspx", browser.Address.AbsolutePath);

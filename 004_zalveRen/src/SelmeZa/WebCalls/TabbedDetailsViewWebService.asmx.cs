@@ -199,7 +199,7 @@ namespace zalveRen.SelmeZa.WebCalls
 
 
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public string UpdateLocationDropDownData(string partCode)
         {
             List<DropDownDataList> Results;
@@ -220,7 +220,7 @@ namespace zalveRen.SelmeZa.WebCalls
             return JsonConvert.SerializeObject(results);
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public string UpdateSiteDropDownData(string partCode)
         {
             List<DropDownDataList> Results;
@@ -239,7 +239,7 @@ namespace zalveRen.SelmeZa.WebCalls
             return JsonConvert.SerializeObject(results);
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public string UpdateProviderDropDownData(string partCode)
         {
             var Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Organisation, "", "Active", "Dummy", "Branch", partCode);
@@ -263,7 +263,7 @@ namespace zalveRen.SelmeZa.WebCalls
            return service.GetOrganisationIdFromServiceId(serviceId);
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public string UpdateBranchDropDownData(string partCode)
         {
             List<DropDownDataList> Results;
@@ -281,7 +281,7 @@ namespace zalveRen.SelmeZa.WebCalls
             return JsonConvert.SerializeObject(results);
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public string UpdateModelDropDownData(string brandCode = null, string categoryCode = null)
         {
             List<DropDownDataList> Results;
@@ -303,7 +303,7 @@ namespace zalveRen.SelmeZa.WebCalls
             return JsonConvert.SerializeObject(results);
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public string UpdateCategoryDropDownData(string partCode)
         {
             List<DropDownDataList> Results = DropDownDataListService.GetLookupDataList(GetUserId(), ExplorerLookup.Category, "", "Active", "Dummy", "Brand", partCode);
@@ -318,7 +318,7 @@ namespace zalveRen.SelmeZa.WebCalls
             return JsonConvert.SerializeObject(results);
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public string UpdateCategoryViaModelDropDownData(string partCode)
         {
             List<DropDownDataList> Results;
@@ -338,7 +338,7 @@ namespace zalveRen.SelmeZa.WebCalls
             return JsonConvert.SerializeObject(results);
         }
 
-        [WebMethod]
+        [WebMethod(EnableSession = true)]
         public string UpdateBrandDropDownData(string partCode)
         {
             List<DropDownDataList> Results;
