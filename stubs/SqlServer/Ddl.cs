@@ -200,6 +200,7 @@ namespace SqlServerStub
             rest.Remove("__PK__");
             sb.Append(" " + (ct == null ? typeName : typeName.Replace(" ", "")));
             if (ct != null && ct.IsText && ct.T == SType.NVarChar && !collate) sb.Append(" COLLATE NOCASE");
+            if (ct?.T == SType.DateTime) sb.Append(" COLLATE T_DATE");
             if (rest.Count > 0) sb.Append(" " + string.Join(" ", rest));
             return sb.ToString();
         }

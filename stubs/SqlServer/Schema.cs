@@ -233,6 +233,9 @@ namespace SqlServerStub
         public static void Register(SqliteConnection db, Schema schema)
         {
             void F(string name, Func<object[], object> f, bool det = true) => db.CreateFunction<object>(name, a => N(f(a)), det);
+            // As SQL Server: strings compare without trailing spaces, datetime values whatever text form they were stored in.
+            db.CreateCollation("NOCASE", (x, y) => string.CompareOrdinal(x.TrimEnd(' ').ToLowerInvariant(), y.TrimEnd(' ').ToLowerInvariant()));
+            db.CreateCollation("T_DATE", (x, y) => DateTime.TryParse(x, Inv, DateTimeStyles.None, out var a) && DateTime.TryParse(y, Inv, DateTimeStyles.None, out var b) ? a.CompareTo(b) : string.CompareOrdinal(x, y));
             F("t_len", a => IsNull(a[0]) ? null : (object)(long)S(a[0]).TrimEnd(' ').Length);
             F("t_datalength", a => IsNull(a[0]) ? null : a[0] is byte[] b ? b.Length : a[0] is string s ? 2L * s.Length : 8L);
             F("t_newid", a => Guid.NewGuid().ToString("D").ToUpperInvariant(), false);

@@ -108,6 +108,23 @@ namespace zalveRen.Tests.Site
         }
 
         [Fact]
+        public void PurchaseDateEqualsFilterFindsTheAssetBoughtThatDay()
+        {
+            var browser = new Browser(site.Url).SignIn(SampleData.User, SampleData.Password);
+            browser.Get("Asset.aspx");
+
+            browser.PostBack(new Dictionary<string, string>
+            {
+                { "__EVENTTARGET", Grid + "grdSummary" },
+                { "__EVENTARGUMENT", "Filter:" },
+                { Grid + "grdSummary$r$PurchaseDate", "Equals" },
+                { Grid + "grdSummary$v$PurchaseDate", "15/04/2021" }
+            });
+
+            Assert.Equal(new[] { "10003" }, Column(browser, 0));
+        }
+
+        [Fact]
         public void LookForFindsAnAssetBySerialNumber()
         {
             var browser = Open("Asset.aspx");

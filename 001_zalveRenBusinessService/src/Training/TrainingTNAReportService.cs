@@ -37,7 +37,7 @@ namespace zalveRen.Business.Service.Training
             foreach (BRINERIACompetenceGroupManagers cg in CGList)
             {            
                 db.BaseFilter += "  "+ "@CompetenceGroupId" + cnt.ToString() +",";
-                parameters.Add(new Parameter("@CompetenceGroupId" + cnt.ToString(), cg.CompetenceGroupId, SqlDbType.VarChar));
+                parameters.Add(new Parameter("@CompetenceGroupId" + cnt.ToString(), cg.CompetenceGroupId + "  ", SqlDbType.VarChar));
                 cnt++;
             }
             if (!string.IsNullOrEmpty(db.BaseFilter))
