@@ -5,7 +5,7 @@
 
 -- organisations, branches (services), sites, locations; AnnonymousLogin marks what anonymous visitors see
 INSERT INTO Organisation (OrganisationID, OrganisationCode, OrganisationShortName, Inactive, Tel1) VALUES (N'ORG001', N'NHT', N'Northfield Health Trust', 0, N'01632 960001')
-INSERT INTO Organisation (OrganisationID, OrganisationCode, OrganisationShortName, Inactive, Tel1) VALUES (N'ORG002', N'MES', N'Medequip Services Ltd', 0, N'01632 960002')
+INSERT INTO Organisation (OrganisationID, OrganisationCode, OrganisationShortName, Inactive, Tel1) VALUES (N'ORG002', N'FWS', N'Fairway Services Ltd', 0, N'01632 960002')
 GO
 
 INSERT INTO Branch (BranchId, BranchCode, BranchShortName, OrganisationId, Inactive, AnnonymousLogin) VALUES (N'BRA001', N'CE', N'Clinical Engineering', N'ORG001', 0, 0)
@@ -124,7 +124,7 @@ INSERT INTO SupportLevel (SupportLevelId, SupportLevelCode, SupportLevelShortNam
 GO
 
 INSERT INTO Supplier (SupplierId, SupplierCode, SupplierShortName, Inactive, SupplierCode2, Tel1) VALUES (N'SUPP01', N'PHIL', N'Philips UK', 0, N'PH-UK', N'0800 100 001')
-INSERT INTO Supplier (SupplierId, SupplierCode, SupplierShortName, Inactive, SupplierCode2, Tel1) VALUES (N'SUPP02', N'MEDS', N'Medequip Supplies', 0, N'MS-01', N'0800 100 002')
+INSERT INTO Supplier (SupplierId, SupplierCode, SupplierShortName, Inactive, SupplierCode2, Tel1) VALUES (N'SUPP02', N'KES', N'Kestrel Supplies', 0, N'KS-01', N'0800 100 002')
 GO
 
 INSERT INTO Customer (CustomerId, CustomerCode, CustomerShortName, Inactive, Tel1) VALUES (N'CUS001', N'NHT', N'Northfield Health Trust', 0, N'01632 960001')

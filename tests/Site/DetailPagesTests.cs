@@ -163,7 +163,7 @@ namespace zalveRen.Tests.Site
         {
             Assert.Equal(List("LOC005", "Outpatients"), Call(DetailsService + "UpdateLocationDropDownData", "{\"partCode\":\"SIT002\"}"));
             Assert.Equal(List("SIT002", "North Clinic"), Call(DetailsService + "UpdateSiteDropDownData", "{\"partCode\":\"LOC005\"}"));
-            Assert.Equal(List("ORG002", "Medequip Services Ltd"), Call(DetailsService + "UpdateProviderDropDownData", "{\"partCode\":\"BRA003\"}"));
+            Assert.Equal(List("ORG002", "Fairway Services Ltd"), Call(DetailsService + "UpdateProviderDropDownData", "{\"partCode\":\"BRA003\"}"));
             Assert.Equal("{\"d\":\"ORG002\"}", Call(DetailsService + "UpdateProviderDropDownValue", "{\"serviceId\":\"BRA003\"}"));
             Assert.Equal(List("BRA003", "Field Service"), Call(DetailsService + "UpdateBranchDropDownData", "{\"partCode\":\"ORG002\"}"));
             Assert.Equal(List("MOD003", "Colleague Pump", "MOD004", "Sigma Spectrum"), Call(DetailsService + "UpdateModelDropDownData", "{\"brandCode\":\"BRD003\",\"categoryCode\":null}"));
