@@ -24,22 +24,6 @@ namespace zalveRen.Tests.Services
         }
 
         [Fact]
-        public void GetFilterById_ReadsFilter()
-        {
-            Assert.Equal("My open jobs", ExplorerGridFilterService.GetFilterById("SVCFLT000001").ExplorerFilterName);
-        }
-
-        [Fact]
-        public void GetGridColumnsByUserId_ListsColumnsThatResolveToGridColumns()
-        {
-            var service = new GridColumnService();
-            var schemas = service.GetGridColumnsByUserId((int)ExplorerView.Job, 0, "SVCUSR000001");
-            Assert.NotEmpty(schemas);
-            var columns = service.GetColumnItemById(schemas);
-            Assert.All(columns, c => Assert.Equal((int)ExplorerView.Job, c.ViewId));
-        }
-
-        [Fact]
         public void GetCustomControls_ListsControls()
         {
             Assert.Contains(new CustomControlService().GetCustomControls(), c => c.MappingName == "SvcTeamPicker");

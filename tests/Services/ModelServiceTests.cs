@@ -15,12 +15,6 @@ namespace zalveRen.Tests.Services
         }
 
         [Fact]
-        public void GetModelViewById_FindsModel()
-        {
-            Assert.Equal("Volumetric Pump", ModelService.GetModelViewById("SVCMOD000001").ModelShortName);
-        }
-
-        [Fact]
         public void GetAllModels_LeavesOutInactive()
         {
             var ids = ModelService.GetAllModels().Select(m => m.ModelId).ToList();

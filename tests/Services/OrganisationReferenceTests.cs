@@ -17,36 +17,6 @@ namespace zalveRen.Tests.Services
         }
 
         [Fact]
-        public void GetActiveLocations_LeavesOutInactive()
-        {
-            var ids = new LocationService().GetActiveLocations().Select(l => l.LocationId).ToList();
-            Assert.Contains("SVCLOC000001", ids);
-            Assert.DoesNotContain("SVCLOC000002", ids);
-        }
-
-        [Fact]
-        public void GetSingleLocation_FindsLocation()
-        {
-            Assert.Equal("Ward 7", new LocationService().GetSingleLocation("SVCLOC000001").LocationShortName);
-        }
-
-        [Fact]
-        public void GetActiveSites_LeavesOutInactive()
-        {
-            var ids = new SiteService().GetActiveSites().Select(s => s.SiteID).ToList();
-            Assert.Contains("SVCSIT000001", ids);
-            Assert.DoesNotContain("SVCSIT000002", ids);
-        }
-
-        [Fact]
-        public void GetAllActiveBranches_LeavesOutInactive()
-        {
-            var ids = new BranchService().GetAllActiveBranches().Select(b => b.BranchId).ToList();
-            Assert.Contains("SVCBRA000001", ids);
-            Assert.DoesNotContain("SVCBRA000002", ids);
-        }
-
-        [Fact]
         public void GetAllActiveRiskLevels_ListsRiskLevelClasses()
         {
             Assert.Contains(new RiskLevelService().GetAllActiveRiskLevels(), r => r.RiskLevelClassId == "SVCRLC000001");

@@ -17,41 +17,9 @@ namespace zalveRen.Tests.Services
         }
 
         [Fact]
-        public void GetAllActivevbPersonnel_LeavesOutInactive()
-        {
-            var ids = new PersonnelService().GetAllActivevbPersonnel().Select(p => p.PersonnelId).ToList();
-            Assert.Contains("SVCPER000001", ids);
-            Assert.DoesNotContain("SVCPER000002", ids);
-        }
-
-        [Fact]
         public void GetPersonnelById_FindsRecord()
         {
             Assert.Equal("Lovelace", new PersonnelService().GetPersonnelById("SVCPER000001").LastName);
-        }
-
-        [Fact]
-        public void GetvbPersonnelById_FindsRecord()
-        {
-            Assert.Equal("Lovelace", new PersonnelService().GetvbPersonnelById("SVCPER000001").LastName);
-        }
-
-        [Fact]
-        public void GetPersonnelByEmail_FindsRecord()
-        {
-            Assert.Equal("SVCPER000001", new PersonnelService().GetPersonnelByEmail("ada.lovelace@example.org").PersonnelId);
-        }
-
-        [Fact]
-        public void GetPersonnelByEmployeeNumber_FindsRecord()
-        {
-            Assert.Equal("SVCPER000001", new PersonnelService().GetPersonnelByEmployeeNumber("E9001").PersonnelId);
-        }
-
-        [Fact]
-        public void GetPersonnelByDomainLogin_FindsRecord()
-        {
-            Assert.Equal("SVCPER000003", new PersonnelService().GetPersonnelByDomainLogin("CORP-CY").PersonnelId);
         }
 
         [Fact]

@@ -1,5 +1,5 @@
-// Test support: a local SMTP sink (Debian's python3-aiosmtpd, Mailbox handler) on 127.0.0.1 at a free
-// port; the app setting SMTPPort is pointed at it, and received mails are read from its maildir.
+// Test support: a local SMTP sink (the aiosmtpd command of Debian's python3-aiosmtpd, Mailbox handler) on
+// 127.0.0.1 at a free port; the app setting SMTPPort is pointed at it, and received mails are read from its maildir.
 using System;
 using System.Collections.Generic;
 using System.Configuration;
@@ -28,8 +28,8 @@ namespace zalveRen.Tests.Support
             listener.Stop();
 
             mailDir = Path.Combine(Path.GetTempPath(), "zalveRen-mail-" + Guid.NewGuid().ToString("N"));
-            server = Process.Start(new ProcessStartInfo("/usr/bin/python3",
-                "-m aiosmtpd -n -l 127.0.0.1:" + port + " -c aiosmtpd.handlers.Mailbox \"" + mailDir + "\"")
+            server = Process.Start(new ProcessStartInfo("aiosmtpd",
+                "-n -l 127.0.0.1:" + port + " -c aiosmtpd.handlers.Mailbox \"" + mailDir + "\"")
             {
                 UseShellExecute = false
             });

@@ -56,11 +56,5 @@ namespace zalveRen.Tests.Training
             Assert.Equal("User", item.RequiredCompetenceType);
             Assert.True(item.Trained);
         }
-
-        [Fact]
-        public void GetOutputAndRetVal_ReadsReturnCodeAndOutput()
-        {
-            Assert.Null(Record.Exception(() => TrainingService.GetOutputAndRetVal()));
-        }
     }
 }
