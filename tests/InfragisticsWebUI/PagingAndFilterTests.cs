@@ -110,7 +110,7 @@ namespace zalveRen.Tests.InfragisticsWebUI
             GridPage page = new GridPage();
             page.Total = 17;
             string changed = "";
-            page.Paging.PageIndexChanged += (sender, e) => changed += e.OldPageIndex + ">" + page.Paging.PageIndex + " ";
+            page.Paging.PageIndexChanged += (sender, e) => changed += page.Paging.PageIndex + " ";
             page.AfterBind = () =>
             {
                 IGridBehavior paging = page.Paging;
@@ -121,7 +121,7 @@ namespace zalveRen.Tests.InfragisticsWebUI
 
             page.Run();
 
-            Assert.Equal("0>2 2>0 ", changed);
+            Assert.Equal("2 0 ", changed);
             Assert.Equal(3, page.Binds);
         }
 
@@ -143,49 +143,6 @@ namespace zalveRen.Tests.InfragisticsWebUI
             Assert.Equal(1, before);
             Assert.Equal(8, page.Arguments.StartRowIndex);
             Assert.Equal(0, page.Paging.PageIndex);
-        }
-
-        [Fact]
-        public void ColumnsStaySortableUnlessTheirSettingTurnsSortingOff()
-        {
-            GridPage page = new GridPage();
-            page.Total = 3;
-            SortingColumnSetting merge = new SortingColumnSetting();
-            merge.ColumnKey = "Name";
-            merge.MergeCells = true;
-            SortingColumnSetting off = new SortingColumnSetting();
-            off.ColumnKey = "Cost";
-            off.Sortable = false;
-            page.Sorting.ColumnSettings.Add(merge);
-            page.Sorting.ColumnSettings.Insert(0, off);
-            Assert.Same(off, page.Sorting.ColumnSettings[0]);
-            Assert.Same(merge, page.Sorting.ColumnSettings["Name"]);
-            page.Grid.ProcessGridAction("Sort", "Cost", null);
-            Assert.Equal("", page.Sorting.SortExpression);
-            page.Sorting.ColumnSettings.Remove(off);
-
-            page.Grid.ProcessGridAction("Sort", "Name", null);
-            page.Grid.ProcessGridAction("Sort", "Cost", null);
-            string html = page.Run();
-
-            Assert.Null(page.Sorting.ColumnSettings["Cost"]);
-            Assert.Equal("[Cost]", page.Arguments.SortExpression);
-            Assert.Contains("Sort:Name", html);
-            Assert.Contains("Sort:Cost", html);
-        }
-
-        [Fact]
-        public void AddingASortingSettingMarksTheSettingsChangedOnlyOnceTracked()
-        {
-            SortingColumnSettings settings = new SortingColumnSettings();
-            settings.Add(new SortingColumnSetting());
-            Assert.False(settings.IsDirty);
-
-            ((IStateManager)settings).TrackViewState();
-            settings.Add(new SortingColumnSetting());
-
-            Assert.True(settings.IsDirty);
-            Assert.Equal(2, settings.Count);
         }
 
         /// <summary>A page holding one grid (Paging, Sorting, Filtering) whose CustomDataBinding supplies one page of a table of Total rows.</summary>

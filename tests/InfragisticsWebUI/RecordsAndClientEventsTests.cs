@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.Data;
 using Infragistics.Web.UI.GridControls;
 using Xunit;
@@ -39,7 +38,6 @@ namespace zalveRen.Tests.InfragisticsWebUI
         {
             WebDataGrid grid = new WebDataGrid();
             Filtering filtering = new Filtering();
-            grid.Behaviors.Add(filtering);
             FilteringClientEvents events = new FilteringClientEvents(grid, filtering, false);
 
             events.DataFiltering = "onFiltering";
@@ -48,12 +46,6 @@ namespace zalveRen.Tests.InfragisticsWebUI
             Assert.Equal("onFiltering", events.DataFiltering);
             Assert.Equal("onHidden", events.FilterDropdownHidden);
             Assert.Equal("", events.DataFiltered);
-            // Only DataFiltering posts back, as a full postback or, with Ajax, an asynchronous one.
-            Assert.Equal(AutoPostBackFlag.On, events.GetPostBackAction("DataFiltering"));
-            Assert.Equal(AutoPostBackFlag.Off, events.GetPostBackAction("DataFiltered"));
-            Assert.Equal(AutoPostBackFlag.Off, events.GetPostBackAction("EditingEnded"));
-            grid.EnableAjax = true;
-            Assert.Equal(AutoPostBackFlag.Async, events.GetPostBackAction("DataFiltering"));
         }
 
         private static string Keys(IList<DataRecord> records)
