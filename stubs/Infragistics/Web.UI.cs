@@ -19,11 +19,6 @@ namespace Infragistics.Web.UI
     public class LocalizedCategoryAttribute : CategoryAttribute
     {
         public LocalizedCategoryAttribute(string key) : base(key) { }
-
-        protected override string GetLocalizedString(string value)
-        {
-            return value;
-        }
     }
 
     /// <summary>Display name given as a resource key; the key is kept and returned as it is.</summary>
@@ -39,10 +34,7 @@ namespace Infragistics.Web.UI
     {
         public SwitchToDesignViewAttribute(bool switchToDesignView)
         {
-            SwitchToDesignView = switchToDesignView;
         }
-
-        public bool SwitchToDesignView { get; private set; }
     }
 
     /// <summary>Design-time marker: names and types of the arguments a client-side event handler gets.</summary>
@@ -51,10 +43,7 @@ namespace Infragistics.Web.UI
     {
         public ClientSideEventArgumentsAttribute(params string[] arguments)
         {
-            Arguments = arguments;
         }
-
-        public string[] Arguments { get; private set; }
     }
 
     /// <summary>Version constants used in design-time editor type names.</summary>
@@ -70,14 +59,11 @@ namespace Infragistics.Web.UI
 
     public enum DefaultableBoolean
     {
-        NotSet = 0,
-        True,
-        False
+        NotSet = 0
     }
 
     public enum SortDirection
     {
-        None = 0,
         Ascending,
         Descending
     }
@@ -85,10 +71,6 @@ namespace Infragistics.Web.UI
     /// <summary>A binding of an item type to data field names (used by data binding managers).</summary>
     public class DataBinding
     {
-        public string TextField { get; set; }
-        public string ValueField { get; set; }
-        public string ImageUrlField { get; set; }
-        public string NavigateUrlField { get; set; }
     }
 
     /// <summary>
@@ -97,9 +79,6 @@ namespace Infragistics.Web.UI
     /// </summary>
     public class WebScriptManager : Control
     {
-        protected override void Render(HtmlTextWriter writer)
-        {
-        }
     }
 }
 
@@ -131,8 +110,6 @@ namespace Infragistics.Documents.Excel
 {
     public enum WorkbookFormat
     {
-        Excel97To2003 = 0,
-        Excel2007,
         Excel2007MacroEnabled
     }
 }

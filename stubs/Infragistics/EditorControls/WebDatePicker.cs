@@ -79,10 +79,6 @@ namespace Infragistics.Web.UI.EditorControls
             base.AddAttributesToRender(writer);
         }
 
-        protected override void RenderContents(HtmlTextWriter writer)
-        {
-        }
-
         bool IPostBackDataHandler.LoadPostData(string postDataKey, NameValueCollection postCollection)
         {
             string posted = postCollection[postDataKey];

@@ -107,15 +107,9 @@ namespace Infragistics.Web.UI.Framework.Data
         public DataField(string name, Type dataType, object defaultValue, bool readOnly)
         {
             Name = name;
-            DataType = dataType;
-            DefaultValue = defaultValue;
-            ReadOnly = readOnly;
         }
 
         public string Name { get; private set; }
-        public Type DataType { get; private set; }
-        public object DefaultValue { get; private set; }
-        public bool ReadOnly { get; private set; }
     }
 
     public class DataFieldCollection : List<DataField>
@@ -128,8 +122,6 @@ namespace Infragistics.Web.UI.Framework.Data
 
     public interface IHierarchicalSchemaView
     {
-        string DataMember { get; }
-        DataFieldCollection Fields { get; }
     }
 
     public class HierarchicalSchemaView : IHierarchicalSchemaView

@@ -76,15 +76,12 @@ namespace Infragistics.Web.UI.Framework
     {
     }
 
-    /// <summary>Naming container that holds an instantiated template; Owner is the object that made it.</summary>
+    /// <summary>Naming container that holds an instantiated template; owner is the object that made it.</summary>
     public class TemplateContainer : Control, INamingContainer
     {
         public TemplateContainer(object owner)
         {
-            Owner = owner;
         }
-
-        public object Owner { get; private set; }
     }
 
     /// <summary>A UI object that lives in a collection (an item of a list control).</summary>
@@ -101,10 +98,7 @@ namespace Infragistics.Web.UI.Framework
     {
         public DataBindingManager(WebControl control)
         {
-            Control = control;
         }
-
-        protected WebControl Control { get; private set; }
 
         protected internal virtual IList CreateCollection(IDataObject parent)
         {

@@ -22,7 +22,7 @@ namespace Infragistics.Web.UI.Framework
     /// (PropCount slots) and one by key. An unset value reads as the default the caller passes.
     /// Both stores, and the ViewState bag, are saved to and loaded from view state.
     /// </summary>
-    public class ObjectBase : IStateManager, IClientState
+    public class ObjectBase : IClientState
     {
         private object[] _slots;
         private Dictionary<string, object> _keyed;
@@ -195,26 +195,6 @@ namespace Infragistics.Web.UI.Framework
             }
         }
 
-        bool IStateManager.IsTrackingViewState
-        {
-            get { return IsTrackingViewState; }
-        }
-
-        void IStateManager.TrackViewState()
-        {
-            TrackViewState();
-        }
-
-        object IStateManager.SaveViewState()
-        {
-            return SaveViewState();
-        }
-
-        void IStateManager.LoadViewState(object state)
-        {
-            LoadViewState(state);
-        }
-
         void IClientState.LoadClientState(object[] state)
         {
             if (state == null)
@@ -255,21 +235,16 @@ namespace Infragistics.Web.UI.Framework
 
     /// <summary>
     /// Client-side event handler names of a control or behaviour, kept by integer ID. The base owns
-    /// IDs 0-2; subclasses append their names with AddNames so their IDs continue from there.
+    /// IDs 0-2; subclasses number their events on from there (the names they add are not kept).
     /// </summary>
-    public class ClientEventsBase : IStateManager
+    public class ClientEventsBase
     {
-        private static readonly string[] BaseNames = { "Initialize", "Dispose", "PostBackStarting" };
-
-        private readonly List<string> _names = new List<string>(BaseNames);
         private readonly Dictionary<int, string> _values = new Dictionary<int, string>();
         private readonly Control _owner;
-        private bool _tracking;
 
         public ClientEventsBase(Control owner, bool trackViewState)
         {
             _owner = owner;
-            _tracking = trackViewState;
         }
 
         protected Control Owner
@@ -279,7 +254,6 @@ namespace Infragistics.Web.UI.Framework
 
         protected void AddNames(string[] names)
         {
-            _names.AddRange(names);
         }
 
         protected string GetProperty(int id)
@@ -300,53 +274,9 @@ namespace Infragistics.Web.UI.Framework
             }
         }
 
-        /// <summary>Whether raising the named client event posts back, as the subclass decides.</summary>
-        public AutoPostBackFlag GetPostBackAction(string eventName)
-        {
-            int id = _names.IndexOf(eventName);
-            return id < 0 ? AutoPostBackFlag.Off : PostBackAction(id);
-        }
-
         protected virtual AutoPostBackFlag PostBackAction(int indexOfClientEventName)
         {
             return AutoPostBackFlag.Off;
-        }
-
-        bool IStateManager.IsTrackingViewState
-        {
-            get { return _tracking; }
-        }
-
-        void IStateManager.TrackViewState()
-        {
-            _tracking = true;
-        }
-
-        object IStateManager.SaveViewState()
-        {
-            if (_values.Count == 0)
-            {
-                return null;
-            }
-            ArrayList state = new ArrayList();
-            foreach (KeyValuePair<int, string> pair in _values)
-            {
-                state.Add(new Pair(pair.Key, pair.Value));
-            }
-            return state;
-        }
-
-        void IStateManager.LoadViewState(object state)
-        {
-            ArrayList list = state as ArrayList;
-            if (list == null)
-            {
-                return;
-            }
-            foreach (Pair pair in list)
-            {
-                SetProperty((int)pair.First, (string)pair.Second);
-            }
         }
     }
 

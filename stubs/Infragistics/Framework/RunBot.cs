@@ -239,23 +239,15 @@ namespace Infragistics.Web.UI.Framework.AppStyling
         public RoleInfo(string name, int defaultStyleIndex, string selector, int priority)
         {
             Name = name;
-            DefaultStyleIndex = defaultStyleIndex;
-            Selector = selector;
-            Priority = priority;
             Index = -1;
         }
 
         public string Name { get; private set; }
-        public int DefaultStyleIndex { get; private set; }
-        public string Selector { get; private set; }
-        public int Priority { get; private set; }
         public int Index { get; set; }
 
         public RoleInfo Clone()
         {
-            RoleInfo clone = new RoleInfo(Name, DefaultStyleIndex, Selector, Priority);
-            clone.Index = Index;
-            return clone;
+            return (RoleInfo)MemberwiseClone();
         }
     }
 
@@ -263,14 +255,10 @@ namespace Infragistics.Web.UI.Framework.AppStyling
     {
         public AppStyleInfo(string control, string cssFile, string cssPrefix, RoleInfo[] roles)
         {
-            Control = control;
-            CssFile = cssFile;
             CssPrefix = cssPrefix;
             Roles = roles;
         }
 
-        public string Control { get; private set; }
-        public string CssFile { get; private set; }
         public string CssPrefix { get; private set; }
         public RoleInfo[] Roles { get; private set; }
     }

@@ -1,7 +1,7 @@
 // Stand-in for the Infragistics ASP.NET control library, written from its caller (004): the Excel
 // exporter. Export writes the grid's visible columns (header texts) and bound rows as an Office
-// Open XML workbook (.xlsx, or .xlsm for Excel2007MacroEnabled) to the response, using our own
-// small package writer over System.IO.Compression.
+// Open XML workbook (.xlsm, the Excel2007MacroEnabled format the caller asks for) to the response,
+// using our own small package writer over System.IO.Compression.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -22,12 +22,6 @@ namespace Infragistics.Web.UI.GridControls
         private const string PackageRelNs = "http://schemas.openxmlformats.org/package/2006/relationships";
         private static readonly Regex InvalidXmlChars = new Regex(@"[\x00-\x08\x0B\x0C\x0E-\x1F]");
 
-        public WebExcelExporter()
-        {
-            WorkbookFormat = WorkbookFormat.Excel2007;
-            DownloadName = "ExportedData";
-        }
-
         public WorkbookFormat WorkbookFormat { get; set; }
 
         /// <summary>File name of the download, without extension.</summary>
@@ -36,26 +30,17 @@ namespace Infragistics.Web.UI.GridControls
         /// <summary>Sends the grid as a workbook download and ends the response.</summary>
         public void Export(WebDataGrid grid)
         {
-            if (WorkbookFormat == WorkbookFormat.Excel97To2003)
-            {
-                throw new NotSupportedException("Only the Excel 2007 workbook formats can be exported.");
-            }
-            bool macroEnabled = WorkbookFormat == WorkbookFormat.Excel2007MacroEnabled;
-            byte[] workbook = WriteWorkbook(grid, macroEnabled);
+            byte[] workbook = WriteWorkbook(grid);
             HttpResponse response = HttpContext.Current.Response;
             response.Clear();
-            response.ContentType = macroEnabled ? "application/vnd.ms-excel.sheet.macroEnabled.12" : "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet";
-            response.AddHeader("Content-Disposition", "attachment; filename=\"" + DownloadName + (macroEnabled ? ".xlsm" : ".xlsx") + "\"");
+            response.ContentType = "application/vnd.ms-excel.sheet.macroEnabled.12";
+            response.AddHeader("Content-Disposition", "attachment; filename=\"" + DownloadName + ".xlsm\"");
             response.BinaryWrite(workbook);
             response.End();
         }
 
-        protected override void Render(HtmlTextWriter writer)
-        {
-        }
-
         /// <summary>The workbook package of a grid: one worksheet, header row then one row per record.</summary>
-        public static byte[] WriteWorkbook(WebDataGrid grid, bool macroEnabled)
+        public static byte[] WriteWorkbook(WebDataGrid grid)
         {
             List<GridField> columns = new List<GridField>();
             foreach (GridField column in grid.Columns)
@@ -69,7 +54,7 @@ namespace Infragistics.Web.UI.GridControls
             {
                 using (ZipArchive zip = new ZipArchive(stream, ZipArchiveMode.Create, true))
                 {
-                    string mainType = macroEnabled ? "application/vnd.ms-excel.sheet.macroEnabled.main+xml" : "application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml";
+                    string mainType = "application/vnd.ms-excel.sheet.macroEnabled.main+xml";
                     Part(zip, "[Content_Types].xml", "<Types xmlns=\"http://schemas.openxmlformats.org/package/2006/content-types\">" +
                         "<Default Extension=\"rels\" ContentType=\"application/vnd.openxmlformats-package.relationships+xml\"/>" +
                         "<Default Extension=\"xml\" ContentType=\"application/xml\"/>" +
