@@ -68,10 +68,7 @@ namespace Infragistics.Web.UI.GridControls
     {
         public PagingEventArgs(int oldPageIndex)
         {
-            OldPageIndex = oldPageIndex;
         }
-
-        public int OldPageIndex { get; private set; }
     }
 
     public enum PagerAppearance
@@ -91,8 +88,7 @@ namespace Infragistics.Web.UI.GridControls
 
     public enum ScrollingMode
     {
-        Virtual = 0,
-        Deferred
+        Virtual = 0
     }
 
     /// <summary>
@@ -442,14 +438,6 @@ namespace Infragistics.Web.UI.GridControls
             }
         }
 
-        internal void OnResetToDefault()
-        {
-            if (ResetToDefault != null)
-            {
-                ResetToDefault(_grid, EventArgs.Empty);
-            }
-        }
-
         internal void OnPartialResetToDefault()
         {
             if (PartialResetToDefault != null)
@@ -478,23 +466,18 @@ namespace Infragistics.Web.UI.GridControls
     /// <summary>Client events of a grid behaviour (the three base events only).</summary>
     public class BehaviorClientEventsBase : ClientEventsBase
     {
-        protected const int NumberOfProperties = 3;
-
         public BehaviorClientEventsBase(WebDataGrid owner, bool trackViewState) : base(owner, trackViewState)
         {
         }
     }
 
-    /// <summary>Client events of an editing behaviour: the base events plus the four editing events.</summary>
+    /// <summary>Client events of an editing behaviour: the base events plus the four editing events (IDs 3-6).</summary>
     public class EditableClientEvents : BehaviorClientEventsBase
     {
-        protected new const int NumberOfProperties = 7;
-
-        private static readonly string[] NamesLocal = { "EditingStarting", "EditingStarted", "EditingEnding", "EditingEnded" };
+        protected const int NumberOfProperties = 7;
 
         public EditableClientEvents(WebDataGrid owner, bool trackViewState) : base(owner, trackViewState)
         {
-            AddNames(NamesLocal);
         }
     }
 

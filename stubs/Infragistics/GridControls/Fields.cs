@@ -115,20 +115,6 @@ namespace Infragistics.Web.UI.GridControls
             Reindex();
         }
 
-        protected override void RemoveItem(int index)
-        {
-            this[index].Index = -1;
-            base.RemoveItem(index);
-            Reindex();
-        }
-
-        protected override void SetItem(int index, GridField item)
-        {
-            this[index].Index = -1;
-            base.SetItem(index, item);
-            Reindex();
-        }
-
         private void Reindex()
         {
             for (int i = 0; i < Count; i++)
@@ -141,14 +127,12 @@ namespace Infragistics.Web.UI.GridControls
     /// <summary>A cell of a row: its column and its value (the raw data value until code sets another).</summary>
     public class ControlDataItem
     {
-        public ControlDataItem(GridRecord record, GridField column, object value)
+        public ControlDataItem(GridField column, object value)
         {
-            Record = record;
             Column = column;
             Value = value;
         }
 
-        public GridRecord Record { get; private set; }
         public GridField Column { get; private set; }
         public object Value { get; set; }
     }
@@ -178,15 +162,13 @@ namespace Infragistics.Web.UI.GridControls
     {
         private readonly List<ControlDataItem> _items = new List<ControlDataItem>();
 
-        internal GridRecord(int index, object dataItem)
+        internal GridRecord(int index)
         {
             Index = index;
-            DataItem = dataItem;
             Items = new GridRecordItemCollection(_items);
         }
 
         public int Index { get; private set; }
-        public object DataItem { get; private set; }
         public GridRecordItemCollection Items { get; private set; }
 
         internal void AddItem(ControlDataItem item)
@@ -243,25 +225,20 @@ namespace Infragistics.Web.UI.GridControls
 
         public ColumnSetting(WebDataGrid grid)
         {
-            Grid = grid;
         }
-
-        [Browsable(false)]
-        public WebDataGrid Grid { get; internal set; }
 
         public string ColumnKey { get; set; }
     }
 
     /// <summary>
     /// The column settings of a behaviour. Settings are made by code or markup on every request,
-    /// so the collection keeps no state of its own across postbacks; it only tracks whether it
-    /// changed after view-state tracking began.
+    /// so the collection keeps no state of its own across postbacks and has nothing to mark dirty;
+    /// it only knows whether view-state tracking has begun.
     /// </summary>
-    public class ColumnSettingCollection : IStateManager, IEnumerable
+    public class ColumnSettingCollection : IStateManager
     {
         private readonly ArrayList _list = new ArrayList();
         private bool _tracking;
-        private bool _dirty;
 
         public ColumnSettingCollection()
         {
@@ -277,16 +254,6 @@ namespace Infragistics.Web.UI.GridControls
         protected IList List
         {
             get { return _list; }
-        }
-
-        public int Count
-        {
-            get { return _list.Count; }
-        }
-
-        public bool IsDirty
-        {
-            get { return _dirty; }
         }
 
         public ColumnSetting this[string columnKey]
@@ -321,7 +288,6 @@ namespace Infragistics.Web.UI.GridControls
 
         protected void SetDirty()
         {
-            _dirty = true;
         }
 
         public int IndexOf(ColumnSetting setting)
@@ -338,11 +304,6 @@ namespace Infragistics.Web.UI.GridControls
         protected internal virtual ICollectionObject CreateCollectionObject(string objectType)
         {
             return new ColumnSetting(Grid);
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            return _list.GetEnumerator();
         }
 
         bool IStateManager.IsTrackingViewState
@@ -368,14 +329,6 @@ namespace Infragistics.Web.UI.GridControls
     /// <summary>Filtering setting of one column: Enabled = false gives the column no filter.</summary>
     public class ColumnFilteringSetting : ColumnSetting
     {
-        public ColumnFilteringSetting()
-        {
-        }
-
-        public ColumnFilteringSetting(WebDataGrid grid) : base(grid)
-        {
-        }
-
         [DefaultValue(true)]
         public bool Enabled
         {
@@ -407,11 +360,6 @@ namespace Infragistics.Web.UI.GridControls
         public new ColumnFilteringSetting this[string columnKey]
         {
             get { return base[columnKey] as ColumnFilteringSetting; }
-        }
-
-        protected internal override ICollectionObject CreateCollectionObject(string objectType)
-        {
-            return new ColumnFilteringSetting(Grid);
         }
     }
 }

@@ -17,11 +17,6 @@ namespace Infragistics.Web.UI.GridControls
     /// <summary>Active-cell behaviour; the grid has no cell activation, so ActiveCell stays unset.</summary>
     public class Activation : GridBehavior
     {
-        public override string Name
-        {
-            get { return "Activation"; }
-        }
-
         [Browsable(false)]
         public object ActiveCell { get; set; }
     }
@@ -38,7 +33,7 @@ namespace Infragistics.Web.UI.GridControls
     }
 
     /// <summary>A hierarchical grid: GridView is the grid of its top level.</summary>
-    public class WebHierarchicalDataGrid : WebControl, IBand
+    public class WebHierarchicalDataGrid : WebControl
     {
         private readonly WebDataGrid _gridView = new WebDataGrid();
 
@@ -47,43 +42,17 @@ namespace Infragistics.Web.UI.GridControls
         {
             get { return _gridView; }
         }
-
-        public bool BandHasBehaviors
-        {
-            get { return _gridView.Behaviors.Count > 0; }
-        }
-
-        public GridBehaviors Behaviors
-        {
-            get { return _gridView.Behaviors; }
-        }
     }
 
-    /// <summary>A level of a hierarchical grid, with the behaviours and events its child grids inherit.</summary>
-    public class Band : IBand
+    /// <summary>A level of a hierarchical grid, with the events its child grids inherit.</summary>
+    public class Band
     {
         public static readonly object EventPageChangedID = new object();
         private readonly EventHandlerList _behaviorEvents = new EventHandlerList();
-        private readonly GridBehaviors _behaviors;
-
-        public Band()
-        {
-            _behaviors = new GridBehaviors(this);
-        }
 
         public EventHandlerList BehaviorEvents
         {
             get { return _behaviorEvents; }
-        }
-
-        public bool BandHasBehaviors
-        {
-            get { return _behaviors.Count > 0; }
-        }
-
-        public GridBehaviors Behaviors
-        {
-            get { return _behaviors; }
         }
     }
 
@@ -176,9 +145,6 @@ namespace Infragistics.Web.UI.ListControls
 
     public class ImageItem : CollectionUIObject
     {
-        public string ImageUrl { get; set; }
-        public string NavigateUrl { get; set; }
-        public string ToolTip { get; set; }
     }
 
     public class ImageItemCollection : List<ImageItem>
@@ -189,10 +155,7 @@ namespace Infragistics.Web.UI.ListControls
     {
         public ImageItemEventArgs(ImageItem item)
         {
-            Item = item;
         }
-
-        public ImageItem Item { get; private set; }
     }
 
     public class WebImageViewer : WebControl

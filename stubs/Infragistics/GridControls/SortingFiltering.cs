@@ -15,8 +15,7 @@ namespace Infragistics.Web.UI.GridControls
 {
     public enum SortingMode
     {
-        Single,
-        Multi
+        Single
     }
 
     public enum FilteringVisibility
@@ -27,8 +26,7 @@ namespace Infragistics.Web.UI.GridControls
 
     public enum FilteringAlignment
     {
-        Top,
-        Bottom
+        Top
     }
 
     public enum NumericFilterRules
@@ -142,19 +140,14 @@ namespace Infragistics.Web.UI.GridControls
     }
 
     /// <summary>
-    /// Sorting by column header. A header click sorts ascending, a second click descending; in
-    /// Single mode the new column replaces the others. SortExpression is "[Key]" or "[Key] DESC",
+    /// Sorting by column header. A header click sorts ascending, a second click descending; the
+    /// new column replaces the others (Single mode). SortExpression is "[Key]" or "[Key] DESC",
     /// comma-separated. Columns whose SortingColumnSetting has Sortable = false get no header link.
     /// </summary>
     public class Sorting : GridBehavior
     {
         private readonly SortingColumnSettings _columnSettings = new SortingColumnSettings();
         private readonly SortedColumnCollection _sortedColumns = new SortedColumnCollection();
-
-        public override string Name
-        {
-            get { return "Sorting"; }
-        }
 
         [DefaultValue(SortingMode.Single)]
         public SortingMode SortingMode
@@ -203,10 +196,7 @@ namespace Infragistics.Web.UI.GridControls
             }
             SortedColumnInfo current = _sortedColumns[column.Key];
             SortDirection direction = current != null && current.SortDirection == SortDirection.Ascending ? SortDirection.Descending : SortDirection.Ascending;
-            if (SortingMode == SortingMode.Single)
-            {
-                _sortedColumns.Clear();
-            }
+            _sortedColumns.Clear();
             _sortedColumns.Add(column, direction);
             Grid.RequireDataBinding(true);
         }
@@ -357,37 +347,10 @@ namespace Infragistics.Web.UI.GridControls
             }
         }
 
+        /// <summary>The grid filters with SQL-style rule strings only; no caller asks for the LINQ form.</summary>
         public override string GetFilterRuleStringLQ(string columnKey)
         {
-            string value = Value.Replace("\\", "\\\\").Replace("\"", "\\\"");
-            switch (Rule)
-            {
-                case TextFilterRules.IsNull:
-                    return columnKey + " == null";
-                case TextFilterRules.IsNotNull:
-                    return columnKey + " != null";
-            }
-            if (Value.Length == 0)
-            {
-                return "";
-            }
-            switch (Rule)
-            {
-                case TextFilterRules.Equals:
-                    return columnKey + " == \"" + value + "\"";
-                case TextFilterRules.DoesNotEqual:
-                    return columnKey + " != \"" + value + "\"";
-                case TextFilterRules.BeginsWith:
-                    return columnKey + ".StartsWith(\"" + value + "\")";
-                case TextFilterRules.EndsWith:
-                    return columnKey + ".EndsWith(\"" + value + "\")";
-                case TextFilterRules.Contains:
-                    return columnKey + ".Contains(\"" + value + "\")";
-                case TextFilterRules.DoesNotContain:
-                    return "!" + columnKey + ".Contains(\"" + value + "\")";
-                default:
-                    return "";
-            }
+            throw new NotSupportedException();
         }
 
         public override string GetFilterRuleStringLQ(string columnKey, bool caseSensitive)
@@ -437,11 +400,6 @@ namespace Infragistics.Web.UI.GridControls
         private readonly ColumnFilteringSettings _columnSettings = new ColumnFilteringSettings(null);
         private readonly ColumnFilters _columnFilters = new ColumnFilters();
         private Dictionary<string, char> _kinds = new Dictionary<string, char>();
-
-        public override string Name
-        {
-            get { return "Filtering"; }
-        }
 
         [DefaultValue(FilteringVisibility.Visible)]
         public FilteringVisibility Visibility
@@ -498,11 +456,6 @@ namespace Infragistics.Web.UI.GridControls
         {
             Grid.BehaviorEvents.OnPartialResetToDefault();
             Grid.RequireDataBinding(true);
-        }
-
-        protected override ClientEventsBase CreateClientEvents()
-        {
-            return new FilteringClientEvents(Grid, this, IsTrackingViewState);
         }
 
         internal bool IsFilterable(GridField column)

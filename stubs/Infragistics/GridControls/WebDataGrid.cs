@@ -53,7 +53,6 @@ namespace Infragistics.Web.UI.GridControls
             _runBot = new RunBot(this);
             _behaviorEvents = new GridBehaviorEvents(this);
             _behaviors = new GridBehaviors(this);
-            AutoGenerateColumns = true;
             ShowHeader = true;
             DataKeyFields = "";
             DefaultColumnWidth = Unit.Empty;
@@ -117,9 +116,6 @@ namespace Infragistics.Web.UI.GridControls
 
         public string DataSourceID { get; set; }
 
-        public string DataMember { get; set; }
-
-        [DefaultValue(true)]
         public bool AutoGenerateColumns { get; set; }
 
         public string StyleSetName { get; set; }
@@ -581,20 +577,16 @@ namespace Infragistics.Web.UI.GridControls
             ViewState["CustomBinding"] = CustomBinding;
             ViewState["RecordCount"] = _dataView.DataAdapter.RecordCount;
 
-            if (AutoGenerateColumns && _columns.Count == 0)
-            {
-                GenerateColumns(items);
-            }
             RecordColumnTypes(items);
             _rows.Clear();
             foreach (object dataItem in items)
             {
-                GridRecord record = new GridRecord(_rows.Count, dataItem);
+                GridRecord record = new GridRecord(_rows.Count);
                 foreach (GridField column in _columns)
                 {
                     BoundDataField bound = column as BoundDataField;
                     object value = bound == null || string.IsNullOrEmpty(bound.DataFieldName) ? null : FieldValue(dataItem, bound.DataFieldName);
-                    record.AddItem(new ControlDataItem(record, column, value));
+                    record.AddItem(new ControlDataItem(column, value));
                 }
                 _rows.Add(record);
                 OnInitializeRow(new RowEventArgs(record));
@@ -611,24 +603,18 @@ namespace Infragistics.Web.UI.GridControls
             {
                 IDataSource source = FindDataSource();
                 IEnumerable selected = null;
-                source.GetView(DataMember ?? "").Select(DataSourceSelectArguments.Empty, result => selected = result);
+                source.GetView("").Select(DataSourceSelectArguments.Empty, result => selected = result);
                 data = selected;
             }
-            DataSet set = data as DataSet;
-            if (set != null)
-            {
-                data = string.IsNullOrEmpty(DataMember) ? set.Tables[0] : set.Tables[DataMember];
-            }
             DataTable table = data as DataTable;
-            DataView view = table != null ? new DataView(table) : data as DataView;
-            if (view == null)
+            if (table == null)
             {
                 return data;
             }
-            view = new DataView(view.Table, view.RowFilter, view.Sort, view.RowStateFilter);
+            DataView view = new DataView(table);
             if (filterExpression.Length > 0)
             {
-                view.RowFilter = string.IsNullOrEmpty(view.RowFilter) ? filterExpression : "(" + view.RowFilter + ") AND " + filterExpression;
+                view.RowFilter = filterExpression;
             }
             if (sortExpression.Length > 0)
             {
@@ -695,22 +681,6 @@ namespace Infragistics.Web.UI.GridControls
             return property == null ? null : property.PropertyType;
         }
 
-        private void GenerateColumns(List<object> items)
-        {
-            if (items.Count == 0)
-            {
-                return;
-            }
-            foreach (PropertyDescriptor property in TypeDescriptor.GetProperties(items[0]))
-            {
-                BoundDataField field = new BoundDataField();
-                field.Key = property.Name;
-                field.DataFieldName = property.Name;
-                field.Header.Text = property.Name;
-                _columns.Add(field);
-            }
-        }
-
         /// <summary>Tells the filtering behaviour the data type of each bound column.</summary>
         private void RecordColumnTypes(List<object> items)
         {
@@ -766,7 +736,7 @@ namespace Infragistics.Web.UI.GridControls
             {
                 RenderHeader(writer, visible);
             }
-            if (filterRow && filtering.Alignment == FilteringAlignment.Top)
+            if (filterRow)
             {
                 RenderFilterRow(writer, visible, filtering);
             }
@@ -793,12 +763,6 @@ namespace Infragistics.Web.UI.GridControls
                 writer.RenderEndTag();
             }
             writer.RenderEndTag();
-            if (filterRow && filtering.Alignment == FilteringAlignment.Bottom)
-            {
-                writer.RenderBeginTag(HtmlTextWriterTag.Tfoot);
-                RenderFilterRow(writer, visible, filtering);
-                writer.RenderEndTag();
-            }
             writer.RenderEndTag();
 
             RenderBehaviorContent(writer, false);
