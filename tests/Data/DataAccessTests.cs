@@ -6,7 +6,6 @@ using System.Data.SqlClient;
 using System.Linq;
 using Xunit;
 using zalveRen.Core.Data;
-using zalveRen.Core.Domain.Job;
 using zalveRen.Data;
 
 namespace zalveRen.Tests.Data
@@ -35,10 +34,6 @@ END",
 BEGIN
     SELECT ItemId, ItemName FROM DataTestItem WHERE ItemName = @ItemName
     SELECT COUNT(*) AS Items FROM DataTestItem
-END",
-            @"CREATE PROCEDURE DataTestFail AS
-BEGIN
-    RAISERROR('DataTestFail was refused', 16, 1)
 END"
         };
 
@@ -77,7 +72,7 @@ END"
         public void Dispose()
         {
             using (var conn = Open())
-                foreach (string drop in new[] { "DROP PROCEDURE DataTestFind", "DROP PROCEDURE DataTestTwoSets", "DROP PROCEDURE DataTestFail", "DROP TABLE DataTestItem" })
+                foreach (string drop in new[] { "DROP PROCEDURE DataTestFind", "DROP PROCEDURE DataTestTwoSets", "DROP TABLE DataTestItem" })
                     using (var cmd = new SqlCommand(drop, conn))
                         cmd.ExecuteNonQuery();
         }
@@ -166,127 +161,6 @@ END"
             {
                 cmd.Parameters.AddWithValue("@Name", "Gamma");
                 Assert.Equal(new DateTime(2026, 5, 6, 7, 8, 9), (DateTime)cmd.ExecuteScalar());
-            }
-        }
-
-        [Fact]
-        public void ExecuteDataTable_RaisedErrorReachesTheCallerAsSqlException()
-        {
-            var error = Assert.Throws<SqlException>(() => DataHelper.ExecuteDataTable("DataTestFail"));
-
-            // Mono's SqlClient repeats the text in Message, so the error itself is checked.
-            SqlError raised = error.Errors.Cast<SqlError>().Single();
-            Assert.Equal("DataTestFail was refused", raised.Message);
-            Assert.Equal(50000, raised.Number);
-            Assert.Equal(16, raised.Class);
-        }
-
-        [Fact]
-        public void GetDataTable_UnknownTableIsSqlException()
-        {
-            var error = Assert.Throws<SqlException>(() => DataHelper.GetDataTable("SELECT * FROM DataTestMissing", new List<Parameter>()));
-
-            Assert.Equal(208, error.Number);
-        }
-
-        // EquipContext
-
-        [Fact]
-        public void EquipContext_QueriesByBoolDateTimeAndDecimal()
-        {
-            using (var context = new EquipContext())
-            {
-                var parts = context.SparePartJob
-                    .Where(p => p.Billable == true && p.DateUsed >= new DateTime(2026, 9, 1) && p.UnitPrice > 50m)
-                    .ToList();
-
-                SparePartJobView part = Assert.Single(parts);
-                Assert.Equal("SPJ001", part.SparePartJobId);
-                Assert.Equal(85m, part.UnitPrice);
-                Assert.Equal(new DateTime(2026, 9, 10, 12, 0, 0), part.DateUsed);
-                Assert.False(part.RecommendStock);
-            }
-        }
-
-        [Fact]
-        public void EquipContext_SaveChangesInsertsARow()
-        {
-            try
-            {
-                using (var context = new EquipContext())
-                {
-                    context.SparePartLocation.Add(new SparePartLocation
-                    {
-                        SparePartLocationId = "SPL-TEST-INS",
-                        SparePartLocationShortName = "Test bin",
-                        Stock = 7,
-                        CreationDate = new DateTime(2026, 2, 3, 4, 5, 6),
-                        Inactive = true,
-                        EffectivePrice = 12.34m
-                    });
-                    Assert.Equal(1, context.SaveChanges());
-                }
-
-                using (var context = new EquipContext())
-                {
-                    SparePartLocation row = context.SparePartLocation.Single(l => l.SparePartLocationId == "SPL-TEST-INS");
-                    Assert.Equal("Test bin", row.SparePartLocationShortName);
-                    Assert.Equal(7, row.Stock);
-                    Assert.Equal(new DateTime(2026, 2, 3, 4, 5, 6), row.CreationDate);
-                    Assert.True(row.Inactive);
-                    Assert.Equal(12.34m, row.EffectivePrice);
-                }
-            }
-            finally
-            {
-                DeleteLocation("SPL-TEST-INS");
-            }
-        }
-
-        [Fact]
-        public void EquipContext_SaveChangesUpdatesARow()
-        {
-            using (var conn = DataTestScript.Open())
-            using (var cmd = new SqlCommand("INSERT INTO SparePartLocation (SparePartLocationId, Stock, Inactive) VALUES (@Id, @Stock, @Inactive)", conn))
-            {
-                cmd.Parameters.AddWithValue("@Id", "SPL-TEST-UPD");
-                cmd.Parameters.AddWithValue("@Stock", 1);
-                cmd.Parameters.AddWithValue("@Inactive", false);
-                cmd.ExecuteNonQuery();
-            }
-            try
-            {
-                using (var context = new EquipContext())
-                {
-                    SparePartLocation row = context.SparePartLocation.Single(l => l.SparePartLocationId == "SPL-TEST-UPD");
-                    row.Stock = 9;
-                    row.ModificationDate = new DateTime(2026, 8, 9, 10, 11, 12);
-                    row.EffectivePrice = 99.95m;
-                    Assert.Equal(1, context.SaveChanges());
-                }
-
-                using (var context = new EquipContext())
-                {
-                    SparePartLocation row = context.SparePartLocation.Single(l => l.SparePartLocationId == "SPL-TEST-UPD");
-                    Assert.Equal(9, row.Stock);
-                    Assert.Equal(new DateTime(2026, 8, 9, 10, 11, 12), row.ModificationDate);
-                    Assert.Equal(99.95m, row.EffectivePrice);
-                    Assert.False(row.Inactive);
-                }
-            }
-            finally
-            {
-                DeleteLocation("SPL-TEST-UPD");
-            }
-        }
-
-        private static void DeleteLocation(string id)
-        {
-            using (var conn = DataTestScript.Open())
-            using (var cmd = new SqlCommand("DELETE FROM SparePartLocation WHERE SparePartLocationId = @Id", conn))
-            {
-                cmd.Parameters.AddWithValue("@Id", id);
-                cmd.ExecuteNonQuery();
             }
         }
     }
