@@ -3,7 +3,7 @@ using System.Text;
 
 namespace SqlServerStub
 {
-    public enum TokKind { Ident, QIdent, Str, Num, Var, SysVar, Op, Punct, Temp }
+    public enum TokKind { Ident, QIdent, Str, Num, Var, Op, Punct }
 
     public sealed class Tok
     {
@@ -13,7 +13,7 @@ namespace SqlServerStub
         public Tok(TokKind k, string t) { Kind = k; Text = t; }
         public bool Is(string kw) => Kind == TokKind.Ident && string.Equals(Text, kw, StringComparison.OrdinalIgnoreCase);
         public bool IsP(string p) => (Kind == TokKind.Punct || Kind == TokKind.Op) && Text == p;
-        public bool IsName => Kind == TokKind.Ident || Kind == TokKind.QIdent || Kind == TokKind.Temp;
+        public bool IsName => Kind == TokKind.Ident || Kind == TokKind.QIdent;
         public string Upper => Text.ToUpperInvariant();
         public override string ToString() => Kind switch
         {
@@ -80,20 +80,11 @@ namespace SqlServerStub
                     list.Add(new Tok(TokKind.QIdent, sb.ToString()));
                     continue;
                 }
-                if (c == '@')
-                {
-                    int st = i; bool sys = i + 1 < n && s[i + 1] == '@';
-                    i += sys ? 2 : 1;
-                    while (i < n && (char.IsLetterOrDigit(s[i]) || s[i] == '_' || s[i] == '#' || s[i] == '$' || s[i] == '@')) i++;
-                    list.Add(new Tok(sys ? TokKind.SysVar : TokKind.Var, s.Substring(st, i - st)));
-                    continue;
-                }
-                if (c == '#' || char.IsLetter(c) || c == '_')
+                if (c == '@' || char.IsLetter(c) || c == '_')
                 {
                     int st = i; i++;
                     while (i < n && (char.IsLetterOrDigit(s[i]) || s[i] == '_' || s[i] == '#' || s[i] == '$' || s[i] == '@')) i++;
-                    var t = s.Substring(st, i - st);
-                    list.Add(new Tok(c == '#' ? TokKind.Temp : TokKind.Ident, t));
+                    list.Add(new Tok(c == '@' ? TokKind.Var : TokKind.Ident, s.Substring(st, i - st)));
                     continue;
                 }
                 if (char.IsDigit(c) || (c == '.' && i + 1 < n && char.IsDigit(s[i + 1])))
@@ -110,7 +101,7 @@ namespace SqlServerStub
                     list.Add(new Tok(TokKind.Num, s.Substring(st, i - st)));
                     continue;
                 }
-                string[] ops = { "<>", "!=", ">=", "<=", "!<", "!>", "+=", "-=", "*=", "/=", "||" };
+                string[] ops = { "<>", "!=", ">=", "<=" };
                 string op = null;
                 foreach (var o in ops) if (string.CompareOrdinal(s, i, o, 0, 2) == 0) { op = o; break; }
                 if (op != null) { list.Add(new Tok(TokKind.Op, op)); i += 2; continue; }

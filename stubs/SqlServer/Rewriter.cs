@@ -8,33 +8,18 @@ namespace SqlServerStub
     {
         readonly Schema schema;
         readonly Func<string, ColType> varType;
-        public readonly HashSet<string> Vars = new HashSet<string>();   // lower-case @names used (incl. @__ system ones)
+        public readonly HashSet<string> Vars = new HashSet<string>();   // lower-case @names used (incl. @__identity)
         public readonly HashSet<string> Objects = new HashSet<string>(StringComparer.OrdinalIgnoreCase); // object names seen
 
         public Rewriter(Schema s, Func<string, ColType> varType) { schema = s; this.varType = varType; }
 
-        static readonly Dictionary<string, string> SysVars = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
-        {
-            ["@@ROWCOUNT"] = "@__rowcount", ["@@IDENTITY"] = "@__identity", ["@@TRANCOUNT"] = "@__trancount", ["@@ERROR"] = "@__error",
-            ["@@VERSION"] = "@__version", ["@@SPID"] = "@__spid", ["@@SERVERNAME"] = "@__servername", ["@@FETCH_STATUS"] = "@__fetch",
-            ["@@LANGUAGE"] = "@__language", ["@@MAX_PRECISION"] = "@__maxprec", ["@@DATEFIRST"] = "@__datefirst"
-        };
-
         static readonly Dictionary<string, string> Renamed = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
         {
-            ["ISNULL"] = "ifnull", ["LEN"] = "t_len", ["DATALENGTH"] = "t_datalength", ["NEWID"] = "t_newid", ["NEWSEQUENTIALID"] = "t_newid",
-            ["SUBSTRING"] = "t_substring", ["CHARINDEX"] = "t_charindex", ["LEFT"] = "t_left", ["RIGHT"] = "t_right", ["YEAR"] = "t_year",
-            ["MONTH"] = "t_month", ["DAY"] = "t_day", ["CEILING"] = "t_ceiling", ["FLOOR"] = "t_floor", ["POWER"] = "t_power",
-            ["SQRT"] = "t_sqrt", ["SQUARE"] = "t_square", ["SPACE"] = "t_space", ["REPLICATE"] = "t_replicate", ["STUFF"] = "t_stuff",
-            ["REVERSE"] = "t_reverse", ["ISNUMERIC"] = "t_isnumeric", ["DB_ID"] = "t_dbid", ["SERVERPROPERTY"] = "t_serverproperty",
-            ["COUNT_BIG"] = "count", ["STRING_AGG"] = "group_concat", ["ASCII"] = "unicode", ["UNICODE"] = "unicode", ["NCHAR"] = "char",
-            ["STR"] = "t_str", ["PATINDEX"] = "t_patindex", ["QUOTENAME"] = "t_quotename", ["LOG"] = "t_log", ["SIGN"] = "t_sign",
-            ["EOMONTH"] = "t_eomonth", ["ISDATE"] = "t_isdate", ["FORMAT"] = "t_format", ["CONCAT"] = "t_concat"
+            ["ISNULL"] = "ifnull", ["NEWID"] = "t_newid", ["SERVERPROPERTY"] = "t_serverproperty"
         };
 
         static readonly HashSet<string> StringFuncs = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
-        { "LTRIM", "RTRIM", "TRIM", "UPPER", "LOWER", "REPLACE", "SUBSTRING", "LEFT", "RIGHT", "STR", "CHAR", "NCHAR", "CONCAT",
-          "REPLICATE", "SPACE", "STUFF", "REVERSE", "QUOTENAME", "DB_NAME", "OBJECT_NAME", "FORMAT", "NEWID", "ERROR_MESSAGE" };
+        { "LTRIM", "RTRIM", "REPLACE", "NEWID" };
 
         public static string Q(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
 
@@ -78,7 +63,6 @@ namespace SqlServerStub
                 if (p.Equals("dbo", StringComparison.OrdinalIgnoreCase) || p == "")
                 {
                     var rest = parts.Skip(k + 1).ToList();
-                    if (rest.Count == 1 && rest[0].Equals("sysdatabases", StringComparison.OrdinalIgnoreCase)) return Q("sys_databases");
                     return string.Join(".", rest.Select(x => x == "*" ? "*" : Q(x)));
                 }
             }
@@ -115,14 +99,13 @@ namespace SqlServerStub
 
         public string Rewrite(List<Tok> t) => Rewrite(t, 0, t.Count);
 
-        // Maps a CAST/CONVERT target type to an SQLite expression around `inner`.
-        string CastTo(string inner, List<Tok> typeToks, string style = null)
+        // Maps a CAST target type to an SQLite expression around `inner`.
+        string CastTo(string inner, List<Tok> typeToks)
         {
             var tn = string.Join("", typeToks.Select(x => x.Text)).ToLowerInvariant();
             var lenMatch = System.Text.RegularExpressions.Regex.Match(tn, @"^n?(var)?char\((\d+)\)$");
             if (lenMatch.Success)
-                return "substr(" + (style != null ? "t_tostyled(" + inner + ", " + style + ")" : "t_tostring(" + inner + ")") + ", 1, " + lenMatch.Groups[2].Value + ")";
-            if (style != null && (tn.Contains("char") || tn == "sysname")) return "t_tostyled(" + inner + ", " + style + ")";
+                return "substr(t_tostring(" + inner + "), 1, " + lenMatch.Groups[2].Value + ")";
             var ct = ColType.FromName(tn.Replace("(max)", ""));
             if (ct == null) return "CAST(" + inner + " AS TEXT)";
             switch (ct.T)
@@ -144,26 +127,24 @@ namespace SqlServerStub
             var x = t[i];
             if (x.Kind == TokKind.Str) return true;
             if (x.Kind == TokKind.Var) { var vt = varType(x.Text.ToLowerInvariant()); return vt != null && vt.IsText; }
-            if (x.Kind == TokKind.SysVar) return x.Text.Equals("@@VERSION", StringComparison.OrdinalIgnoreCase);
             if (left && x.IsP(")"))
             {
                 int d = 0, j = i;
                 for (; j >= 0; j--) { if (t[j].IsP(")")) d++; else if (t[j].IsP("(")) { d--; if (d == 0) break; } }
                 if (j <= 0) return false;
                 var fn = t[j - 1];
-                if (fn.Is("CAST") || fn.Is("CONVERT"))
+                if (fn.Is("CAST"))
                 {
-                    var typeName = fn.Is("CAST") ? (i - 1 >= 0 ? TypeBefore(t, i) : "") : (j + 1 < t.Count ? t[j + 1].Text : "");
+                    var typeName = i - 1 >= 0 ? TypeBefore(t, i) : "";
                     var ct = ColType.FromName(typeName); return ct != null && ct.IsText;
                 }
-                if (fn.Is("ISNULL") || fn.Is("COALESCE")) return IsStringy(t, j + 1, false);
+                if (fn.Is("ISNULL")) return IsStringy(t, j + 1, false);
                 return fn.Kind == TokKind.Ident && StringFuncs.Contains(fn.Text);
             }
             if (!left && x.Kind == TokKind.Ident && i + 1 < t.Count && t[i + 1].IsP("("))
             {
                 if (x.Is("CAST")) { int m = Match(t, i + 1); return IsStringy(t, m, true); }
-                if (x.Is("CONVERT")) { var ct = ColType.FromName(i + 2 < t.Count ? t[i + 2].Text : ""); return ct != null && ct.IsText; }
-                if (x.Is("ISNULL") || x.Is("COALESCE")) return IsStringy(t, i + 2, false);
+                if (x.Is("ISNULL")) return IsStringy(t, i + 2, false);
                 return StringFuncs.Contains(x.Text);
             }
             if (x.IsName)
@@ -203,13 +184,7 @@ namespace SqlServerStub
                 var x = t[i];
                 var next = i + 1 < to ? t[i + 1] : null;
 
-                if (x.IsP("("))
-                {
-                    // table hint (NOLOCK) / WITH (NOLOCK)
-                    if (next != null && next.Kind == TokKind.Ident && IsHint(next.Text) && i > from && (t[i - 1].IsName || t[i - 1].Is("WITH")))
-                    { i = Match(t, i); continue; }
-                    depth++; Emit("("); continue;
-                }
+                if (x.IsP("(")) { depth++; Emit("("); continue; }
                 if (x.IsP(")"))
                 {
                     while (pending.Count > 0 && pending.Peek().depth == depth) Emit("LIMIT " + pending.Pop().limit);
@@ -223,20 +198,12 @@ namespace SqlServerStub
                     continue;
                 }
                 if (x.Kind == TokKind.Var) { var v = x.Text.ToLowerInvariant(); Vars.Add(v); Emit(v); continue; }
-                if (x.Kind == TokKind.SysVar)
-                {
-                    if (SysVars.TryGetValue(x.Text, out var sv)) { Vars.Add(sv); Emit(sv); } else Emit("NULL");
-                    continue;
-                }
                 if (x.Kind == TokKind.Op)
                 {
                     if (x.Text == "+" && (IsStringy(t, i - 1, true) || IsStringy(t, i + 1, false))) { Emit("||"); continue; }
-                    if (x.Text == "!<") { Emit(">="); continue; }
-                    if (x.Text == "!>") { Emit("<="); continue; }
                     Emit(x.Text); continue;
                 }
                 if (x.Kind == TokKind.Punct) { Emit(x.Text); continue; }
-                if (x.Kind == TokKind.Temp) { Emit(Q(x.Text)); continue; }
 
                 // identifiers and keywords
                 if (x.Kind == TokKind.Ident && next != null && next.IsP("("))
@@ -247,7 +214,7 @@ namespace SqlServerStub
                     string R(List<Tok> a) => new Func<string>(() => { var r = new Rewriter(schema, varType); var s = r.Rewrite(a); Vars.UnionWith(r.Vars); Objects.UnionWith(r.Objects); return s; })();
                     switch (fn)
                     {
-                        case "CAST": case "TRY_CAST":
+                        case "CAST":
                             {
                                 var inner = t.GetRange(i + 2, close - i - 2);
                                 int asAt = -1, d = 0;
@@ -256,34 +223,9 @@ namespace SqlServerStub
                                 Emit(CastTo(R(inner.GetRange(0, asAt)), inner.GetRange(asAt + 1, inner.Count - asAt - 1)));
                                 i = close; continue;
                             }
-                        case "CONVERT": case "TRY_CONVERT":
-                            if (args.Count >= 2) { Emit(CastTo(R(args[1]), args[0], args.Count > 2 ? R(args[2]) : null)); i = close; continue; }
-                            break;
-                        case "GETDATE": case "SYSDATETIME": case "CURRENT_TIMESTAMP": Emit("t_getdate()"); i = close; continue;
-                        case "GETUTCDATE": case "SYSUTCDATETIME": Emit("t_getutcdate()"); i = close; continue;
+                        case "GETDATE": Emit("t_getdate()"); i = close; continue;
                         case "SCOPE_IDENTITY": Vars.Add("@__identity"); Emit("@__identity"); i = close; continue;
-                        case "IDENT_CURRENT": Emit("(SELECT seq FROM sqlite_sequence WHERE name = t_objname(" + R(args[0]) + "))"); i = close; continue;
                         case "OBJECT_ID": Emit("(SELECT object_id FROM sys_objects WHERE name = t_objname(" + R(args[0]) + ") COLLATE NOCASE)"); i = close; continue;
-                        case "OBJECT_NAME": Emit("(SELECT name FROM sys_objects WHERE object_id = " + R(args[0]) + ")"); i = close; continue;
-                        case "DB_NAME": Emit("'" + schema.DbName + "'"); i = close; continue;
-                        case "SCHEMA_NAME": case "USER_NAME": case "SUSER_SNAME": case "SUSER_NAME": case "CURRENT_USER": Emit("'dbo'"); i = close; continue;
-                        case "SCHEMA_ID": Emit("1"); i = close; continue;
-                        case "HOST_NAME": case "APP_NAME": Emit("'stub'"); i = close; continue;
-                        case "ERROR_MESSAGE": Vars.Add("@__error_message"); Emit("@__error_message"); i = close; continue;
-                        case "ERROR_NUMBER": Vars.Add("@__error_number"); Emit("@__error_number"); i = close; continue;
-                        case "ERROR_SEVERITY": Emit("16"); i = close; continue;
-                        case "ERROR_STATE": Emit("1"); i = close; continue;
-                        case "ERROR_LINE": Emit("1"); i = close; continue;
-                        case "ERROR_PROCEDURE": Emit("NULL"); i = close; continue;
-                        case "DATEADD": case "DATEDIFF": case "DATEPART": case "DATENAME": case "DATEDIFF_BIG":
-                            if (args.Count >= 2)
-                            {
-                                var part = args[0].Count > 0 ? args[0][0].Text : "day";
-                                Emit("t_" + fn.ToLowerInvariant().Replace("_big", "") + "('" + part.ToLowerInvariant() + "', " + string.Join(", ", args.Skip(1).Select(R)) + ")");
-                                i = close; continue;
-                            }
-                            break;
-                        case "IIF": break;
                     }
                     if (Renamed.TryGetValue(x.Text, out var nn))
                     {
@@ -304,42 +246,13 @@ namespace SqlServerStub
                             j++;
                             string lim;
                             if (t[j].IsP("(")) { int m = Match(t, j); lim = "(" + new Func<string>(() => { var r = new Rewriter(schema, varType); var s = r.Rewrite(t, j + 1, m); Vars.UnionWith(r.Vars); return s; })() + ")"; j = m + 1; }
-                            else { lim = t[j].Kind == TokKind.Var ? t[j].Text.ToLowerInvariant() : t[j].Text; if (t[j].Kind == TokKind.Var) Vars.Add(lim); j++; }
-                            bool percent = false;
-                            if (j < to && t[j].Is("PERCENT")) { percent = true; j++; }
-                            if (j + 1 < to && t[j].Is("WITH") && t[j + 1].Is("TIES")) j += 2;
-                            if (!percent) pending.Push((depth, lim));
+                            else { lim = t[j].Text; j++; }
+                            pending.Push((depth, lim));
                         }
-                        i = j - 1; continue;
-                    }
-                    if (u == "OFFSET" && i + 1 < to)
-                    {
-                        int j = i + 1; int st = j;
-                        while (j < to && !t[j].Is("ROWS") && !t[j].Is("ROW")) j++;
-                        var off = new Rewriter(schema, varType); var offS = off.Rewrite(t, st, j); Vars.UnionWith(off.Vars);
-                        j++;
-                        string limS = "-1";
-                        if (j < to && t[j].Is("FETCH"))
-                        {
-                            j += 2; st = j;
-                            while (j < to && !t[j].Is("ROWS") && !t[j].Is("ROW")) j++;
-                            var lr = new Rewriter(schema, varType); limS = lr.Rewrite(t, st, j); Vars.UnionWith(lr.Vars);
-                            j++; if (j < to && t[j].Is("ONLY")) j++;
-                        }
-                        Emit("LIMIT " + limS + " OFFSET " + offS);
                         i = j - 1; continue;
                     }
                     if (u == "INSERT" && next != null && !next.Is("INTO")) { Emit("INSERT INTO"); continue; }
                     if (u == "DELETE" && next != null && !next.Is("FROM") && i == from) { Emit("DELETE FROM"); continue; }
-                    if (u == "COLLATE" && next != null)
-                    {
-                        Emit(next.Text.IndexOf("_CS_", StringComparison.OrdinalIgnoreCase) >= 0 || next.Text.EndsWith("_BIN", StringComparison.OrdinalIgnoreCase) || next.Text.EndsWith("_BIN2", StringComparison.OrdinalIgnoreCase) ? "COLLATE BINARY" : "COLLATE NOCASE");
-                        i++; continue;
-                    }
-                    if (u == "WITH" && next != null && next.IsP("(") && i + 2 < to && t[i + 2].Kind == TokKind.Ident && IsHint(t[i + 2].Text)) { i = Match(t, i + 1); continue; }
-                    if (u == "CURRENT_TIMESTAMP") { Emit("t_getdate()"); continue; }
-                    if (u == "SYSTEM_USER" || u == "CURRENT_USER" || u == "SESSION_USER") { Emit("'dbo'"); continue; }
-                    if (u == "NVARCHAR" || u == "VARCHAR") { Emit(x.Text); continue; }
                 }
 
                 if (x.IsName)
@@ -357,13 +270,13 @@ namespace SqlServerStub
             return sb.ToString();
         }
 
-        // SQLite has no APPLY: `OUTER|CROSS APPLY (SELECT TOP (1) items FROM rest) AS a` is dropped and each a.name becomes
-        // the correlated `(SELECT TOP (1) item FROM rest)`; CROSS APPLY also adds `EXISTS (SELECT 1 FROM rest)` to the WHERE.
+        // SQLite has no APPLY: `OUTER APPLY (SELECT TOP (1) items FROM rest) AS a` is dropped and each a.name becomes
+        // the correlated `(SELECT TOP (1) item FROM rest)`.
         static List<Tok> Unapply(List<Tok> t)
         {
             for (int k = 0; k + 1 < t.Count; k++)
             {
-                if (!(t[k].Is("OUTER") || t[k].Is("CROSS")) || !t[k + 1].Is("APPLY")) continue;
+                if (!t[k].Is("OUTER") || !t[k + 1].Is("APPLY")) continue;
                 int o = k + 2, j = k + 5, close = o < t.Count && t[o].IsP("(") ? Match(t, o) : -1, fromAt = -1, d = 0;
                 if (close > j + 2 && t[o + 1].Is("SELECT") && t[o + 2].Is("TOP"))
                 {
@@ -375,7 +288,7 @@ namespace SqlServerStub
                 }
                 int a = close + 1 < t.Count && t[close + 1].Is("AS") ? close + 2 : close + 1;
                 if (fromAt < 0 || a >= t.Count || !t[a].IsName)
-                    throw new SqlError(102, "The SQL Server stand-in supports OUTER/CROSS APPLY only as APPLY (SELECT TOP (1) ... FROM ...) AS alias.");
+                    throw new SqlError(102, "The SQL Server stand-in supports OUTER APPLY only as OUTER APPLY (SELECT TOP (1) ... FROM ...) AS alias.");
                 var rest = t.GetRange(fromAt + 1, close - fromAt - 1);
                 var cols = new Dictionary<string, List<Tok>>(StringComparer.OrdinalIgnoreCase);
                 foreach (var e in SplitTop(t, j, fromAt))
@@ -385,21 +298,6 @@ namespace SqlServerStub
                     else if (e.Count > 0) cols[e[e.Count - 1].Text] = e;
                 }
                 var u = t.Take(k).Concat(t.Skip(a + 1)).ToList();
-                if (t[k].Is("CROSS"))
-                {
-                    // close the outer WHERE (or add one) at the first clause or ')' of this SELECT's level after the APPLY
-                    int e = k, where = -1; d = 0;
-                    for (; e < u.Count; e++)
-                    {
-                        if (u[e].IsP("(")) d++;
-                        else if (u[e].IsP(")")) { if (d == 0) break; d--; }
-                        else if (d == 0 && u[e].Is("WHERE")) where = e;
-                        else if (d == 0 && (u[e].Is("GROUP") || u[e].Is("ORDER") || u[e].Is("UNION") || u[e].Is("EXCEPT") || u[e].Is("INTERSECT") || u[e].Is("OPTION") || u[e].IsP(";"))) break;
-                    }
-                    var ex = Lexer.Lex("EXISTS (SELECT 1 FROM"); ex.AddRange(rest); ex.AddRange(Lexer.Lex(")"));
-                    if (where < 0) { ex.InsertRange(0, Lexer.Lex("WHERE")); u.InsertRange(e, ex); }
-                    else { u.InsertRange(e, Lexer.Lex(")")); ex.AddRange(Lexer.Lex("AND (")); u.InsertRange(where + 1, ex); }
-                }
                 var res = new List<Tok>();
                 for (int i = 0; i < u.Count; i++)
                 {
@@ -416,19 +314,7 @@ namespace SqlServerStub
             return t;
         }
 
-        static bool IsHint(string s)
-        {
-            switch (s.ToUpperInvariant())
-            {
-                case "NOLOCK": case "READUNCOMMITTED": case "ROWLOCK": case "UPDLOCK": case "HOLDLOCK": case "READPAST": case "TABLOCK":
-                case "TABLOCKX": case "PAGLOCK": case "XLOCK": case "NOWAIT": case "SERIALIZABLE": case "READCOMMITTED": case "REPEATABLEREAD":
-                case "INDEX": case "FORCESEEK":
-                    return true;
-            }
-            return false;
-        }
-
-        // Type hint of one select-list item (CAST/CONVERT target, a CASE of CASTs, ISNULL of a column, a plain column of a view).
+        // Type hint of one select-list item (CAST target, a CASE of CASTs, ISNULL of a column, a plain column of a view).
         public ColType ItemHint(List<Tok> item)
         {
             if (item.Count == 0) return null;
@@ -438,14 +324,9 @@ namespace SqlServerStub
             else if (e.Count >= 2 && (e[e.Count - 1].IsName || e[e.Count - 1].Kind == TokKind.Str) && !e[e.Count - 2].IsP(".")) e = e.GetRange(0, e.Count - 1);
             if (e.Count == 0) return null;
             var f = e[0];
-            if ((f.Is("CAST") || f.Is("TRY_CAST")) && e.Count > 1 && e[1].IsP("(") && Match(e, 1) == e.Count - 1)
+            if (f.Is("CAST") && e.Count > 1 && e[1].IsP("(") && Match(e, 1) == e.Count - 1)
                 return ColType.FromName(TypeBefore(e, e.Count - 1) + TypeArgs(e, e.Count - 1));
-            if ((f.Is("CONVERT") || f.Is("TRY_CONVERT")) && e.Count > 2 && e[1].IsP("(") && Match(e, 1) == e.Count - 1)
-            {
-                var a = SplitTop(e, 2, e.Count - 1);
-                return ColType.FromName(string.Join("", a[0].Select(z => z.Text)));
-            }
-            if ((f.Is("ISNULL") || f.Is("COALESCE")) && e.Count > 1 && e[1].IsP("(") && Match(e, 1) == e.Count - 1)
+            if (f.Is("ISNULL") && e.Count > 1 && e[1].IsP("(") && Match(e, 1) == e.Count - 1)
             {
                 var a = SplitTop(e, 2, e.Count - 1);
                 return ItemHint(a[0]);
@@ -498,8 +379,6 @@ namespace SqlServerStub
             {
                 i++;
                 if (i < t.Count && t[i].IsP("(")) i = Match(t, i) + 1; else i++;
-                if (i < t.Count && t[i].Is("PERCENT")) i++;
-                if (i + 1 < t.Count && t[i].Is("WITH") && t[i + 1].Is("TIES")) i += 2;
             }
             int st = i, d = 0;
             for (; i < t.Count; i++)
