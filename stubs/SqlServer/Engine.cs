@@ -10,8 +10,6 @@ namespace SqlServerStub
     public sealed class Scope
     {
         public readonly Dictionary<string, Var> Vars = new Dictionary<string, Var>();
-        public string Proc;
-        public object ErrorMessage, ErrorNumber;
         public Var Get(string n) => Vars.TryGetValue(n.ToLowerInvariant(), out var v) ? v : null;
         public void Declare(string n, ColType t, object v = null) => Vars[n.ToLowerInvariant()] = new Var { Type = t, Value = t == null ? v : t.Coerce(v) };
     }
@@ -24,7 +22,6 @@ namespace SqlServerStub
     }
 
     sealed class ReturnSignal : Exception { public int Value; public ReturnSignal(int v) { Value = v; } }
-    sealed class LoopSignal : Exception { public bool Break; public LoopSignal(bool b) { Break = b; } }
     public sealed class AttentionSignal : Exception { }
 
     public sealed class Engine
@@ -55,22 +52,17 @@ namespace SqlServerStub
 
         public void ForgetProc(string name) { lock (procCache) procCache.Remove(name); }
 
-        // CREATE [OR ALTER] PROC[EDURE] name [(] @p type [= default] [OUT|OUTPUT], ... [)] [WITH ...] AS body
+        // CREATE PROC[EDURE] name [(] @p type [= default] [OUT|OUTPUT], ... [)] AS body
         public static ProcDef ParseProc(List<Tok> t)
         {
-            int i = 1;
-            if (t[i].Is("OR")) i += 2;
-            i++; // PROC/PROCEDURE
+            int i = 2; // after PROC/PROCEDURE
             int st = i;
             var parts = new List<string>();
             while (i < t.Count && (t[i].IsName || t[i].IsP(".")) && !(t[i].Is("AS") && parts.Count > 0)) { if (t[i].IsName) parts.Add(t[i].Text); i++; }
             var def = new ProcDef { Name = parts.Count > 0 ? parts[parts.Count - 1] : "" };
-            if (i < t.Count && t[i].IsP(";")) i += 2;
             int end = i;
             while (end < t.Count && !t[end].Is("AS")) { if (t[end].IsP("(")) end = Rewriter.Match(t, end); end++; }
             int ps = i, pe = end;
-            // WITH RECOMPILE / EXECUTE AS before AS
-            for (int k = ps; k < pe; k++) if (t[k].Is("WITH")) { pe = k; break; }
             if (ps < pe && t[ps].IsP("(") && Rewriter.Match(t, ps) == pe - 1) { ps++; pe--; }
             foreach (var item in Rewriter.SplitTop(t, ps, pe))
             {
@@ -83,7 +75,7 @@ namespace SqlServerStub
                 List<Tok> dflt = null; bool output = false;
                 while (k < item.Count)
                 {
-                    if (item[k].IsP("=")) { k++; int ds = k; while (k < item.Count && !item[k].Is("OUTPUT") && !item[k].Is("OUT") && !item[k].Is("READONLY")) k++; dflt = item.GetRange(ds, k - ds); continue; }
+                    if (item[k].IsP("=")) { k++; int ds = k; while (k < item.Count && !item[k].Is("OUTPUT") && !item[k].Is("OUT")) k++; dflt = item.GetRange(ds, k - ds); continue; }
                     if (item[k].Is("OUTPUT") || item[k].Is("OUT")) output = true;
                     k++;
                 }
@@ -104,23 +96,19 @@ namespace SqlServerStub
         public long RowCount, Identity;
         public int TranCount;
         public long TranId;
-        public bool NoCount, FmtOnly;
-        public string Database;
+        public bool NoCount;
         int procDepth;
         public bool RpcMode;
         public Func<bool> AttentionPending = () => false;
         public bool HadError;
-        public TryDepthCounter Try = new TryDepthCounter();
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
-
-        public sealed class TryDepthCounter { public int Depth; }
 
         public Session(Engine e) { eng = e; }
 
         // A pooled connection was handed to a new user: options back to their defaults, open transaction rolled back.
         public void Reset()
         {
-            NoCount = false; FmtOnly = false;
+            NoCount = false;
             if (TranCount > 0) RollbackTran();
         }
 
@@ -141,7 +129,6 @@ namespace SqlServerStub
 
         public void CommitTran()
         {
-            if (TranCount == 0) throw new SqlError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
             TranCount--;
             if (TranCount == 0)
             {
@@ -152,7 +139,6 @@ namespace SqlServerStub
 
         public void RollbackTran()
         {
-            if (TranCount == 0) throw new SqlError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
             TranCount = 0;
             try { Raw("ROLLBACK"); }
             finally { Out?.EnvChangeBytes(10, new byte[0], BitConverter.GetBytes(TranId)); Monitor.Exit(eng.Lock); }
@@ -167,10 +153,8 @@ namespace SqlServerStub
             var block = Parser.ParseBatch(toks);
             try { ExecBlock(block, scope); }
             catch (ReturnSignal) { }
-            catch (LoopSignal) { }
         }
 
-        public bool LogErrors;
         public string LastError;
 
         public void Error(SqlError e)
@@ -220,25 +204,6 @@ namespace SqlServerStub
                 case IfNode i:
                     if (Truth(i.Cond, s)) Exec(i.Then, s); else if (i.Else != null) Exec(i.Else, s);
                     return;
-                case WhileNode w:
-                    for (int guard = 0; guard < 1000000 && Truth(w.Cond, s); guard++)
-                    {
-                        try { Exec(w.Body, s); }
-                        catch (LoopSignal ls) { if (ls.Break) break; }
-                    }
-                    return;
-                case TryNode tn:
-                    try { Try.Depth++; ExecBlock(tn.Try, s); }
-                    catch (Exception ex) when (ex is SqlError || ex is SqliteException || ex is FormatException || ex is InvalidCastException || ex is OverflowException)
-                    {
-                        Try.Depth--;
-                        var e = Map(ex);
-                        s.ErrorMessage = e.Message; s.ErrorNumber = (long)e.Number;
-                        ExecBlock(tn.Catch, s);
-                        return;
-                    }
-                    Try.Depth--;
-                    return;
                 case KwNode k: ExecKw(k, s); return;
                 case SqlNode q: ExecSql(q.Toks, s); return;
             }
@@ -273,19 +238,7 @@ namespace SqlServerStub
                 object val;
                 switch (v)
                 {
-                    case "@__rowcount": val = RowCount; break;
                     case "@__identity": val = Identity == 0 ? null : (object)Identity; break;
-                    case "@__trancount": val = (long)TranCount; break;
-                    case "@__error": val = 0L; break;
-                    case "@__version": val = "Microsoft SQL Server 2019 (RTM) - 15.0.2000.5 (X64) (stand-in over SQLite)"; break;
-                    case "@__spid": val = 51L; break;
-                    case "@__servername": val = "STUB"; break;
-                    case "@__fetch": val = -1L; break;
-                    case "@__language": val = "us_english"; break;
-                    case "@__maxprec": val = 38L; break;
-                    case "@__datefirst": val = 7L; break;
-                    case "@__error_message": val = s.ErrorMessage; break;
-                    case "@__error_number": val = s.ErrorNumber; break;
                     default:
                         var vr = s.Get(v);
                         if (vr == null) { c.Dispose(); throw new SqlError(137, "Must declare the scalar variable \"" + v + "\"."); }
@@ -307,10 +260,9 @@ namespace SqlServerStub
         {
             if (t.Count == 0) return;
             var f = t[0];
-            if (f.Is("SELECT") || f.Is("WITH") || f.IsP("(")) { Select(t, s); return; }
-            if (f.Is("INSERT") || f.Is("UPDATE") || f.Is("DELETE") || f.Is("MERGE")) { Dml(t, s); return; }
-            if (f.Is("CREATE") || f.Is("ALTER") || f.Is("DROP") || f.Is("TRUNCATE")) { Ddl.Run(this, eng, t, s); return; }
-            if (f.Is("GRANT") || f.Is("DENY") || f.Is("REVOKE") || f.Is("USE") || f.Is("CHECKPOINT") || f.Is("DBCC")) return;
+            if (f.Is("SELECT")) { Select(t, s); return; }
+            if (f.Is("INSERT") || f.Is("UPDATE") || f.Is("DELETE")) { Dml(t, s); return; }
+            if (f.Is("CREATE") || f.Is("DROP")) { Ddl.Run(this, eng, t, s); return; }
             throw new SqlError(102, "Incorrect syntax near '" + f.Text + "'.");
         }
 
@@ -322,32 +274,8 @@ namespace SqlServerStub
 
         void Dml(List<Tok> t, Scope s)
         {
-            // INSERT INTO t EXEC proc: run the procedure and insert its first result set
-            int execAt = t.FindIndex(x => x.Is("EXEC") || x.Is("EXECUTE"));
-            if (t[0].Is("INSERT") && execAt > 0)
-            {
-                var capture = new List<List<object[]>>();
-                var saved = Out; Out = new TdsOut();
-                collect = capture;
-                try { ExecKw(new KwNode { Kw = "EXEC", Toks = t.GetRange(execAt + 1, t.Count - execAt - 1) }, s); }
-                finally { collect = null; Out = saved; }
-                var head = NewRewriter(s).Rewrite(t.GetRange(0, execAt));
-                long total = 0;
-                if (capture.Count > 0)
-                    foreach (var row in capture[0])
-                    {
-                        var sql = head + " VALUES (" + string.Join(",", row.Select((_, i) => "$v" + i)) + ")";
-                        using var c = Db.CreateCommand(); c.CommandText = sql;
-                        for (int i = 0; i < row.Length; i++) c.Parameters.AddWithValue("$v" + i, row[i] ?? DBNull.Value);
-                        total += c.ExecuteNonQuery();
-                    }
-                RowCount = total;
-                Done(TdsConst.CmdInsert, total, true);
-                return;
-            }
             var rw = NewRewriter(s);
             var text = rw.Rewrite(t);
-            if (FmtOnly) return;
             using var cmd = Command(text, rw, s);
             int n = cmd.ExecuteNonQuery();
             RowCount = n;
@@ -360,8 +288,6 @@ namespace SqlServerStub
             }
             Done(cmdId, n, true);
         }
-
-        List<List<object[]>> collect; // when set, result sets are captured (INSERT ... EXEC)
 
         void Select(List<Tok> t, Scope s)
         {
@@ -384,17 +310,14 @@ namespace SqlServerStub
                 RowCount = cnt;
                 return;
             }
-            // SELECT ... INTO #t FROM ...
             var rw = NewRewriter(s);
             var sql = rw.Rewrite(t);
             using var cmd = Command(sql, rw, s);
             using var r = cmd.ExecuteReader();
             var rows = new List<object[]>();
-            if (!FmtOnly)
-                while (r.Read()) { var a = new object[r.FieldCount]; r.GetValues(a); for (int i = 0; i < a.Length; i++) if (a[i] is DBNull) a[i] = null; rows.Add(a); }
+            while (r.Read()) { var a = new object[r.FieldCount]; r.GetValues(a); for (int i = 0; i < a.Length; i++) if (a[i] is DBNull) a[i] = null; rows.Add(a); }
             var cols = TypeColumns(r, rows, rw, items);
             RowCount = rows.Count;
-            if (collect != null) { collect.Add(rows); return; }
             if (cols.Count == 0) return;
             Out.ColMetadata(cols);
             foreach (var row in rows) Out.Row(cols, row);
@@ -504,7 +427,6 @@ namespace SqlServerStub
                         if (item.Count < 2 || item[0].Kind != TokKind.Var) continue;
                         int i = 1;
                         if (item[i].Is("AS")) i++;
-                        if (item[i].Is("TABLE") || item[i].Is("CURSOR")) throw new SqlError(102, "The SQL Server stand-in does not support table variables or cursors.");
                         var ct = ParseType(item, ref i);
                         object val = null;
                         if (i < item.Count && item[i].IsP("=")) val = Scalar(item.GetRange(i + 1, item.Count - i - 1), s);
@@ -516,81 +438,29 @@ namespace SqlServerStub
                         if (t.Count == 0) return;
                         if (t[0].Kind == TokKind.Var && t.Count > 2)
                         {
-                            var op = t[1].Text;
-                            var expr = t.GetRange(2, t.Count - 2);
-                            if (op.Length == 2 && op[1] == '=')
-                                expr = new List<Tok> { t[0], new Tok(TokKind.Op, op.Substring(0, 1)), new Tok(TokKind.Punct, "(") }.Concat(expr).Concat(new[] { new Tok(TokKind.Punct, ")") }).ToList();
-                            Assign(s, t[0].Text, Scalar(expr, s));
+                            Assign(s, t[0].Text, Scalar(t.GetRange(2, t.Count - 2), s));
                             RowCount = 1;
                             return;
                         }
                         var opt = t[0].Upper;
                         bool on = t.Count > 1 && t[t.Count - 1].Is("ON");
                         if (opt == "NOCOUNT") NoCount = on;
-                        else if (opt == "FMTONLY") FmtOnly = on;
                         return;
-                    }
-                case "PRINT":
-                    Out.Message(false, 0, 1, 0, Convert.ToString(Scalar(t, s), Inv) ?? "", "", 1);
-                    return;
-                case "RAISERROR":
-                    {
-                        int st = t.Count > 0 && t[0].IsP("(") ? 1 : 0;
-                        int en = st == 1 ? Rewriter.Match(t, 0) : t.Count;
-                        var args = Rewriter.SplitTop(t, st, en);
-                        var msgv = Scalar(args[0], s);
-                        string msg = msgv is long ln ? "Error " + ln : Convert.ToString(msgv, Inv) ?? "";
-                        long sev = args.Count > 1 ? Convert.ToInt64(Scalar(args[1], s) ?? 16L) : 16;
-                        long state = args.Count > 2 ? Convert.ToInt64(Scalar(args[2], s) ?? 1L) : 1;
-                        int ai = 3;
-                        msg = System.Text.RegularExpressions.Regex.Replace(msg, @"%[-+ 0#]*\d*(?:\.\d+)?(?:h|l)?[sdiuxXo]", m =>
-                            ai < args.Count ? Convert.ToString(Scalar(args[ai++], s), Inv) ?? "(null)" : m.Value);
-                        var err = new SqlError(50000, msg, (byte)Math.Min(25, sev)) { State = (byte)state };
-                        if (sev < 11) { Out.Message(false, 50000, (byte)state, (byte)sev, msg, "", 1); return; }
-                        if (Try.Depth > 0) throw err;
-                        Error(err);
-                        return;
-                    }
-                case "THROW":
-                    {
-                        if (t.Count == 0) throw new SqlError(Convert.ToInt32(s.ErrorNumber ?? 50000L), Convert.ToString(s.ErrorMessage) ?? "");
-                        var args = Rewriter.SplitTop(t, 0, t.Count);
-                        var num = Convert.ToInt32(Scalar(args[0], s));
-                        var msg = Convert.ToString(Scalar(args[1], s), Inv);
-                        throw new SqlError(num, msg);
                     }
                 case "RETURN":
                     throw new ReturnSignal(t.Count > 0 ? Convert.ToInt32(Scalar(t, s) ?? 0L) : 0);
-                case "BREAK": throw new LoopSignal(true);
-                case "CONTINUE": throw new LoopSignal(false);
-                case "BEGINTRAN": BeginTran(); return;
-                case "COMMIT": CommitTran(); return;
-                case "ROLLBACK": RollbackTran(); return;
-                case "USE": return;
                 case "EXEC": Execute(t, s); return;
             }
         }
 
-        // EXEC [@rc =] proc args | EXEC (string) | EXEC sp_executesql ...
+        // EXEC [@rc =] proc args (positional)
         void Execute(List<Tok> t, Scope s)
         {
             if (t.Count == 0) return;
             int i = 0;
             string rcVar = null;
             if (t[0].Kind == TokKind.Var && t.Count > 1 && t[1].IsP("=")) { rcVar = t[0].Text; i = 2; }
-            if (t[i].IsP("("))
-            {
-                var text = Convert.ToString(Scalar(t.GetRange(i, t.Count - i), s), Inv);
-                RunNested(text, new Scope());
-                return;
-            }
             var nameParts = new List<string>();
-            if (t[i].Kind == TokKind.Var && rcVar == null && (i + 1 >= t.Count || !t[i + 1].IsP("=")))
-            {
-                // EXEC @sql  (dynamic)
-                RunNested(Convert.ToString(s.Get(t[i].Text)?.Value, Inv), new Scope());
-                return;
-            }
             while (i < t.Count && (t[i].IsName || t[i].IsP(".")))
             {
                 if (t[i].IsName) nameParts.Add(t[i].Text); else if (i + 1 < t.Count && t[i + 1].IsP(".")) nameParts.Add("");
@@ -598,40 +468,12 @@ namespace SqlServerStub
                 if (i < t.Count && t[i].IsName && nameParts.Count > 0 && !t[i - 1].IsP(".")) break;
             }
             var procName = nameParts.Count > 0 ? nameParts[nameParts.Count - 1] : "";
-            if (i < t.Count && t[i].IsP(";")) { i++; while (i < t.Count && t[i].Kind == TokKind.Num) i++; }
-            var args = new List<(string name, List<Tok> expr, bool output)>();
+            var args = new List<(List<Tok> expr, bool output)>();
             foreach (var a in Rewriter.SplitTop(t, i, t.Count))
             {
                 if (a.Count == 0) continue;
-                string pn = null; int k = 0;
-                if (a.Count > 2 && a[0].Kind == TokKind.Var && a[1].IsP("=")) { pn = a[0].Text.ToLowerInvariant(); k = 2; }
                 bool output = a[a.Count - 1].Is("OUTPUT") || a[a.Count - 1].Is("OUT");
-                var ex = a.GetRange(k, a.Count - k - (output ? 1 : 0));
-                args.Add((pn, ex, output));
-            }
-            if (procName.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
-            {
-                var stmt = Convert.ToString(Scalar(args[0].expr, s), Inv);
-                var inner = new Scope();
-                var outs = new List<(string inner, string outer)>();
-                if (args.Count > 1)
-                {
-                    DeclareParams(inner, Convert.ToString(Scalar(args[1].expr, s), Inv));
-                    int pos = 0;
-                    var declared = inner.Vars.Keys.ToList();
-                    foreach (var a in args.Skip(2))
-                    {
-                        var target = a.name ?? (pos < declared.Count ? declared[pos] : null); pos++;
-                        if (target == null) continue;
-                        var v = inner.Get(target);
-                        if (v == null) throw new SqlError(8145, target + " is not a parameter for procedure sp_executesql.");
-                        v.Value = v.Type.Coerce(ArgValue(a.expr, s));
-                        if (a.output && a.expr.Count == 1 && a.expr[0].Kind == TokKind.Var) outs.Add((target, a.expr[0].Text));
-                    }
-                }
-                RunNested(stmt, inner);
-                foreach (var o in outs) Assign(s, o.outer, inner.Get(o.inner).Value);
-                return;
+                args.Add((a.GetRange(0, a.Count - (output ? 1 : 0)), output));
             }
             var proc = eng.GetProc(procName);
             if (proc == null) throw new SqlError(2812, "Could not find stored procedure '" + procName + "'.");
@@ -640,26 +482,14 @@ namespace SqlServerStub
             for (int ai = 0; ai < args.Count; ai++)
             {
                 var a = args[ai];
-                string pn = a.name;
-                if (pn == null)
-                {
-                    if (ai >= proc.Params.Count) throw new SqlError(8144, "Procedure or function " + procName + " has too many arguments specified.");
-                    pn = proc.Params[ai].name;
-                }
-                if (a.expr.Count == 1 && a.expr[0].Is("DEFAULT")) continue;
-                supplied[pn] = ArgValue(a.expr, s);
+                if (ai >= proc.Params.Count) throw new SqlError(8144, "Procedure or function " + procName + " has too many arguments specified.");
+                string pn = proc.Params[ai].name;
+                supplied[pn] = Scalar(a.expr, s);
                 if (a.output && a.expr.Count == 1 && a.expr[0].Kind == TokKind.Var) outMap.Add((pn, a.expr[0].Text));
             }
             var (ret, scope) = CallProc(proc, supplied);
             foreach (var o in outMap) if (scope.Get(o.param) != null) Assign(s, o.outer, scope.Get(o.param).Value);
             if (rcVar != null) Assign(s, rcVar, (long)ret);
-        }
-
-        object ArgValue(List<Tok> expr, Scope s)
-        {
-            // an unquoted identifier argument is a string
-            if (expr.Count == 1 && expr[0].Kind == TokKind.Ident && !expr[0].Is("NULL")) return expr[0].Text;
-            return Scalar(expr, s);
         }
 
         public static void DeclareParams(Scope scope, string decl)
@@ -675,21 +505,14 @@ namespace SqlServerStub
             }
         }
 
-        void RunNested(string sql, Scope inner)
-        {
-            var block = Parser.ParseBatch(Lexer.Lex(sql ?? ""));
-            try { ExecBlock(block, inner); }
-            catch (ReturnSignal) { }
-        }
-
         // Runs a procedure with values by (lower-case) parameter name; returns its RETURN value and final scope.
         public (int ret, Scope scope) CallProc(ProcDef proc, Dictionary<string, object> supplied)
         {
-            var scope = new Scope { Proc = proc.Name };
+            var scope = new Scope();
             foreach (var p in proc.Params)
             {
                 if (supplied.TryGetValue(p.name, out var v)) scope.Declare(p.name, p.type, v);
-                else if (p.def != null) scope.Declare(p.name, p.type, p.def.Count == 1 && p.def[0].Kind == TokKind.Ident && !p.def[0].Is("NULL") ? p.def[0].Text : Scalar(p.def, scope));
+                else if (p.def != null) scope.Declare(p.name, p.type, Scalar(p.def, scope));
                 else throw new SqlError(201, "Procedure or function '" + proc.Name + "' expects parameter '" + p.name + "', which was not supplied.");
             }
             foreach (var k in supplied.Keys)

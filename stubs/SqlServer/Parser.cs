@@ -6,9 +6,7 @@ namespace SqlServerStub
     public sealed class SqlNode : Node { public List<Tok> Toks; }            // SELECT/INSERT/UPDATE/DELETE/DDL
     public sealed class BlockNode : Node { public List<Node> Body = new List<Node>(); }
     public sealed class IfNode : Node { public List<Tok> Cond; public Node Then, Else; }
-    public sealed class WhileNode : Node { public List<Tok> Cond; public Node Body; }
-    public sealed class TryNode : Node { public BlockNode Try, Catch; }
-    public sealed class KwNode : Node { public string Kw; public List<Tok> Toks; }  // DECLARE, SET, EXEC, RETURN, PRINT, RAISERROR, THROW, BREAK, CONTINUE, BEGINTRAN, COMMIT, ROLLBACK
+    public sealed class KwNode : Node { public string Kw; public List<Tok> Toks; }  // DECLARE, SET, EXEC, RETURN
 
     public sealed class Parser
     {
@@ -16,8 +14,7 @@ namespace SqlServerStub
         int p;
         static readonly HashSet<string> Starters = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "SELECT","INSERT","UPDATE","DELETE","DECLARE","SET","IF","ELSE","BEGIN","END","EXEC","EXECUTE","RETURN",
-            "PRINT","RAISERROR","THROW","WHILE","BREAK","CONTINUE","COMMIT","ROLLBACK","CREATE","ALTER","DROP","TRUNCATE","USE","GRANT","SAVE"
+            "SELECT","INSERT","UPDATE","DELETE","DECLARE","SET","IF","ELSE","BEGIN","END","EXEC","EXECUTE","RETURN","CREATE","DROP"
         };
 
         public Parser(List<Tok> toks) { t = toks; }
@@ -27,7 +24,7 @@ namespace SqlServerStub
             var ps = new Parser(toks);
             var b = new BlockNode();
             // A batch that begins with a bare procedure name is an EXEC of it.
-            if (toks.Count > 0 && (toks[0].Kind == TokKind.QIdent || toks[0].Kind == TokKind.Ident && !Starters.Contains(toks[0].Text) && !toks[0].Is("WITH")))
+            if (toks.Count > 0 && (toks[0].Kind == TokKind.QIdent || toks[0].Kind == TokKind.Ident && !Starters.Contains(toks[0].Text)))
             {
                 var ex = ps.Scan("EXEC", 0);
                 b.Body.Add(new KwNode { Kw = "EXEC", Toks = ex });
@@ -62,21 +59,8 @@ namespace SqlServerStub
             var tk = t[p];
             if (tk.Is("BEGIN"))
             {
-                var nx = Peek(1);
-                if (nx != null && (nx.Is("TRAN") || nx.Is("TRANSACTION")))
-                {
-                    p += 2; if (Peek() != null && (Peek().IsName || Peek().Kind == TokKind.Var) && !Starters.Contains(Peek().Text)) p++;
-                    return new KwNode { Kw = "BEGINTRAN" };
-                }
-                if (nx != null && nx.Is("TRY"))
-                {
-                    p += 2;
-                    var tn = new TryNode { Try = Block("TRY"), Catch = new BlockNode() };
-                    if (Peek() != null && Peek().Is("BEGIN") && Peek(1) != null && Peek(1).Is("CATCH")) { p += 2; tn.Catch = Block("CATCH"); }
-                    return tn;
-                }
                 p++;
-                return Block(null);
+                return Block();
             }
             if (tk.Is("IF"))
             {
@@ -87,28 +71,10 @@ namespace SqlServerStub
                 if (Peek() != null && Peek().Is("ELSE")) { p++; n.Else = Statement(); }
                 return n;
             }
-            if (tk.Is("WHILE"))
+            if (tk.Is("CREATE"))
             {
-                p++;
-                var cond = ScanRaw(false);
-                return new WhileNode { Cond = cond, Body = Statement() };
-            }
-            if (tk.Is("ELSE")) { p++; return Statement(); } // stray ELSE: tolerated
-            if (tk.Is("COMMIT") || tk.Is("ROLLBACK"))
-            {
-                p++;
-                if (Peek() != null && (Peek().Is("TRAN") || Peek().Is("TRANSACTION") || Peek().Is("WORK"))) p++;
-                if (Peek() != null && (Peek().Kind == TokKind.Ident && !Starters.Contains(Peek().Text) || Peek().Kind == TokKind.Var)) p++;
-                return new KwNode { Kw = tk.Upper };
-            }
-            if (tk.Is("SAVE")) { Scan("SAVE", p); return null; }
-            if (tk.Is("BREAK") || tk.Is("CONTINUE")) { p++; return new KwNode { Kw = tk.Upper }; }
-            if (tk.Is("CREATE") || tk.Is("ALTER"))
-            {
-                int k = 1;
-                if (Peek(1) != null && Peek(1).Is("OR") && Peek(2) != null && Peek(2).Is("ALTER")) k = 3;
-                var what = Peek(k);
-                if (what != null && (what.Is("PROCEDURE") || what.Is("PROC") || what.Is("VIEW") || what.Is("FUNCTION") || what.Is("TRIGGER")))
+                var what = Peek(1);
+                if (what != null && (what.Is("PROCEDURE") || what.Is("PROC") || what.Is("VIEW")))
                 {
                     var all = t.GetRange(p, t.Count - p); p = t.Count;
                     return new SqlNode { Toks = all };
@@ -116,7 +82,7 @@ namespace SqlServerStub
             }
             string kw = tk.Kind == TokKind.Ident ? tk.Upper : "";
             if (kw == "EXECUTE") kw = "EXEC";
-            if (kw == "DECLARE" || kw == "SET" || kw == "EXEC" || kw == "RETURN" || kw == "PRINT" || kw == "RAISERROR" || kw == "THROW" || kw == "USE")
+            if (kw == "DECLARE" || kw == "SET" || kw == "EXEC" || kw == "RETURN")
             {
                 int st = p;
                 var toks = Scan(kw, p);
@@ -126,7 +92,7 @@ namespace SqlServerStub
             return new SqlNode { Toks = s };
         }
 
-        BlockNode Block(string endWord)
+        BlockNode Block()
         {
             var b = new BlockNode();
             while (p < t.Count)
@@ -136,7 +102,6 @@ namespace SqlServerStub
                 if (t[p].Is("END"))
                 {
                     p++;
-                    if (endWord != null && Peek() != null && Peek().Is(endWord)) p++;
                     break;
                 }
                 var n = Statement();
@@ -145,7 +110,7 @@ namespace SqlServerStub
             return b;
         }
 
-        // Tokens of one condition (IF/WHILE): up to the first statement start at depth 0.
+        // Tokens of one IF condition: up to the first statement start at depth 0.
         List<Tok> ScanRaw(bool dummy)
         {
             int st = p, depth = 0, cas = 0;
@@ -168,18 +133,6 @@ namespace SqlServerStub
             p = start + 1;
             int depth = 0, cas = 0;
             bool insertSource = false, updateSet = false;
-            if (kw == "WITH")
-            {
-                // CTE: WITH name [(cols)] AS ( ... ) [, ...] then the statement
-                while (p < t.Count)
-                {
-                    var x = t[p];
-                    if (x.IsP("(")) depth++;
-                    else if (x.IsP(")")) depth--;
-                    else if (depth == 0 && x.Kind == TokKind.Ident && (x.Is("SELECT") || x.Is("INSERT") || x.Is("UPDATE") || x.Is("DELETE"))) { kw = x.Upper; p++; break; }
-                    p++;
-                }
-            }
             while (p < t.Count)
             {
                 var x = t[p];
@@ -191,16 +144,12 @@ namespace SqlServerStub
                 if (x.Is("END") && cas > 0) { cas--; p++; continue; }
                 if (cas > 0 || x.Kind != TokKind.Ident) { p++; continue; }
                 var prev = t[p - 1];
-                if (x.Is("SELECT") && (prev.Is("UNION") || prev.Is("ALL") || prev.Is("EXCEPT") || prev.Is("INTERSECT"))) { p++; continue; }
-                if ((x.Is("UPDATE") || x.Is("DELETE")) && prev.Is("ON")) { p++; continue; }
-                if (x.Is("SET") && (prev.Is("UPDATE") || prev.Is("DELETE"))) { p++; continue; }
-                if (kw == "INSERT" && !insertSource && (x.Is("SELECT") || x.Is("EXEC") || x.Is("EXECUTE")))
+                if (x.Is("SELECT") && (prev.Is("UNION") || prev.Is("ALL"))) { p++; continue; }
+                if (kw == "INSERT" && !insertSource && x.Is("SELECT"))
                 { insertSource = true; p++; continue; }
                 if (kw == "INSERT" && (x.Is("VALUES") || x.Is("DEFAULT"))) insertSource = true;
                 if (kw == "UPDATE" && !updateSet && x.Is("SET")) { updateSet = true; p++; continue; }
-                if (kw == "SELECT" && x.Is("WITH")) { p++; continue; }
                 if (Starters.Contains(x.Text)) break;
-                if (x.Is("WITH") && prev.IsP(";")) break;
                 p++;
             }
             return t.GetRange(start, p - start);

@@ -52,7 +52,7 @@ namespace SqlServerStub
         static int LoadScripts(Engine eng, string dir)
         {
             int failures = 0;
-            var ses = new Session(eng) { Out = new TdsOut(), LogErrors = true };
+            var ses = new Session(eng) { Out = new TdsOut() };
             foreach (var f in Directory.GetFiles(dir, "*.sql").OrderBy(x => Path.GetFileName(x), StringComparer.Ordinal))
             {
                 var text = File.ReadAllText(f);

@@ -116,7 +116,6 @@ namespace SqlServerStub
             string Field(int at) { int ib = BitConverter.ToUInt16(d, at), cch = BitConverter.ToUInt16(d, at + 2); return cch == 0 ? "" : Encoding.Unicode.GetString(d, ib, cch * 2); }
             var db = Field(68);
             if (db == "") db = eng.Schema.DbName;
-            ses.Database = db;
             if (packetSize >= 512 && packetSize <= 32767) io.PacketSize = packetSize; else packetSize = io.PacketSize;
             var o = new TdsOut();
             o.EnvChange(1, db, "master");
@@ -270,7 +269,6 @@ namespace SqlServerStub
                             if (begin) ses.BeginTran();
                             break;
                         }
-                    case 9: break;                                     // TM_SAVE_XACT
                     default: throw new SqlError(8509, "The SQL Server stand-in does not support this transaction request.");
                 }
                 o.Done(0xFD, TdsConst.DoneFinal, 0, 0);

@@ -12,7 +12,6 @@ namespace SqlServerStub
         public byte Prec = 18, Scale;
         public ColType(SType t, byte prec = 18, byte scale = 0) { T = t; Prec = prec; Scale = scale; }
         public bool IsText => T == SType.NVarChar;
-        public bool IsInteger => T == SType.TinyInt || T == SType.SmallInt || T == SType.Int || T == SType.BigInt || T == SType.Bit;
 
         public const string DateFormat = "yyyy-MM-dd HH:mm:ss.fff";
         static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
@@ -56,20 +55,6 @@ namespace SqlServerStub
                     return new ColType(SType.VarBinary);
             }
             return null;
-        }
-
-        // The SQLite column type used in CREATE TABLE/CAST for a declared SQL Server type.
-        public static string SqliteAffinity(string decl)
-        {
-            var c = FromName(decl);
-            if (c == null) return "TEXT";
-            switch (c.T)
-            {
-                case SType.NVarChar: case SType.Guid: case SType.DateTime: return "TEXT";
-                case SType.VarBinary: return "BLOB";
-                case SType.Decimal: case SType.Float: case SType.Real: return "REAL";
-                default: return "INTEGER";
-            }
         }
 
         // A CLR value (from a client parameter) to the value SQLite stores.
