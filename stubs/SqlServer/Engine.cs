@@ -230,7 +230,7 @@ namespace SqlServerStub
         SqliteCommand Command(string sql, Rewriter rw, Scope s)
         {
             if (Engine.Verbose) Console.Error.WriteLine("[sqlite] " + sql);
-            if (sql.IndexOf("sys_", StringComparison.OrdinalIgnoreCase) >= 0 || sql.IndexOf("information_schema_", StringComparison.OrdinalIgnoreCase) >= 0) schema.EnsureCatalog();
+            if (sql.IndexOf("sys_", StringComparison.OrdinalIgnoreCase) >= 0) schema.EnsureCatalog();
             var c = Db.CreateCommand();
             c.CommandText = sql;
             foreach (var v in rw.Vars)

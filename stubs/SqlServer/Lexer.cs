@@ -34,17 +34,6 @@ namespace SqlServerStub
                 char c = s[i];
                 if (char.IsWhiteSpace(c)) { i++; continue; }
                 if (c == '-' && i + 1 < n && s[i + 1] == '-') { while (i < n && s[i] != '\n') i++; continue; }
-                if (c == '/' && i + 1 < n && s[i + 1] == '*')
-                {
-                    int depth = 1; i += 2;
-                    while (i < n && depth > 0)
-                    {
-                        if (s[i] == '/' && i + 1 < n && s[i + 1] == '*') { depth++; i += 2; }
-                        else if (s[i] == '*' && i + 1 < n && s[i + 1] == '/') { depth--; i += 2; }
-                        else i++;
-                    }
-                    continue;
-                }
                 bool national = false;
                 if ((c == 'N' || c == 'n') && i + 1 < n && s[i + 1] == '\'') { national = true; i++; c = '\''; }
                 if (c == '\'')
@@ -64,17 +53,6 @@ namespace SqlServerStub
                     while (i < n)
                     {
                         if (s[i] == ']') { if (i + 1 < n && s[i + 1] == ']') { sb.Append(']'); i += 2; continue; } i++; break; }
-                        sb.Append(s[i++]);
-                    }
-                    list.Add(new Tok(TokKind.QIdent, sb.ToString()));
-                    continue;
-                }
-                if (c == '"')
-                {
-                    var sb = new StringBuilder(); i++;
-                    while (i < n)
-                    {
-                        if (s[i] == '"') { if (i + 1 < n && s[i + 1] == '"') { sb.Append('"'); i += 2; continue; } i++; break; }
                         sb.Append(s[i++]);
                     }
                     list.Add(new Tok(TokKind.QIdent, sb.ToString()));

@@ -23,7 +23,7 @@ namespace SqlServerStub
 
         public static string Q(string name) => "\"" + name.Replace("\"", "\"\"") + "\"";
 
-        // Joins a name chain: drops server/database/dbo parts, maps sys.* and INFORMATION_SCHEMA.* to the catalog tables.
+        // Joins a name chain: drops server/database/dbo parts, maps sys.* to the catalog tables.
         static List<string> NameChain(List<Tok> t, ref int i)
         {
             var parts = new List<string> { t[i].Text };
@@ -54,7 +54,7 @@ namespace SqlServerStub
             for (int k = 0; k < parts.Count - 1; k++)
             {
                 var p = parts[k];
-                if (p.Equals("sys", StringComparison.OrdinalIgnoreCase) || p.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase))
+                if (p.Equals("sys", StringComparison.OrdinalIgnoreCase))
                 {
                     var n = p.ToLowerInvariant() + "_" + parts[k + 1].ToLowerInvariant();
                     var rest = parts.Skip(k + 2).ToList(); rest.Insert(0, n);
