@@ -34,7 +34,7 @@ namespace zalveRen.Tests.InfragisticsWebUI
         }
 
         [Fact]
-        public void FilteringClientEventsStoreHandlersByIdAfterTheInheritedEvents()
+        public void FilteringClientEventsStoreEachHandlerUnderItsOwnId()
         {
             WebDataGrid grid = new WebDataGrid();
             Filtering filtering = new Filtering();
