@@ -351,10 +351,6 @@ namespace Infragistics.Web.UI.GridControls
         public void Add(ColumnFilteringSetting setting)
         {
             InternalAdd(setting);
-            if (((IStateManager)this).IsTrackingViewState)
-            {
-                SetDirty();
-            }
         }
 
         public new ColumnFilteringSetting this[string columnKey]
