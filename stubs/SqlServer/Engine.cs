@@ -161,7 +161,7 @@ namespace SqlServerStub
         {
             HadError = true;
             LastError = e.Message;
-            Out.Message(true, e.Number, e.State, e.Class, e.Message, procDepth > 0 ? "" : "", 1);
+            Out.Message(true, e.Number, e.State, e.Class, e.Message, "", 1);
             Out.Done(DoneToken, (ushort)(TdsConst.DoneMore | TdsConst.DoneError), 0, 0);
         }
 

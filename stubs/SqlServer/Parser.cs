@@ -65,7 +65,7 @@ namespace SqlServerStub
             if (tk.Is("IF"))
             {
                 p++;
-                var cond = ScanRaw(false);
+                var cond = ScanRaw();
                 var n = new IfNode { Cond = cond, Then = Statement() };
                 while (p < t.Count && t[p].IsP(";")) p++;
                 if (Peek() != null && Peek().Is("ELSE")) { p++; n.Else = Statement(); }
@@ -111,7 +111,7 @@ namespace SqlServerStub
         }
 
         // Tokens of one IF condition: up to the first statement start at depth 0.
-        List<Tok> ScanRaw(bool dummy)
+        List<Tok> ScanRaw()
         {
             int st = p, depth = 0, cas = 0;
             while (p < t.Count)
