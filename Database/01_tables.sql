@@ -499,7 +499,7 @@ CREATE TABLE Location (
     SynchWithRFID bit NULL,
     SynchWithMobileDevice bit NULL,
     BudgetId nvarchar(50) NULL,
-    GS1_GLN nvarchar(6) NULL,
+    GS1_GLN nvarchar(13) NULL,
     TrainingAdmin1Id nvarchar(max) NULL,
     TrainingAdmin2Id nvarchar(max) NULL,
     TrainingAdmin3Id nvarchar(max) NULL,

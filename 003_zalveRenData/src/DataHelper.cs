@@ -241,7 +241,7 @@ namespace zalveRen.Data
 
         /// <summary>
         /// Parameters must not be null, since they are iterated without a check. Errors are written
-        /// to the console and not rethrown, so callers cannot tell whether the update ran.
+        /// to the console and rethrown, so callers know the update did not run.
         /// </summary>
         public static void UpdateTable(string sql, List<SqlParameter> parameters)
         {
@@ -264,6 +264,7 @@ namespace zalveRen.Data
             catch (Exception ex)
             {
                 Console.Write(ex.ToString());
+                throw;
             }
             finally
             {

@@ -31,10 +31,9 @@ namespace zalveRen.Data {
     public static class DbConnection {
         public static void SetDatabase(this DbContext source, string initialCatalog, string dataSource, string userId = "", string password = "", bool ixverentedSecuity = true) {
             try {
-                // The builder starts from an empty entity connection string, so any setting not
-                // supplied here is left at its default rather than taken from the context's
-                // current connection.
-                var sqlConnectionStrBuilder = new SqlConnectionStringBuilder(new EntityConnectionStringBuilder().ProviderConnectionString);
+                // The builder starts from the context's current connection, so any setting not
+                // supplied here keeps its current value.
+                var sqlConnectionStrBuilder = new SqlConnectionStringBuilder(source.Database.Connection.ConnectionString);
                 // Empty or null arguments leave the corresponding setting untouched.
                 if(!string.IsNullOrEmpty(initialCatalog))
                     sqlConnectionStrBuilder.InitialCatalog = initialCatalog;
@@ -52,11 +51,11 @@ namespace zalveRen.Data {
                 // ixverentedSecuity set to false for them to be used.
                 sqlConnectionStrBuilder.IntegratedSecurity = ixverentedSecuity;
 
-                // Any exception while building or assigning the string is swallowed, leaving the
-                // previous connection string in place.
+                // Any exception while building or assigning the string is passed on; the previous
+                // connection string then stays in place.
                 source.Database.Connection.ConnectionString = sqlConnectionStrBuilder.ConnectionString;
             } catch(Exception) {
-
+                throw;
             }
         }
     }

@@ -8,7 +8,7 @@ namespace System.DirectoryServices.AccountManagement
         Domain = 1
     }
 
-    public class PrincipalContext
+    public class PrincipalContext : IDisposable
     {
         public PrincipalContext(ContextType contextType, string name)
         {
@@ -18,6 +18,11 @@ namespace System.DirectoryServices.AccountManagement
         public bool ValidateCredentials(string userName, string password)
         {
             return false;
+        }
+
+        /// <summary>Nothing is held open, so there is nothing to release.</summary>
+        public void Dispose()
+        {
         }
     }
 }

@@ -52,6 +52,12 @@ namespace zalveRen.Tests.Core
             Assert.Equal(ColumnDataType.number, grid.GridColumns[2].ColumnDataType);
             Assert.Equal(150, grid.GridColumns[2].ColumnWidth);
             Assert.Equal("DoubleCost", grid.GridColumns[3].CalculatedFieldName);
+
+            // Without mapping rows there is no view name to replace.
+            var calculated = new dsEquip.ExplorerGridColumnDataTable();
+            calculated.Rows.Add("C1", null, 90, 2, "vbAsset.Cost * 2", "DoubleCost", "Double cost");
+            grid = new ExplorerGrid(calculated, new dsEquip.qBRINERIA_GetViewFieldExplorerMappingDataTable(), ExplorerView.Asset);
+            Assert.Contains("vbAsset.Cost * 2 AS DoubleCost", grid.FieldNameList);
         }
 
         [Theory]

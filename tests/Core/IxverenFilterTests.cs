@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Threading;
+using System.Threading.Tasks;
 using Xunit;
 using zalveRen.Core.Ixveren;
 
@@ -47,12 +49,24 @@ namespace zalveRen.Tests.Core
         [InlineData("[Serial No IsEmpty]", "IS NULL", "")]
         [InlineData("[Serial No IsNotEmpty]", "IS NOT NULL", "")]
         [InlineData("[Bought From 01/01/2024 to 31/12/2024]", "BETWEEN", " 01/01/2024 AND 31/12/2024")]
+        [InlineData("[Model Like 'Back to front']", "LIKE", " 'Back to front'")]
+        [InlineData("[Model Like 'unlike%']", "LIKE", " 'unlike%'")]
+        [InlineData("[Model Like 'a=b%']", "LIKE", " 'a=b%'")]
         public void OperatorsBecomeTheirSql(string filterText, string sql, string value)
         {
             FilterItem item = Item(filterText);
 
             Assert.Equal(sql, item.FilterOperatorSQLText);
             Assert.Equal(value, item.Value);
+        }
+
+        [Fact]
+        public void AnOperatorWordInsideAFieldNameIsNotTheOperator()
+        {
+            FilterItem item = Item("[Likely Cause IsEmpty]");
+
+            Assert.Equal("Likely Cause", item.GetPublicField());
+            Assert.Equal("IS NULL", item.FilterOperatorSQLText);
         }
 
         [Fact]
@@ -75,6 +89,23 @@ namespace zalveRen.Tests.Core
             var filter = new IxverenFilter("[Model Like 'I%'] OR[Model Like 'B%'] AND[Colour = 'Red']", DBXEntityType.Asset, FilterClass.AdvQueryBuilder);
 
             Assert.Equal("( ModelShortName LIKE  'I%' OR ModelShortName LIKE  'B%') ", filter.GetFilterAsSQL());
+        }
+
+        [Fact]
+        public void RequestsForTwoEntitiesAtOnceEachFindTheirFields()
+        {
+            // Both read the one shared field table, which is refilled for each entity in turn.
+            var start = new Barrier(2);
+            Task.WaitAll(
+                Task.Run(() => ReadPrivateField(start, DBXEntityType.Asset, "[Model Like 'I%']", "ModelShortName")),
+                Task.Run(() => ReadPrivateField(start, DBXEntityType.Job, "[Job No = '1']", "JobCode")));
+        }
+
+        private static void ReadPrivateField(Barrier start, DBXEntityType entityType, string filterText, string expected)
+        {
+            start.SignalAndWait();
+            for (int i = 0; i < 50; i++)
+                Assert.Equal(expected, new IxverenFilter(filterText, entityType, FilterClass.AdvQueryBuilder).FilterItems[0].PrivateField);
         }
     }
 }

@@ -11,10 +11,11 @@ namespace zalveRen.Tests.Core
         [InlineData("text", null, 0, true)]
         [InlineData("nvarchar", "12345", 5, true)]
         [InlineData("varchar", "123456", 5, false)]
+        [InlineData("nvarchar", "A (max) column takes any length", -1, true)]
         [InlineData("int", "42", 4, true)]
         [InlineData("int", "4.2", 4, false)]
         [InlineData("bit", "True", 1, true)]
-        [InlineData("bit", "1", 1, false)]
+        [InlineData("bit", "1", 1, true)]
         [InlineData("datetime", "2024-02-29", 8, true)]
         [InlineData("date", "2023-02-29", 3, false)]
         [InlineData("float", "1.5E3", 8, true)]
@@ -23,6 +24,9 @@ namespace zalveRen.Tests.Core
         [InlineData("decimal", "12.5.0", 9, false)]
         [InlineData("NVARCHAR", "a", 50, false)]
         [InlineData("uniqueidentifier", "a", 16, false)]
+        [InlineData("int", null, 4, false)]
+        [InlineData("float", null, 8, false)]
+        [InlineData("decimal", null, 9, false)]
         public void ValueMustSuitTheColumnType(string dataType, string value, int maxLength, bool valid)
         {
             Assert.Equal(valid, new ValidationHelper().ValidateSQLData(dataType, value, maxLength));

@@ -162,6 +162,25 @@ END"
                 cmd.Parameters.AddWithValue("@Name", "Gamma");
                 Assert.Equal(new DateTime(2026, 5, 6, 7, 8, 9), (DateTime)cmd.ExecuteScalar());
             }
+
+            // A statement the database refuses reaches the caller.
+            Assert.Throws<SqlException>(() => DataHelper.UpdateTable("UPDATE DataTestItem SET ItemName = NULL WHERE ItemName = @Name",
+                new List<SqlParameter> { new SqlParameter("@Name", "Gamma") }));
+        }
+
+        // DbConnection
+
+        [Fact]
+        public void SetDatabase_KeepsWhatItIsNotGivenAndReportsAFailedSwitch()
+        {
+            using (var context = new EquipContext())
+            {
+                context.SetDatabase("Equip", "", ixverentedSecuity: false);
+                Assert.True(context.User.Any(u => u.LoginName == "demo"));
+
+                context.Database.Connection.Open();
+                Assert.Throws<InvalidOperationException>(() => context.SetDatabase("Other", ""));
+            }
         }
     }
 }

@@ -100,6 +100,19 @@ namespace zalveRen.Tests.InfragisticsWebUI
             DataSetNode missing = new DataSetNode(data, "Orders/9", true);
             Assert.Null(missing.Item);
             Assert.Empty(missing.GetChildren().Cast<DataSetNode>());
+            Assert.False(missing.HasChildren);
+            Assert.Null(missing.Path);
+        }
+
+        [Fact]
+        public void AValueSetThroughANodeReachesItsRow()
+        {
+            DataSet data = Orders();
+            DataSetNode order = new DataSetNode(data, "Orders/1", false);
+            PropertyDescriptor name = order.GetProperties()["Name"];
+
+            name.SetValue(order, "Renamed");
+            Assert.Equal("Renamed", data.Tables["Orders"].Rows.Find(1)["Name"]);
         }
 
         /// <summary>Orders 1 and 2; order 1 has lines 1-3, order 2 none.</summary>

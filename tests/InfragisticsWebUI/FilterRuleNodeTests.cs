@@ -56,7 +56,7 @@ namespace zalveRen.Tests.InfragisticsWebUI
         [InlineData(DateTimeFilterRules.After, ">", " > ")]
         [InlineData(DateTimeFilterRules.Before, "<", " < ")]
         [InlineData(DateTimeFilterRules.Equals, "=", " == ")]
-        [InlineData(DateTimeFilterRules.DoesNotEqual, "<>", null)]
+        [InlineData(DateTimeFilterRules.DoesNotEqual, "<>", " != ")]
         public void DateValueRulesCompareWithTheGivenDate(DateTimeFilterRules rule, string op, string linqOp)
         {
             InCulture("", () =>
@@ -64,10 +64,7 @@ namespace zalveRen.Tests.InfragisticsWebUI
                 RuleDateNode node = new RuleDateNode(rule, Due);
                 Assert.Equal("[Due]" + op + DueSql, node.GetFilterRuleString("Due"));
                 Assert.Equal(Due, node.Value);
-                if (linqOp != null)
-                {
-                    Assert.Equal("Due" + linqOp + "DateTime(2020,3,1,12,15,5)", node.GetFilterRuleStringLQ("Due"));
-                }
+                Assert.Equal("Due" + linqOp + "DateTime(2020,3,1,12,15,5)", node.GetFilterRuleStringLQ("Due"));
                 // No date entered: no condition.
                 Assert.Equal("", new RuleDateNode(rule, DateTime.MinValue).GetFilterRuleString("Due"));
             });
@@ -153,6 +150,20 @@ namespace zalveRen.Tests.InfragisticsWebUI
                 Assert.Equal("[Due]<" + DueSql, date.GetFilterRuleString("Due", true));
                 Assert.Equal("[Active]=true", flag.GetFilterRuleString("Active", true));
             });
+
+            // The typed Entity SQL literal is the same under a culture with another time separator.
+            CultureInfo saved = Thread.CurrentThread.CurrentCulture;
+            CultureInfo dotted = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+            dotted.DateTimeFormat.TimeSeparator = ".";
+            Thread.CurrentThread.CurrentCulture = dotted;
+            try
+            {
+                Assert.Equal("it.[Due]<DATETIME '2020-03-01 12:15:05.2500000'", new RuleDateNode(DateTimeFilterRules.Before, Due).GetFilterRuleStringEntity("Due"));
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = saved;
+            }
         }
 
         /// <summary>First and last instant of the period offset from the one holding today (weeks run Sunday to Saturday).</summary>

@@ -34,6 +34,34 @@ namespace zalveRen.Tests.InfragisticsWebUI
         }
 
         [Fact]
+        public void RecordsCanBeWalkedAgainAndFoundWithOrWithoutAKey()
+        {
+            Type type = typeof(DataRecord).Assembly.GetType("Infragistics.Web.UI.Framework.Data.SortableRecordsList", true);
+            IList<DataRecord> records = (IList<DataRecord>)Activator.CreateInstance(type, new SortableRecordsCollection());
+            DataRecord keyless = new DataRecord(null);
+            records.Add(new DataRecord(new object[] { 1 }));
+            records.Add(keyless);
+
+            int Walk()
+            {
+                int seen = 0;
+                foreach (DataRecord record in records)
+                    seen++;
+                return seen;
+            }
+            Assert.Equal(2, Walk());
+            Assert.Equal(2, Walk());
+            Assert.True(records.Contains(keyless));
+
+            // A key not yet stored adds its record.
+            object[] twoKey = { 2 };
+            DataRecord two = new DataRecord(twoKey);
+            ((IDictionary<object[], DataRecord>)records)[twoKey] = two;
+            Assert.Equal(3, records.Count);
+            Assert.Same(two, records[2]);
+        }
+
+        [Fact]
         public void FilteringClientEventsStoreEachHandlerUnderItsOwnId()
         {
             WebDataGrid grid = new WebDataGrid();

@@ -16,7 +16,7 @@ namespace zalveRen.Core.Common
         public bool ValidateSQLData(string dataType, object value, int maxLength)
         {
            
-            // A null value throws on value.ToString() in every case except ntext and text.
+            // A null value is read as empty text: it passes the text checks and fails the others.
             switch (dataType)
             {
                  
@@ -32,36 +32,37 @@ namespace zalveRen.Core.Common
                                 
                                    // The message is set before the check and stays set even when
                                    // the check passes; for example maxLength 50 and text of 60
-                                   // characters gives false.
-                                   output = " The text has a maximum length of " + maxLength.ToString() + "characters: Your text was " + value.ToString().Length.ToString()+" characters";
-                                    return value.ToString().Length <= maxLength ? true : false;
+                                   // characters gives false. A maxLength of -1 is a (max) column,
+                                   // which takes text of any length.
+                                   output = " The text has a maximum length of " + maxLength.ToString() + "characters: Your text was " + Convert.ToString(value).Length.ToString()+" characters";
+                                    return maxLength == -1 || Convert.ToString(value).Length <= maxLength ? true : false;
                         
                  case "int":
                                 
-                                   // The null-conditional here only guards the message; the
-                                   // TryParse on the next line still calls ToString() directly.
                                    output = " This value must be a whole number (You entered: " + value?.ToString() +") ";
                                    int itemp;
-                                    return int.TryParse(value.ToString(), out itemp);
+                                    return int.TryParse(value?.ToString(), out itemp);
                         
                         case "bit":
+                            output = " This value must be true or false (You entered: " + value?.ToString() + ") ";
                             bool btemp;
-                            // bool.TryParse accepts only "True" or "False" in any case, so "1" and
-                            // "0" fail for a bit column.
-                            return bool.TryParse(value.ToString(), out btemp);
+                            // bool.TryParse accepts "True" or "False" in any case; "1" and "0" are
+                            // the bit column's own values.
+                            return bool.TryParse(value?.ToString(), out btemp) || value?.ToString() == "1" || value?.ToString() == "0";
                         case "date":
                         case "datetime":
                         case "smalldatetime":
                         case "datetime2":
+                            output = " This value must be a date (You entered: " + value?.ToString() + ") ";
                             DateTime dttemp;
                             // Parsing follows the current culture, so the same date string can
                             // pass or fail depending on the server culture.
-                            return DateTime.TryParse(value.ToString(), out dttemp);
+                            return DateTime.TryParse(value?.ToString(), out dttemp);
                         case "float":
                            
                             output = " This value must be a number (You entered: " + value?.ToString() + ") ";
                             double dtemp;
-                            return double.TryParse(value.ToString(), out dtemp);
+                            return double.TryParse(value?.ToString(), out dtemp);
                         case "money":
                         case "numeric":
                         case "smallmoney":
@@ -71,7 +72,7 @@ namespace zalveRen.Core.Common
                             decimal mtemp;
                             // decimal.TryParse does not check the column's precision or scale,
                             // only that the text is a number.
-                            return decimal.TryParse(value.ToString(), out mtemp);
+                            return decimal.TryParse(value?.ToString(), out mtemp);
 
                         default:
                             return false;

@@ -96,9 +96,12 @@ namespace zalveRen.Core.Grid
             else
             {
                 // containsPk means an id column exists, so the index is never -1. GridColumns
-                // holds the same objects, so IndexOf finds the column in the stored list.
+                // holds the same objects, so IndexOf finds the column in the stored list. Display
+                // follows ColumnIndex, so the key also takes index 0, ahead of the first parsed
+                // column by its list position.
                 int rowIndex = gridColumns.IndexOf((from p in this.GridColumns where p.ColumnDataType == ColumnDataType.id select p).FirstOrDefault());
                 gridColumns.MoveItemAtIndexToFront(rowIndex);
+                gridColumns[0].ColumnIndex = 0;
             }
             // Insert(1) below needs at least one column already in the list, or it throws.
             if (IxverenView.GetPrimaryFieldColumnName(explorerView) != null)
@@ -252,11 +255,12 @@ namespace zalveRen.Core.Grid
                 if (row == null)//calculated field
                 {
                     // Line breaks become spaces and the result is "definition AS public name",
-                    // e.g. "Cost * 2 AS DoubleCost". Every occurrence of the view name is then
-                    // replaced with "List".
+                    // e.g. "Cost * 2 AS DoubleCost". Every occurrence of the view name, when the
+                    // mapping gives one, is then replaced with "List".
                     gridColumn.FieldName = explorerGridColumn.CalculatedFieldDefinition.Replace("\r\n", " ");
                     gridColumn.FieldName += " AS " + explorerGridColumn.CalculatedFieldPublicName;
-                    gridColumn.FieldName = gridColumn.FieldName.Replace(viewName, "List");
+                    if (!string.IsNullOrEmpty(viewName))
+                        gridColumn.FieldName = gridColumn.FieldName.Replace(viewName, "List");
 
                     // The grid binds calculated columns by this alias, since FieldName holds the
                     // whole expression.

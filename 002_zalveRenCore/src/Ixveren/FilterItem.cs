@@ -5,6 +5,7 @@ using System.Data;
 using zalveRen.Core.Data;
 using zalveRen.Core.Data.dsEquipTableAdapters;
 using System.Configuration;
+using System.Text.RegularExpressions;
 
 namespace zalveRen.Core.Ixveren
 {
@@ -19,6 +20,9 @@ namespace zalveRen.Core.Ixveren
         private string publicField;
 
         private static dsEquip.SysFieldsDataTable sysFields = new dsEquip.SysFieldsDataTable();
+        // The shared table is refilled for one entity type at a time, so reads and fills take
+        // turns.
+        private static readonly object sysFieldsLock = new object();
 
         #endregion
 
@@ -67,22 +71,25 @@ namespace zalveRen.Core.Ixveren
                 if (this.filter.FilterClass == FilterClass.SQL)
                     return "";
 
-                if (FilterItem.sysFields == null) FilterItem.sysFields = new dsEquip.SysFieldsDataTable();
-
-                if (String.IsNullOrEmpty(this.publicField))
-                    return "";
-
-                FilterItem.sysFields.Select("EntityId = " + ((int)this.filter.FilterEntityType).ToString());
-
-                if ((from row in FilterItem.sysFields.Select("EntityId = " + ((int)this.filter.FilterEntityType).ToString()) select row).FirstOrDefault() == null)
-                    FilterItem.FillSysFieldsByEntityType(this.filter.FilterEntityType);
-
-                foreach (dsEquip.SysFieldsRow r in FilterItem.sysFields.Rows)
+                lock (FilterItem.sysFieldsLock)
                 {
-                    if (r.EntityId == (int)this.filter.FilterEntityType && r.PublicName_2 == this.publicField)
-                        return r.PrivateName_2;
+                    if (FilterItem.sysFields == null) FilterItem.sysFields = new dsEquip.SysFieldsDataTable();
+
+                    if (String.IsNullOrEmpty(this.publicField))
+                        return "";
+
+                    FilterItem.sysFields.Select("EntityId = " + ((int)this.filter.FilterEntityType).ToString());
+
+                    if ((from row in FilterItem.sysFields.Select("EntityId = " + ((int)this.filter.FilterEntityType).ToString()) select row).FirstOrDefault() == null)
+                        FilterItem.FillSysFieldsByEntityType(this.filter.FilterEntityType);
+
+                    foreach (dsEquip.SysFieldsRow r in FilterItem.sysFields.Rows)
+                    {
+                        if (r.EntityId == (int)this.filter.FilterEntityType && r.PublicName_2 == this.publicField)
+                            return r.PrivateName_2;
+                    }
+                    return "";
                 }
-                return "";
             }
         }
 
@@ -101,8 +108,9 @@ namespace zalveRen.Core.Ixveren
 
                 String text = this.rawFilterText.Substring(this.filterOpPosition + this.GetFilterOpText(this.filterOp).Length);
 
-                if (this.filterOp == FilterOp.From || text.ToUpper().Contains(" TO "))
-                    text = text.ToUpper().Replace(" TO ", " AND ");
+                // Only a From range joins its two ends with "to"; the rest of the value keeps its case.
+                if (this.filterOp == FilterOp.From)
+                    text = Regex.Replace(text, " TO ", " AND ", RegexOptions.IgnoreCase);
 
                 return UnEscapeFilterOps(text);
             }
@@ -125,14 +133,24 @@ namespace zalveRen.Core.Ixveren
 
         #region Methods
 
+        /// <summary>
+        /// The operator that comes first in the text; at the same place the one listed first, so
+        /// longer operators win over the shorter ones they contain.
+        /// </summary>
         private FilterOp? GetFilterOp()
         {
+            FilterOp? found = null;
+            int foundPosition = -1;
             foreach (FilterOp o in Enum.GetValues(typeof(FilterOp)))
             {
-                if (this.rawFilterText.ToLower().Contains(this.GetFilterOpText(o).ToLower()))
-                    return o;
+                int position = this.IndexOfFilterOp(o);
+                if (position >= 0 && (found == null || position < foundPosition))
+                {
+                    found = o;
+                    foundPosition = position;
+                }
             }
-            return null;
+            return found;
         }
 
         public int GetFilterOpPosition()
@@ -140,7 +158,19 @@ namespace zalveRen.Core.Ixveren
             if (!this.filterOp.HasValue)
                 return -1;
 
-            return this.rawFilterText.ToLower().IndexOf(this.GetFilterOpText(this.filterOp).ToLower());
+            return this.IndexOfFilterOp(this.filterOp.Value);
+        }
+
+        /// <summary>
+        /// Word operators such as Like count only as whole words, so a field name or value that
+        /// merely contains one is not taken for it.
+        /// </summary>
+        private int IndexOfFilterOp(FilterOp op)
+        {
+            string opText = this.GetFilterOpText(op);
+            string pattern = char.IsLetter(opText[0]) ? @"\b" + opText + @"\b" : Regex.Escape(opText);
+            Match match = Regex.Match(this.rawFilterText, pattern, RegexOptions.IgnoreCase);
+            return match.Success ? match.Index : -1;
         }
 
         public string GetPublicField()
@@ -205,8 +235,11 @@ namespace zalveRen.Core.Ixveren
 
             var r = from t in FilterItem.sysFields where t.EntityId == (int)filterEntityType select t;
 
-            if ((from t in FilterItem.sysFields select t).FirstOrDefault() == null)
-                FilterItem.FillSysFieldsByEntityType(filterEntityType);
+            lock (FilterItem.sysFieldsLock)
+            {
+                if ((from t in FilterItem.sysFields select t).FirstOrDefault() == null)
+                    FilterItem.FillSysFieldsByEntityType(filterEntityType);
+            }
 
             return "";
         }

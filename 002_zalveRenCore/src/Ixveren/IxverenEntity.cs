@@ -38,6 +38,7 @@ namespace zalveRen.Core.Ixveren
             {
                 case IP2EntityType.Asset: { return ExplorerView.Asset; }
                 case IP2EntityType.Job: { return ExplorerView.Job; }
+                case IP2EntityType.CompetenceMatrixItem: { return ExplorerView.CompetenceMatrixItem; }
             }
             return ExplorerView.None;
         }

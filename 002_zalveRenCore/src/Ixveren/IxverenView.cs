@@ -84,6 +84,7 @@ namespace zalveRen.Core.Ixveren
             {
                 case SQLView.Asset: { return ExplorerView.Asset; }
                 case SQLView.Job: { return ExplorerView.Job; }
+                case SQLView.CompetenceMatrixItem: { return ExplorerView.CompetenceMatrixItem; }
             }
             return ExplorerView.None;
         }

@@ -14,10 +14,11 @@ namespace zalveRen.Core.Security
         {
             try
             {
-                // The context is not disposed here.
-                PrincipalContext pc = new PrincipalContext(ContextType.Domain, domain);
-                bool validate = pc.ValidateCredentials(username, pwd);
-                return validate;
+                using (PrincipalContext pc = new PrincipalContext(ContextType.Domain, domain))
+                {
+                    bool validate = pc.ValidateCredentials(username, pwd);
+                    return validate;
+                }
             }
             catch (Exception ex)
             {

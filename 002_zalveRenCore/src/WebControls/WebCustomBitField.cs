@@ -28,8 +28,8 @@ namespace zalveRen.Core.WebControls
             bitControl.ID = tabField.Field;
             bitControl.CssClass = "form-control";
 
-            // Enabled is set straight from ReadOnly, so a read-only field comes out enabled.
-            bitControl.Enabled = ReadOnly;
+            // A read-only field comes out disabled.
+            bitControl.Enabled = !ReadOnly;
             
             DetailPageDataItem display = data;
             if (display != null)

@@ -128,15 +128,15 @@ namespace zalveRen.Core.WebControls
                                 textBox.ReadOnly = true;
                             }
                             else
-                                textBox.Text = HttpUtility.HtmlEncode(display.Value);
+                                textBox.Text = HttpUtility.HtmlDecode(display.Value);
                         }
                         else
-                            textBox.Text = HttpUtility.HtmlEncode(display.Value);
+                            textBox.Text = HttpUtility.HtmlDecode(display.Value);
                     }
                     else
                     {
-                        // With no dataField the value is HTML-decoded, whereas the branches above
-                        // encode it.
+                        // Stored values may hold HTML entities; every branch decodes them, and the
+                        // text box encodes the text once when it renders.
                         textBox.Text = HttpUtility.HtmlDecode(display.Value);
                     }
                 }

@@ -60,9 +60,14 @@ namespace zalveRen.Core.WebControls
                     }
                 }
             }
+            // Contact fields wrap the select, a phone addon and a read-only text box in an input
+            // group.
+            if (tabField.DataType == "Contact")
+            {
+                phTabDetail.Controls.Add(new LiteralControl("<div class=\"input-group\">"));
+            }
             phTabDetail.Controls.Add(ddlControl);
 
-            // Contact fields add a phone addon and a read-only text box after the select.
             if(tabField.DataType == "Contact")
             {
                 phTabDetail.Controls.Add(new LiteralControl("<span class=\"input-group-addon\"><i class=\"glyphicon glyphicon-phone-alt\"></i></span>"));
@@ -77,13 +82,14 @@ namespace zalveRen.Core.WebControls
                 display = data;
                 if (display != null)
                 {
-                    // The tel box shows the same value as the select, HTML-encoded.
-                    textBox.Text = HttpUtility.HtmlEncode(display.Value);
+                    // The tel box shows the same value as the select; the text box encodes it when
+                    // it renders.
+                    textBox.Text = HttpUtility.HtmlDecode(display.Value);
                 }
                 textBox.CssClass = "form-control";
                 textBox.ReadOnly = true;
                 phTabDetail.Controls.Add(textBox);
-                // Closes one extra div for Contact fields, in addition to the three closed below.
+                // Closes the input group, in addition to the three divs closed below.
                 phTabDetail.Controls.Add(new LiteralControl("</div>"));
             }
 

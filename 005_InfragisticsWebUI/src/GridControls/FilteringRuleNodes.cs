@@ -657,7 +657,8 @@ namespace Infragistics.Web.UI.GridControls
 			if (this.Rule != DateTimeFilterRules.All &&
 				this.Rule != DateTimeFilterRules.After &&
 				this.Rule != DateTimeFilterRules.Before &&
-				this.Rule != DateTimeFilterRules.Equals)
+				this.Rule != DateTimeFilterRules.Equals &&
+				this.Rule != DateTimeFilterRules.DoesNotEqual)
 			{
 				this.Value = DateTime.MinValue;
 			}
@@ -684,6 +685,12 @@ namespace Infragistics.Web.UI.GridControls
 						return "";
 
 					return columnKey + " == " + LinqEncodeDate(this.Value);
+
+				case DateTimeFilterRules.DoesNotEqual:
+					if (this.Value == DateTime.MinValue)
+						return "";
+
+					return columnKey + " != " + LinqEncodeDate(this.Value);
 
 				case DateTimeFilterRules.Today:
 
@@ -839,7 +846,7 @@ namespace Infragistics.Web.UI.GridControls
             if (isEntity) {
 			    // Entity SQL needs a typed DATETIME literal in a fixed year-month-day order. For
 			    // example, 2007-01-01 12:15:05.25 becomes DATETIME '2007-01-01 12:15:05.2500000'.
-			    return "DATETIME '" + date.ToString("yyyy-MM-dd HH:mm:ss.fffffff", System.Globalization.CultureInfo.CurrentCulture ) + "'";
+			    return "DATETIME '" + date.ToString("yyyy-MM-dd HH:mm:ss.fffffff", System.Globalization.CultureInfo.InvariantCulture ) + "'";
             }
 
 			string dateTimeFormat = DateTimeFormatInfo.CurrentInfo.FullDateTimePattern;

@@ -361,9 +361,9 @@ namespace Infragistics.Web.UI.GridControls
 			// _copyIndex is true again.
 			this._copyIndex = !Grid.HasHeaderLayout;
 
-			// With no collection data an empty dictionary is used, so the loop simply does
+			// With no field state data an empty dictionary is used, so the loop simply does
 			// nothing.
-			Dictionary<string, object> fieldStates = (collections != null && collections.Length > 0) ? collections[0] as Dictionary<string, object> : new Dictionary<string, object>();
+			Dictionary<string, object> fieldStates = ((collections != null && collections.Length > 0) ? collections[0] as Dictionary<string, object> : null) ?? new Dictionary<string, object>();
 			foreach( KeyValuePair<string, object> entry in fieldStates )
 			{
 				// From client previous column layout

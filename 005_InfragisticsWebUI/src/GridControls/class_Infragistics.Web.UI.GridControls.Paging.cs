@@ -112,9 +112,9 @@ namespace Infragistics.Web.UI.GridControls {
     string key = string.Format("{0}_page", Grid.ClientID);
     string pageValue = Grid.Page.Request.QueryString[key];
     int pageIndex;
-    // Only a value that parses as an integer is applied. Range is not checked here; an index past
-    // the end is pulled back by DataBound once the bind returns no rows.
-    if (!string.IsNullOrEmpty(pageValue) && int.TryParse(pageValue, out pageIndex)) {
+    // Only a value that parses as an integer of 0 or more is applied. An index past the end is
+    // pulled back by DataBound once the bind returns no rows.
+    if (!string.IsNullOrEmpty(pageValue) && int.TryParse(pageValue, out pageIndex) && pageIndex >= 0) {
      PageIndex = pageIndex;
     }
    }

@@ -146,9 +146,9 @@ namespace zalveRen.Core.Domain.Organisation
 		[StringLength(50)]
 		public string BudgetId { get; set; }
 		/// <summary>
-		/// Limited to 6 characters, so longer values fail validation.
+		/// A GS1 global location number: 13 digits.
 		/// </summary>
-		[StringLength(6)]
+		[StringLength(13)]
 		public string GS1_GLN { get; set; }
 		/// <summary>
 		/// The five training admin ids carry no length limit, unlike the other id columns.

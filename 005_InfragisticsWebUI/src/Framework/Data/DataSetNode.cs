@@ -91,7 +91,8 @@ namespace Infragistics.Web.UI.Framework.Data
 		{
 			get 
 			{
-                DataRelationCollection relations = _item.Row.Table.ChildRelations;
+                // A node without a row (custom binding, key not found) has no children.
+                DataRelationCollection relations = _item?.Row.Table.ChildRelations;
 				if (relations == null || relations.Count == 0)
 					return false;
                 foreach (DataRelation relation in relations)
@@ -166,9 +167,9 @@ namespace Infragistics.Web.UI.Framework.Data
         {
 			get 
 			{
-				DataColumn[] pk = _item.Row.Table.PrimaryKey;
-				// Rows without a primary key get no path, so the path constructor cannot resolve
-				// them.
+				DataColumn[] pk = _item?.Row.Table.PrimaryKey;
+				// Nodes without a row, and rows without a primary key, get no path, so the path
+				// constructor cannot resolve them.
 				if (pk == null || pk.Length == 0)
 				{
 					return null;
@@ -201,7 +202,7 @@ namespace Infragistics.Web.UI.Framework.Data
 		}
         public string GetComponentName()
 		{
-			return ((ICustomTypeDescriptor)(this._item)).GetClassName();
+			return ((ICustomTypeDescriptor)(this._item)).GetComponentName();
 		}
         public TypeConverter GetConverter()
 		{
@@ -213,8 +214,12 @@ namespace Infragistics.Web.UI.Framework.Data
 		}
         public PropertyDescriptor GetDefaultProperty()
 		{
-            // The default property is wrapped without a caption.
-            DataSetNodePropertyDescriptor dspd = new DataSetNodePropertyDescriptor(TypeDescriptor.GetDefaultProperty(this._item));
+            // The default property is wrapped without a caption; a row view has none, so null is
+            // passed on.
+            PropertyDescriptor defaultProperty = TypeDescriptor.GetDefaultProperty(this._item);
+            if (defaultProperty == null)
+                return null;
+            DataSetNodePropertyDescriptor dspd = new DataSetNodePropertyDescriptor(defaultProperty);
             return dspd;
 		}
         public object GetEditor( Type editorBaseType)

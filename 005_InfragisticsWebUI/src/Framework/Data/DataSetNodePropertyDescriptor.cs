@@ -58,7 +58,8 @@ namespace Infragistics.Web.UI.Framework.Data
 
 		public override bool CanResetValue(object o)
 		{
-			return this._originalDescriptor.CanResetValue(o);
+			DataSetNode node = o as DataSetNode;
+			return this._originalDescriptor.CanResetValue(node.Item);
 		}
 
 		public override object GetValue(object o)
@@ -70,14 +71,15 @@ namespace Infragistics.Web.UI.Framework.Data
 
 		public override void ResetValue(object o)
 		{
-			// Reset and set pass the object straight to the wrapped descriptor, unlike GetValue,
-			// which unwraps the node first.
-			this._originalDescriptor.ResetValue(o);
+			// Reset and set unwrap the node too, as GetValue does.
+			DataSetNode node = o as DataSetNode;
+			this._originalDescriptor.ResetValue(node.Item);
 		}
 
 		public override void SetValue(object o, object value)
 		{
-			this._originalDescriptor.SetValue(o, value);
+			DataSetNode node = o as DataSetNode;
+			this._originalDescriptor.SetValue(node.Item, value);
 		}
 
 		public override bool ShouldSerializeValue(object o)

@@ -107,8 +107,10 @@ namespace Infragistics.Web.UI.Framework.Data
 
 		public bool Contains(DataRecord item)
 		{
-			// Looks the record up by DataKey only, so a different record with the same key array
-			// also counts as contained.
+			// Looks the record up by DataKey, so a different record with the same key array also
+			// counts as contained; a record without a key is looked for in the list.
+			if (item.DataKey == null)
+				return _arrayList.Contains(item);
 			return _hastable.Contains(item.DataKey);
 		}
 
@@ -144,15 +146,11 @@ namespace Infragistics.Web.UI.Framework.Data
 
 		SortableRecordsEnumerator enumerator = null;
 		/// <summary>
-		/// Hands back the same enumerator instance on every call without resetting it, so a second
-		/// pass starts where the last one stopped.
+		/// Hands back a new enumerator on every call, so each pass starts at the first record.
 		/// </summary>
 		public IEnumerator<DataRecord> GetEnumerator()
 		{
-			if (enumerator == null)
-			{
-				enumerator = new SortableRecordsEnumerator(this);
-			}
+			enumerator = new SortableRecordsEnumerator(this);
 			return enumerator;
 		}
 
@@ -264,10 +262,14 @@ namespace Infragistics.Web.UI.Framework.Data
 			set
 			{
 				// Looks up the slot of the record currently stored under the key; the list and the
-				// lookup are then both pointed at the new value.
+				// lookup are then both pointed at the new value. A key not yet stored adds the value
+				// at the end of the list.
 				int index = _arrayList.IndexOf(_hastable[key]);
 				_hastable[key] = value;
-				_arrayList[index] = value;
+				if (index < 0)
+					_arrayList.Add(value);
+				else
+					_arrayList[index] = value;
 			}
 		}
 
