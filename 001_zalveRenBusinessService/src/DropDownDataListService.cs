@@ -503,11 +503,12 @@ namespace zalveRen.Business.Service
            
             sql += " ORDER BY " + displayName;
 
-            var context = new EquipContext();
+            using (var context = new EquipContext())
+            {
+                List<DropDownDataList> dataList = context.Database.SqlQuery<DropDownDataList>(sql).ToList();
 
-            List<DropDownDataList> dataList = context.Database.SqlQuery<DropDownDataList>(sql).ToList();
-
-            return dataList;
+                return dataList;
+            }
         }
 
 

@@ -328,6 +328,8 @@ namespace zalveRen.Business.Service
             {
                 if (DateTime.TryParse(value, out date))
                     parameters.Add(new Parameter(parameterName, date));
+                else
+                    parameters.Add(new Parameter(parameterName, value));
                 return;
             }
 

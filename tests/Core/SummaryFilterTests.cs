@@ -38,6 +38,13 @@ namespace zalveRen.Tests.Core
             Assert.Equal(" WHERE  (  Bought IS NOT NULL AND  EquipmentCode LIKE @1 AND  Cost > @2 AND  Hours < @3 AND  Bought >= @4 ) ", BuildFilter(service));
             Assert.Equal(new[] { "@1", "@2", "@3", "@4" }, parameters.Select(p => p.ParameterName));
             Assert.Equal(new object[] { "A%", 12, 1.5, new DateTime(2024, 1, 31) }, parameters.Select(p => p.ParameterValue));
+
+            // A date column's value that is no date is still sent, as text, so the SQL names no
+            // undeclared parameter.
+            service = new SummaryService("vbAsset", Grid, null, null, "[Bought] = 'last spring'");
+            service.SetParameters(parameters);
+            Assert.Equal(" WHERE  (  Bought = @0 ) ", BuildFilter(service));
+            Assert.Equal("last spring", parameters.Single().ParameterValue);
         }
 
         [Fact]

@@ -109,6 +109,17 @@ namespace zalveRen.Tests.Database
         }
 
         [Fact]
+        public void SessionJobTaskKeepsFractionalHoursAndRates()
+        {
+            TestRequest.Begin("demo");
+            new JobTasksService().AddJobTask(null, "JOB010", 1, "Half-hour check", "Eric Engineer", 0.5, null, null, null, null, 0.5M, 17.5, 0.25, 0, true, "PER002", "KST001", "KTY002");
+
+            JobTask task = JobTasksService.GetJobTasks().Single();
+            Assert.Equal(new double?[] { 0.5, 17.5, 0.25, null }, new[] { task.Hours, task.HourlyRateVAT, task.TravelHours, task.Mileage });
+            Assert.Equal(0.5M, task.HourlyRate);
+        }
+
+        [Fact]
         public void AddJobSparePart_ThenDeleteAllJobSpareParts()
         {
             const string rows = "SELECT ISNULL(SparePartId, '') + '|' + ISNULL(NonStockPart, '') + '|' + CAST(Quantity AS nvarchar(10)) FROM SparePartJob WHERE JobId = @JobId ORDER BY Quantity";

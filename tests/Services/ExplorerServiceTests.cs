@@ -1,7 +1,10 @@
+using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.Linq;
 using Xunit;
 using zalveRen.Business.Service.Explorer;
 using zalveRen.Core.Ixveren;
+using zalveRen.Data;
 
 namespace zalveRen.Tests.Services
 {
@@ -35,6 +38,10 @@ namespace zalveRen.Tests.Services
             var service = new CustomControlService();
             Assert.Equal((int)ExplorerLookup.Team, service.GetCustomControlLookupID("SvcTeamPicker"));
             Assert.Equal(-1, service.GetCustomControlLookupID("NoSuchMapping"));
+
+            DataHelper.UpdateTable("INSERT INTO BRINERIA_CustomControl (ExplorerViewId, MappingName) VALUES (98, @Name)",
+                new List<SqlParameter> { new SqlParameter("@Name", "SvcNoLookup") });
+            Assert.Null(service.GetCustomControlLookupID("SvcNoLookup"));
         }
     }
 }

@@ -2,6 +2,7 @@ using System.Linq;
 using Xunit;
 using zalveRen.Business.Service.Data;
 using zalveRen.Business.Service.Organisation;
+using zalveRen.Data;
 
 namespace zalveRen.Tests.Services
 {
@@ -14,6 +15,26 @@ namespace zalveRen.Tests.Services
             var ids = new OrganisationService().GetAllOrganisations().Select(o => o.OrganisationID).ToList();
             Assert.Contains("SVCORG000001", ids);
             Assert.DoesNotContain("SVCORG000002", ids);
+        }
+
+        [Fact]
+        public void GetOrganisationIdFromServiceId_GivesTheBranchOrganisationOrNull()
+        {
+            var service = new OrganisationService();
+            Assert.Equal("ORG001", service.GetOrganisationIdFromServiceId("BRA001"));
+            Assert.Null(service.GetOrganisationIdFromServiceId("NOSUCHBRANCH"));
+        }
+
+        [Fact]
+        public void ALocationKeepsItsThirteenDigitGlobalLocationNumber()
+        {
+            using (var context = new EquipContext())
+            {
+                context.Location.Single(l => l.LocationId == "LOC003").GS1_GLN = "5012345678900";
+                context.SaveChanges();
+            }
+
+            Assert.Equal("5012345678900", new LocationService().GetSingleLocation("LOC003").GS1_GLN);
         }
 
         [Fact]

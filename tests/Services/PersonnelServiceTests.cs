@@ -53,15 +53,16 @@ namespace zalveRen.Tests.Services
             {
                 PersonnelId = "SVCPER000010",
                 FirstName = "Dora",
-                LastName = "Newcomer",
-                PersonnelShortName = "Dora Newcomer",
+                LastName = "O'Newcomer & Co",
+                PersonnelShortName = "Dora O'Newcomer",
                 EMail = "dora@example.org",
                 LocationId = "SVCLOC000001",
                 Payroll = "E9010"
             });
 
             Personnel created = new PersonnelService().GetPersonnelById("SVCPER000010");
-            Assert.Equal("Newcomer", created.LastName);
+            Assert.Equal("O'Newcomer & Co", created.LastName);
+            Assert.Equal("Dora O'Newcomer", created.PersonnelShortName);
             Assert.False(string.IsNullOrEmpty(created.PersonnelCode));
             Assert.Equal("dora@example.org", created.EMail);
             Assert.Equal("SVCLOC000001", created.LocationId);

@@ -18,6 +18,18 @@ namespace zalveRen.Tests.Services
         }
 
         [Fact]
+        public void LookupsOfAnUnknownUserGiveNoUser()
+        {
+            var service = new UserService();
+            Assert.Equal("", service.GetPersonnelNameByUsername("nosuchlogin"));
+            Assert.False(service.IsUserAdmin("nosuchlogin"));
+            Assert.Null(service.GetByEmail("nobody@example.org"));
+            Assert.False(service.IsUserAccountActive("NOSUCHUSER"));
+            Assert.Equal("Dana Demo", service.GetPersonnelNameByUsername("demo"));
+            Assert.Equal("USR001", service.GetByEmail("dana.demo@example.org").UserId);
+        }
+
+        [Fact]
         public void ShowFlags_ReadTheWebUserSettings()
         {
             var service = new UserService();

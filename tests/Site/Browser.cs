@@ -56,6 +56,31 @@ namespace zalveRen.Tests.Site
             return Send(Address, body);
         }
 
+        /// <summary>
+        /// What the page's visible fields post as they stand: text inputs, ticked check boxes, the
+        /// selected (or else first) option of each select, and text areas.
+        /// </summary>
+        public Dictionary<string, string> Fields()
+        {
+            var fields = new Dictionary<string, string>();
+            foreach (Match input in Regex.Matches(Html, "<input[^>]*>"))
+            {
+                string type = Attribute(input.Value, "type"), name = Attribute(input.Value, "name");
+                if (name != null && type != "hidden" && type != "submit" && (type != "checkbox" || input.Value.Contains("checked")))
+                    fields[name] = type == "checkbox" ? "on" : Attribute(input.Value, "value") ?? "";
+            }
+            foreach (Match select in Regex.Matches(Html, "<select[^>]*name=\"([^\"]*)\"[^>]*>([\\s\\S]*?)</select>"))
+            {
+                Match option = Regex.Match(select.Groups[2].Value, "<option selected=\"selected\" value=\"([^\"]*)\"");
+                if (!option.Success)
+                    option = Regex.Match(select.Groups[2].Value, "<option[^>]*value=\"([^\"]*)\"");
+                fields[HttpUtility.HtmlDecode(select.Groups[1].Value)] = option.Success ? HttpUtility.HtmlDecode(option.Groups[1].Value) : "";
+            }
+            foreach (Match area in Regex.Matches(Html, "<textarea[^>]*name=\"([^\"]*)\"[^>]*>\\r?\\n?([\\s\\S]*?)</textarea>"))
+                fields[HttpUtility.HtmlDecode(area.Groups[1].Value)] = HttpUtility.HtmlDecode(area.Groups[2].Value);
+            return fields;
+        }
+
         private string Send(Uri uri, string formBody)
         {
             var request = (HttpWebRequest)WebRequest.Create(uri);

@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -91,6 +93,91 @@ namespace zalveRen.Tests.Site
             Assert.Contains("Job sheet 20004", Tab(html, "tabDocuments"));
         }
 
+        private const string Form = "ctl00$MainContent$tdv$";
+
+        /// <summary>
+        /// The detail form as the browser posts its Save: every field, with the selectors' choices
+        /// copied into the hidden fields as DetailsView.js does.
+        /// </summary>
+        private static Dictionary<string, string> SaveForm(Browser browser)
+        {
+            var fields = browser.Fields();
+            string[] copies = { "Site", "SLPSSiteShortName$site", "Location", "SLPSSiteShortName$location", "Provider", "SLPSSiteShortName$provider",
+                "Service", "SLPSSiteShortName$service", "Model", "MBCModelShortName$model", "Brand", "MBCModelShortName$brand", "Category", "MBCModelShortName$category" };
+            for (int i = 0; i < copies.Length; i += 2)
+            {
+                string value;
+                if (fields.TryGetValue(Form + copies[i + 1] + "SelectDD", out value))
+                    fields[Form + "ModalSelect" + copies[i] + "Value"] = value;
+            }
+            fields["__EVENTTARGET"] = Form + "btnSave";
+            return fields;
+        }
+
+        [Fact]
+        public void EditorSavesAnAssetAndAViewerCannot()
+        {
+            var browser = new Browser(site.Url).SignIn(SampleData.User, SampleData.Password);
+            string html = browser.Get("AssetDetail.aspx?ID=EQP014");
+            Assert.Contains("btnSave", html);
+            // The selectors start with a blank entry, and the check box can be changed.
+            Assert.Matches("siteSelectDD\"[^>]*>\\s*<option value=\"\"></option>", html);
+            Assert.Matches("modelSelectDD\"[^>]*>\\s*<option value=\"\"></option>", html);
+            Assert.Matches("<input id=\"[^\"]*_Inactive\" type=\"checkbox\" name=\"[^\"]*\" />", html);
+
+            var form = SaveForm(browser);
+            form[Form + "EquipmentDescription"] = "Pump & stand";
+            form[Form + "PurchasePrice$vatInput"] = "twenty";
+            Assert.Contains("Purchase Price VAT", browser.PostBack(form));
+            Assert.DoesNotContain("Record Save Successful", browser.Html);
+
+            browser.Get("AssetDetail.aspx?ID=EQP014");
+            form = SaveForm(browser);
+            form[Form + "EquipmentDescription"] = "Pump & stand";
+            Assert.Contains("Record Save Successful", browser.PostBack(form));
+            html = browser.Get("AssetDetail.aspx?ID=EQP014");
+            Assert.Contains("value=\"Pump &amp; stand\"", html);
+            Assert.Contains("value=\"SNB401518\"", html);
+            Assert.Contains("value=\"15/03/2018 00:00:00\"", Tab(html, "tabFinancial"));
+            Assert.Contains("value=\"20\"", Tab(html, "tabFinancial"));
+
+            var viewer = new Browser(site.Url).SignIn(SampleData.Viewer, SampleData.ViewerPassword);
+            Assert.DoesNotContain("btnSave", viewer.Get("AssetDetail.aspx?ID=EQP013"));
+        }
+
+        [Fact]
+        public void EditorSavesAJobAndItsSparePartsStay()
+        {
+            var browser = new Browser(site.Url).SignIn(SampleData.User, SampleData.Password);
+            browser.Get("JobDetail.aspx?ID=JOB002");
+            var form = SaveForm(browser);
+            form[Form + "WorkDone"] = "Display ribbon cable replaced";
+            Assert.Contains("Record Save Successful", browser.PostBack(form));
+
+            Assert.Contains("Display ribbon cable replaced", browser.Get("JobDetail.aspx?ID=JOB002"));
+            // No caller contact was stored: the contact list shows its blank entry.
+            Assert.Matches("CallerContact\"[^>]*>\\s*<option selected=\"selected\" value=\"\"></option>", browser.Html);
+            // The form was saved without the spare-part list loaded, so the stored parts stay.
+            Assert.Contains("\"SparePartShortName\":\"Display ribbon cable\"", Call(DetailsService + "GetDataForSparePartOverviewTable", "{\"JobId\":\"JOB002\"}"));
+        }
+
+        [Fact]
+        public void NewAssetIsStoredWithItsJobAndOpensAsItsOwnRecord()
+        {
+            var browser = new Browser(site.Url).SignIn(SampleData.User, SampleData.Password);
+            browser.Get("AssetDetail.aspx?ID=NEW&JobId=JOB004");
+            var form = SaveForm(browser);
+            form[Form + "SerialNo"] = "SNNEW0001";
+            // Inactive keeps the new asset out of the lists the other tests read.
+            form[Form + "Inactive"] = "on";
+            browser.PostBack(form);
+
+            string id = Regex.Match(browser.Address.Query, "ID=([0-9a-fA-F-]{36})").Groups[1].Value;
+            Assert.NotEqual("", id);
+            Assert.Contains("value=\"SNNEW0001\"", browser.Html);
+            Assert.Equal("JOB004", site.Scalar("SELECT JobId FROM Equipment WHERE EquipmentId = @Id", new SqlParameter("@Id", id)));
+        }
+
         [Fact]
         public void NewJobFromAssetGetsNextCodeAndAssetDefaults()
         {
@@ -141,11 +228,17 @@ namespace zalveRen.Tests.Site
             Assert.StartsWith("{\"d\":{", edit);
             Assert.Contains("\"SparePartJobId\":\"SPJ001\",\"SparePartId\":\"SPA001\"", edit);
 
-            Call(DetailsService + "AddSparePartToJob", "{\"SparePart\":{\"SparePartId\":\"SPA003\",\"SparePartShortName\":\"Pump door latch\",\"Quantity\":1},\"JobId\":\"JOB004\",\"StockPart\":true}");
+            Call(DetailsService + "AddSparePartToJob", "{\"SparePart\":{\"SparePartId\":\"SPA003\",\"SparePartShortName\":\"Pump door latch\",\"Quantity\":3,\"UnitPrice\":12.5},\"JobId\":\"JOB004\",\"StockPart\":true}");
             string list = Call(DetailsService + "GetDataForSparePartOverviewTable", "{\"JobId\":\"JOB004\"}");
-            Assert.Contains("Pump door latch", list);
+            Assert.Matches("Pump door latch[^{}]*\"Total\":37.5,", list);
 
+            // An edit may send the id in square brackets; editing twice still leaves one entry.
             string id = Regex.Match(list, "\"SparePartJobId\":\"([^\"]+)\"[^{}]*Pump door latch").Groups[1].Value;
+            for (int quantity = 4; quantity <= 5; quantity++)
+                Call(DetailsService + "AddSparePartToJob", "{\"SparePart\":{\"SparePartJobId\":\"[" + id + "]\",\"SparePartId\":\"SPA003\",\"SparePartShortName\":\"Pump door latch\",\"Quantity\":" + quantity + "},\"JobId\":\"JOB004\",\"StockPart\":true}");
+            list = Call(DetailsService + "GetDataForSparePartOverviewTable", "{\"JobId\":\"JOB004\"}");
+            Assert.Single(Regex.Matches(list, "Pump door latch"));
+            Assert.Contains("Pump door latch\",\"Quantity\":5", list);
             Call(DetailsService + "RemoveSparePartFromJob", "{\"SparePartJobId\":\"" + id + "\"}");
             Assert.DoesNotContain("Pump door latch", Call(DetailsService + "GetDataForSparePartOverviewTable", "{\"JobId\":\"JOB004\"}"));
         }
@@ -198,6 +291,10 @@ namespace zalveRen.Tests.Site
             Assert.Equal("{\"d\":[\"SIT002\",\"ORG001\",\"BRA001\"]}", Call(DetailsService + "UpdateSiteProviderServiceDropDownData", "{\"LocationId\":\"LOC005\"}"));
             string job = Call(DetailsService + "UpdateJobPageData", "{\"partCode\":\"EQP013\"}");
             Assert.StartsWith("{\"d\":[\"SNMX01481\",\"Philips\",\"IntelliVue MX450\",\"Patient Monitor\"", job);
+
+            Assert.Equal("{\"d\":null}", Call(DetailsService + "UpdatePageData", "{\"partCode\":\"MOD999\"}"));
+            Assert.Equal("{\"d\":null}", Call(DetailsService + "UpdateSiteProviderServiceDropDownData", "{\"LocationId\":\"LOC999\"}"));
+            Assert.Equal("{\"d\":null}", Call(DetailsService + "UpdateJobPageData", "{\"partCode\":\"\"}"));
         }
 
         [Fact]
@@ -207,6 +304,9 @@ namespace zalveRen.Tests.Site
             Assert.Contains("\"SparePartLocationShortName\":\"Bin D\"", rows);
             Assert.Contains("\"SparePartLocationShortName\":\"Bin A\"", rows);
             Assert.Equal("{\"d\":[]}", Call("Web_Methods/SelmeZasBSTableWebService.asmx/GetRawTableData", "{\"DBOject\":\"SparePartLocation\",\"ForeignColumn\":\"LocationId\",\"FK\":\"LOC001\"}"));
+            // Only the tables the site's settings list can be read.
+            var refused = Assert.Throws<WebException>(() => Call("Web_Methods/SelmeZasBSTableWebService.asmx/GetRawTableData", "{\"DBOject\":\"Personnel\",\"ForeignColumn\":\"LocationId\",\"FK\":\"LOC006\"}"));
+            Assert.Contains("cannot be read here", refused.Message);
 
             Assert.Equal("{\"d\":\"01632 960100\"}", Call("Module/ContactHandlerService.asmx/UpdateContactTelephone", "{\"contact\":\"SIT001\",\"LookupId\":\"15\"}"));
         }

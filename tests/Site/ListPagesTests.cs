@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.IO;
 using System.IO.Compression;
 using System.Linq;
@@ -105,6 +106,29 @@ namespace zalveRen.Tests.Site
 
             Assert.Equal(new[] { "SNB401074", "SNB401296", "SNB401518", "SNB401740" }, Column(browser, 1).OrderBy(s => s));
             Assert.Contains("<strong> of 1 </strong>", browser.Html);
+        }
+
+        [Fact]
+        public void AStoredCodeIsShownAsTextInItsLink()
+        {
+            site.Scalar("UPDATE Equipment SET EquipmentCode = @Code WHERE EquipmentId = 'EQP014'", new SqlParameter("@Code", "10014 R&D"));
+            try
+            {
+                var browser = Open("Asset.aspx");
+                browser.PostBack(new Dictionary<string, string>
+                {
+                    { "__EVENTTARGET", Grid + "grdSummary" },
+                    { "__EVENTARGUMENT", "Filter:" },
+                    { Grid + "grdSummary$r$SerialNo", "Contains" },
+                    { Grid + "grdSummary$v$SerialNo", "SNB401518" }
+                });
+
+                Assert.Contains(">10014 R&amp;D</a>", browser.Html);
+            }
+            finally
+            {
+                site.Scalar("UPDATE Equipment SET EquipmentCode = '10014' WHERE EquipmentId = 'EQP014'");
+            }
         }
 
         [Fact]

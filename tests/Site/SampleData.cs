@@ -10,6 +10,9 @@ namespace zalveRen.Tests.Site
         public const string InactivePassword = "old123";
         public const string UserWithoutPersonnel = "nopers";
         public const string UserWithoutPersonnelPassword = "nopers1";
+        /// <summary>A user of the Viewers group: may see assets and jobs, not add or edit them.</summary>
+        public const string Viewer = "north";
+        public const string ViewerPassword = "north123";
 
         public const string DocumentId = "DOC001";
         public const string DocumentFileName = "MX450 service manual.txt";

@@ -19,7 +19,8 @@ namespace zalveRen.Tests.Training
         [Fact]
         public void SendPasswordResetRequest_StoresRequestAndMailsItsLink()
         {
-            TestRequest.Begin("");
+            // The request came in under another host name; the link names the configured site.
+            TestRequest.Begin("", "intranet.example.org");
             TrainingUserAccountService.SendPasswordResetRequest("tom.trainee@example.org", "TRNPER000002");
 
             string mail = sink.Messages().Single(m => m.Contains("X-RcptTo: tom.trainee@example.org"));

@@ -24,8 +24,9 @@ namespace zalveRen.Business.Service.Explorer
         }
 
         /// <summary>
-        /// Returns the lookup id of the first custom control with this mapping name, or -1 when
-        /// none is found. A null name is sent as DBNull, and "= NULL" matches no row in that case.
+        /// Returns the lookup id of the first custom control with this mapping name, null when
+        /// that row has no lookup id, or -1 when none is found. A null name is sent as DBNull, and
+        /// "= NULL" matches no row in that case.
         /// </summary>
         public int? GetCustomControlLookupID(string mappingName)
         {
@@ -43,9 +44,7 @@ namespace zalveRen.Business.Service.Explorer
             DataTable CheckFlag = DataHelper.GetDataTable(sql + "MappingName = @mappingName", parameters);
             #endregion
 
-            // A row whose ExplorerLookupId is DBNull makes Convert.ToInt32 fail here; it does not
-            // come back as null.
-            return CheckFlag != null && CheckFlag.Rows.Count > 0 ? Convert.ToInt32(CheckFlag.Rows[0].ItemArray[0]) : -1;
+            return CheckFlag != null && CheckFlag.Rows.Count > 0 ? (CheckFlag.Rows[0].IsNull(0) ? (int?)null : Convert.ToInt32(CheckFlag.Rows[0].ItemArray[0])) : -1;
         }
     }
 }

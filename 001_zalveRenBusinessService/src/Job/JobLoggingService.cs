@@ -55,8 +55,10 @@ namespace zalveRen.Business.Service.Job
             parms.Add(new SqlParameter("@DeconCert", (Job.DeconCert==false ? System.DBNull.Value : (object)"Yes")));
             sql += "@DeconCert";
 
-            EquipContext db = new EquipContext();            
-            db.Database.ExecuteSqlCommand(sql, parms.ToArray());
+            using (EquipContext db = new EquipContext())
+            {
+                db.Database.ExecuteSqlCommand(sql, parms.ToArray());
+            }
             // Value is only filled in after ExecuteSqlCommand returns. If the procedure leaves the
             // output NULL, this cast fails, because DBNull cannot be cast to string.
             return (string)JobCode.Value;

@@ -15,26 +15,30 @@ namespace zalveRen.Business.Service.Job
 
         public static void DeleteAllJobSpareParts(string jobId)
         {
-            EquipContext db = new EquipContext();
-            SqlParameter pk = new SqlParameter("@pk", jobId);
-            // Output parameters of variable type need a size, otherwise the returned text would be
-            // cut off; 1024 matches the width declared for @Msg.
-            SqlParameter Msg = new SqlParameter("@Msg", System.Data.SqlDbType.VarChar, 1024);
-            Msg.Direction = System.Data.ParameterDirection.Output;
-            db.Database.ExecuteSqlCommand("exec dbo.pppJob_6_DeleteAll @pk, @Msg output", pk, Msg);
+            using (EquipContext db = new EquipContext())
+            {
+                SqlParameter pk = new SqlParameter("@pk", jobId);
+                // Output parameters of variable type need a size, otherwise the returned text would be
+                // cut off; 1024 matches the width declared for @Msg.
+                SqlParameter Msg = new SqlParameter("@Msg", System.Data.SqlDbType.VarChar, 1024);
+                Msg.Direction = System.Data.ParameterDirection.Output;
+                db.Database.ExecuteSqlCommand("exec dbo.pppJob_6_DeleteAll @pk, @Msg output", pk, Msg);
+            }
         }
 
         /// <summary>
-        /// Same pattern as the spare part delete, against the task procedure; each call opens its
-        /// own context.
+        /// Same pattern as the spare part delete, against the task procedure; each call opens and
+        /// disposes its own context.
         /// </summary>
         public static void DeleteAllJobTasks(string JobId)
         {
-            EquipContext db = new EquipContext();
-            SqlParameter pk = new SqlParameter("@pk", JobId);
-            SqlParameter Msg = new SqlParameter("@Msg", System.Data.SqlDbType.VarChar, 1024);
-            Msg.Direction = System.Data.ParameterDirection.Output;
-            db.Database.ExecuteSqlCommand("exec dbo.pppJob_4_DeleteAll @pk, @Msg output", pk, Msg);
+            using (EquipContext db = new EquipContext())
+            {
+                SqlParameter pk = new SqlParameter("@pk", JobId);
+                SqlParameter Msg = new SqlParameter("@Msg", System.Data.SqlDbType.VarChar, 1024);
+                Msg.Direction = System.Data.ParameterDirection.Output;
+                db.Database.ExecuteSqlCommand("exec dbo.pppJob_4_DeleteAll @pk, @Msg output", pk, Msg);
+            }
         }
         /// <summary>
         /// Positional call: the parameter names are appended to the command text in the same order

@@ -68,7 +68,11 @@ namespace zalveRen.Business.Service.Job
         /// </summary>
         public void AddJobTask(string JobTaskId, string JobId, Nullable<double> JobTaskNo, string JobTaskDescription, string DoneBy, Nullable<double> Hours, Nullable<System.DateTime> TaskStartDate, Nullable<System.DateTime> TaskEndDate, string JobTaskStatusShortName, string JobTaskTypeShortName, Nullable<decimal> HourlyRate, Nullable<double> HourlyRateVAT, Nullable<double> TravelHours, Nullable<double> Mileage, bool Billable, string DoneById, string JobTaskStatusId, string JobTaskTypeId)
         {
-            // Assumes the session list exists, as it does only after GetAllByJobId.
+            // The session list is created here when GetAllByJobId has not filled it yet.
+            if (isJobTaskNull)
+            {
+                jobTasks = new List<JobTask>();
+            }
             var jobTask = jobTasks.Find(s => s.JobTaskId == JobTaskId);
             if (jobTask == null)
             {
@@ -78,13 +82,13 @@ namespace zalveRen.Business.Service.Job
             }
 
             jobTask.JobId = JobId;
-            // Values below 1, including 0 and negatives, are stored as null, so 0.5 hours becomes
-            // null as well.
+            // A task number below 1 is stored as null; the amounts below keep any value above 0,
+            // so 0.5 hours is kept, and 0 or negatives become null.
             jobTask.JobTaskNo = JobTaskNo >= 1? JobTaskNo : null;
             jobTask.JobTaskDescription = JobTaskDescription;
             jobTask.DoneBy = DoneBy;
             jobTask.DoneById = DoneById;
-            jobTask.Hours = Hours >= 1 ? Hours : null;
+            jobTask.Hours = Hours > 0 ? Hours : null;
             // DateTime.MinValue comes in from an empty form field and is treated as no date.
             jobTask.TaskStartDate = (TaskStartDate == null || TaskStartDate == System.DateTime.MinValue) ? null : TaskStartDate;
             jobTask.TaskEndDate = (TaskEndDate == null || TaskEndDate == System.DateTime.MinValue) ? null : TaskEndDate;
@@ -92,10 +96,10 @@ namespace zalveRen.Business.Service.Job
             jobTask.JobTaskStatusId = JobTaskStatusId;
             jobTask.JobTaskTypeId = JobTaskTypeId;
             jobTask.JobTaskTypeShortName = JobTaskTypeShortName;
-            jobTask.HourlyRate = HourlyRate >= 1M? HourlyRate : null;
-            jobTask.HourlyRateVAT = HourlyRateVAT >= 1? HourlyRateVAT : null;
-            jobTask.TravelHours = TravelHours >= 1? TravelHours : null;
-            jobTask.Mileage = Mileage >= 1 ? Mileage : null;
+            jobTask.HourlyRate = HourlyRate > 0M? HourlyRate : null;
+            jobTask.HourlyRateVAT = HourlyRateVAT > 0? HourlyRateVAT : null;
+            jobTask.TravelHours = TravelHours > 0? TravelHours : null;
+            jobTask.Mileage = Mileage > 0 ? Mileage : null;
             jobTask.Billable = Billable;
         }
 

@@ -94,9 +94,10 @@ namespace zalveRen.Business.Service.Job
             {
                 jobSparePart.SparePartJobId = Guid.NewGuid().ToString();
             }
-            // The incoming id may arrive wrapped in square brackets; they are stripped only for
-            // the lookup, while the stored object keeps its id as given.
-            var sparePart = spareParts.FirstOrDefault(s => s.SparePartJobId == jobSparePart.SparePartJobId.Trim(new char[] {'[', ']'}));
+            // The incoming id may arrive wrapped in square brackets; they are stripped before the
+            // lookup, so the stored object keeps the plain id that later lookups and deletes use.
+            jobSparePart.SparePartJobId = jobSparePart.SparePartJobId.Trim(new char[] {'[', ']'});
+            var sparePart = spareParts.FirstOrDefault(s => s.SparePartJobId == jobSparePart.SparePartJobId);
             if (sparePart == null)
             {
                 spareParts.Add(jobSparePart);

@@ -193,39 +193,41 @@ namespace zalveRen.Business.Service.Organisation
             string sql = "exec pppPersonnel_0 ";
             sql += "@Pk, @UserId, @Msg output, @PersonnelCode, @SalutationId, @FirstName, @MiddleName, @LastName, @PersonnelShortName, @PersonnelDescription, @PersonnelNotes, @TeamId, @PersonnelTypeId";
 
-            // HtmlEncode returns null for null input, so the ?? sends DBNull; empty text stays
-            // empty and is not turned into null.
-            SqlParameter pk = new SqlParameter("@Pk", HttpUtility.HtmlEncode(personnel.PersonnelId) ?? (object)System.DBNull.Value);
+            // Values are stored as given; the ?? sends DBNull for null, and empty text stays empty
+            // and is not turned into null.
+            SqlParameter pk = new SqlParameter("@Pk", personnel.PersonnelId ?? (object)System.DBNull.Value);
             SqlParameter userId = new SqlParameter("@UserId", "");
             SqlParameter msg = new SqlParameter("@Msg", System.Data.SqlDbType.NVarChar, 1024); msg.Direction = System.Data.ParameterDirection.Output;
             // A new personnel code is taken for every call, even if the insert that follows fails.
-            SqlParameter personnelCode = new SqlParameter("@PersonnelCode", HttpUtility.HtmlEncode(NewRecordService.GetNewRecordID(IP2EntityType.Personnel)) ?? (object)System.DBNull.Value);
-            SqlParameter salutationId = new SqlParameter("@SalutationId", HttpUtility.HtmlEncode(personnel.SalutationId) ?? (object)System.DBNull.Value);
-            SqlParameter firstName = new SqlParameter("@FirstName", HttpUtility.HtmlEncode(personnel.FirstName) ?? (object)System.DBNull.Value);
-            SqlParameter middleName = new SqlParameter("@MiddleName", HttpUtility.HtmlEncode(personnel.MiddleName) ?? (object)System.DBNull.Value);
-            SqlParameter lastName = new SqlParameter("@LastName", HttpUtility.HtmlEncode(personnel.LastName) ?? (object)System.DBNull.Value);
-            SqlParameter personnelShortName = new SqlParameter("@PersonnelShortName", HttpUtility.HtmlEncode(personnel.PersonnelShortName) ?? (object)System.DBNull.Value);
-            SqlParameter personnelDescription = new SqlParameter("@PersonnelDescription", HttpUtility.HtmlEncode(personnel.PersonnelDescription) ?? (object)System.DBNull.Value);
-            SqlParameter personnelNotes = new SqlParameter("@PersonnelNotes", HttpUtility.HtmlEncode(personnel.PersonnelNotes) ?? (object)System.DBNull.Value);
-            SqlParameter teamId = new SqlParameter("@TeamId", HttpUtility.HtmlEncode(personnel.TeamId) ?? (object)System.DBNull.Value);
-            SqlParameter personnelTypeId = new SqlParameter("@PersonnelTypeId", HttpUtility.HtmlEncode(personnel.PersonnelTypeId) ?? (object)System.DBNull.Value);
+            SqlParameter personnelCode = new SqlParameter("@PersonnelCode", NewRecordService.GetNewRecordID(IP2EntityType.Personnel) ?? (object)System.DBNull.Value);
+            SqlParameter salutationId = new SqlParameter("@SalutationId", personnel.SalutationId ?? (object)System.DBNull.Value);
+            SqlParameter firstName = new SqlParameter("@FirstName", personnel.FirstName ?? (object)System.DBNull.Value);
+            SqlParameter middleName = new SqlParameter("@MiddleName", personnel.MiddleName ?? (object)System.DBNull.Value);
+            SqlParameter lastName = new SqlParameter("@LastName", personnel.LastName ?? (object)System.DBNull.Value);
+            SqlParameter personnelShortName = new SqlParameter("@PersonnelShortName", personnel.PersonnelShortName ?? (object)System.DBNull.Value);
+            SqlParameter personnelDescription = new SqlParameter("@PersonnelDescription", personnel.PersonnelDescription ?? (object)System.DBNull.Value);
+            SqlParameter personnelNotes = new SqlParameter("@PersonnelNotes", personnel.PersonnelNotes ?? (object)System.DBNull.Value);
+            SqlParameter teamId = new SqlParameter("@TeamId", personnel.TeamId ?? (object)System.DBNull.Value);
+            SqlParameter personnelTypeId = new SqlParameter("@PersonnelTypeId", personnel.PersonnelTypeId ?? (object)System.DBNull.Value);
 
-            EquipContext context = new EquipContext();
-            // Each insert and update goes out as its own command with no surrounding transaction,
-            // so the record can exist without its later fields.
-            context.Database.ExecuteSqlCommand(sql, new object[] { pk, userId, msg, personnelCode, salutationId, firstName, middleName, lastName, personnelShortName, personnelDescription, personnelNotes, teamId, personnelTypeId });
+            using (EquipContext context = new EquipContext())
+            {
+                // Each insert and update goes out as its own command with no surrounding transaction,
+                // so the record can exist without its later fields.
+                context.Database.ExecuteSqlCommand(sql, new object[] { pk, userId, msg, personnelCode, salutationId, firstName, middleName, lastName, personnelShortName, personnelDescription, personnelNotes, teamId, personnelTypeId });
 
-            // The update matches on PersonnelId, so it only reaches the new row when the procedure
-            // stored the same @Pk value; nothing is changed when the id is null.
-            string sql1 = "Update Personnel Set EMail = @Email, LocationId = @LocationId, Payroll = @ESRNo where PersonnelId = @PersonnelId";
-            SqlParameter email = new SqlParameter("@Email", HttpUtility.HtmlEncode(personnel.EMail) ?? (object)System.DBNull.Value);
-            SqlParameter locationId = new SqlParameter("@LocationId", HttpUtility.HtmlEncode(personnel.LocationId) ?? (object)System.DBNull.Value);
-            SqlParameter pers = new SqlParameter("@PersonnelId", HttpUtility.HtmlEncode(personnel.PersonnelId) ?? (object)System.DBNull.Value);
-            // The SQL text uses @ESRNo while this parameter is @EsrNo; SQL Server matches
-            // parameter names regardless of case under the usual collations.
-            SqlParameter esrNo = new SqlParameter("@EsrNo", HttpUtility.HtmlEncode(personnel.Payroll) ?? (object)System.DBNull.Value);
+                // The update matches on PersonnelId, so it only reaches the new row when the procedure
+                // stored the same @Pk value; nothing is changed when the id is null.
+                string sql1 = "Update Personnel Set EMail = @Email, LocationId = @LocationId, Payroll = @ESRNo where PersonnelId = @PersonnelId";
+                SqlParameter email = new SqlParameter("@Email", personnel.EMail ?? (object)System.DBNull.Value);
+                SqlParameter locationId = new SqlParameter("@LocationId", personnel.LocationId ?? (object)System.DBNull.Value);
+                SqlParameter pers = new SqlParameter("@PersonnelId", personnel.PersonnelId ?? (object)System.DBNull.Value);
+                // The SQL text uses @ESRNo while this parameter is @EsrNo; SQL Server matches
+                // parameter names regardless of case under the usual collations.
+                SqlParameter esrNo = new SqlParameter("@EsrNo", personnel.Payroll ?? (object)System.DBNull.Value);
 
-            context.Database.ExecuteSqlCommand(sql1, new object[] { email, locationId, pers, esrNo });
+                context.Database.ExecuteSqlCommand(sql1, new object[] { email, locationId, pers, esrNo });
+            }
         }
     }
 }

@@ -25,19 +25,18 @@ namespace zalveRen.Business.Service.Training
             {
                 var sqlParams = new SqlParameter("@pk", pk);
                 // SqlQuery is lazy, so the procedure only runs when the result is enumerated
-                // inside the try below; that is why the execution failure is caught there and not
-                // here.
+                // inside the try below.
                 var result = context.Database.SqlQuery<TNARecord>("dbo.BRINERIA_ppgTNA @pk", sqlParams);
                 TNARecord returnValue;
                 try
                 {
                     returnValue = result.FirstOrDefault();
                 }
-                catch (EntityCommandExecutionException e)
+                catch (EntityCommandExecutionException)
                 {
-                    // A failure while the procedure executes is reported as null, the same value
-                    // as "no row found", so callers cannot tell the two cases apart.
-                    return null;
+                    // A failure while the procedure executes is passed on, so callers do not take
+                    // it for "no row found", which is null.
+                    throw;
                 }
 
                 return returnValue;
@@ -417,10 +416,9 @@ namespace zalveRen.Business.Service.Training
         {
             var commandText = "update BRINERIA_TrainingUser set InActive = @Inactive Where PersonnelId = @PersonnelId";
             var PersonnelIdParam = new SqlParameter("@PersonnelId", data.PersonnelId);
-            // The stored flag is the opposite of data.InActive, so each call toggles it. When
-            // InActive is null, the negation is also null and the value written is false, meaning
-            // active.
-            var InactiveParam = new SqlParameter("@Inactive", (!data.InActive).GetValueOrDefault());
+            // The stored flag is the opposite of data.InActive, so each call toggles it. A null
+            // InActive means active, so the value written is true, meaning inactive.
+            var InactiveParam = new SqlParameter("@Inactive", !(data.InActive ?? false));
             using (var context = new EquipContext())
             {
                 context.Database.ExecuteSqlCommand(commandText, PersonnelIdParam, InactiveParam);
@@ -473,13 +471,13 @@ namespace zalveRen.Business.Service.Training
                 {
                     return;
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
+                    // Any other failure is passed on; the output values were not set.
+                    throw;
                 }
 
-                // These casts run only after the query has been read without an
-                // EntityCommandExecutionException. If another exception was caught above, the
-                // values may still be DBNull and the cast then throws.
+                // These casts run only after the query has been read in full.
                 var returnValue = (int)returnParam.Value;
                 var outputValue = (int)dummyOutParam.Value;
             }

@@ -24,8 +24,9 @@ namespace zalveRen.Business.Service.Training
             db.BRINERIA_TrainingPasswordResetRequest.Add(PasswordRequest);            
             db.SaveChanges();
 
-            string BaseUrl = (HttpContext.Current.Request.ServerVariables["HTTPS"] == "off" ? "http://" : "https://") +
-                HttpContext.Current.Request.ServerVariables["HTTP_HOST"];
+            // The link points at the site's configured address, not at the Host header the
+            // request came with.
+            string BaseUrl = CommonHelper.GetConfigSetting("PasswordResetBaseUrl", "");
 
             // Email the password reset link to the user
             EmailJobDetails(BaseUrl, Email, PasswordRequest);
@@ -72,32 +73,36 @@ namespace zalveRen.Business.Service.Training
             string smtpEmailSubject = CommonHelper.GetConfigSetting("SMTPEmailSubject", "");
                         
 
-            MailMessage mail = new MailMessage();
-            mail.IsBodyHtml = true;
-            mail.From = new MailAddress(smtpEmail, "e-Quip Job Logging");
-            if (!string.IsNullOrWhiteSpace(Email))
+            using (MailMessage mail = new MailMessage())
             {
-                mail.To.Add(new MailAddress(Email));
-            }
+                mail.IsBodyHtml = true;
+                mail.From = new MailAddress(smtpEmail, "e-Quip Job Logging");
+                if (!string.IsNullOrWhiteSpace(Email))
+                {
+                    mail.To.Add(new MailAddress(Email));
+                }
 
 
 
 
-            // Create Email Body
-            mail.IsBodyHtml = true;
+                // Create Email Body
+                mail.IsBodyHtml = true;
 
-            mail.Subject = smtpEmailSubject;
-            mail.Body = smtpEmailBody.Replace("\\n", "<br/>")
-                .Replace("[DateTime]", DateTime.Now.ToString()).Replace("[PasswordResetLink]", BaseURL + "/ResetPassword.aspx?Request="+ Request.RequestId);
+                mail.Subject = smtpEmailSubject;
+                mail.Body = smtpEmailBody.Replace("\\n", "<br/>")
+                    .Replace("[DateTime]", DateTime.Now.ToString()).Replace("[PasswordResetLink]", BaseURL + "/ResetPassword.aspx?Request="+ Request.RequestId);
                 
-            mail.BodyEncoding = UTF8Encoding.UTF8;
-            mail.SubjectEncoding = UTF8Encoding.UTF8;
+                mail.BodyEncoding = UTF8Encoding.UTF8;
+                mail.SubjectEncoding = UTF8Encoding.UTF8;
 
-            SmtpClient smtp = new SmtpClient(smtpServerName, smtpPort);
-            smtp.Credentials = new NetworkCredential(smtpEmail, smtpPassword);
-            smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
-            smtp.EnableSsl = smtpEnableSSL;
-            smtp.Send(mail);
+                using (SmtpClient smtp = new SmtpClient(smtpServerName, smtpPort))
+                {
+                    smtp.Credentials = new NetworkCredential(smtpEmail, smtpPassword);
+                    smtp.DeliveryMethod = SmtpDeliveryMethod.Network;
+                    smtp.EnableSsl = smtpEnableSSL;
+                    smtp.Send(mail);
+                }
+            }
 
 
         }

@@ -106,6 +106,7 @@ namespace zalveRen.Business.Service.User
             personnelId = "";
             personnelShortName = "";
             isManager = false;
+            locationShortName = "";
             if (currentPersonnel == null)
             {
                 return;

@@ -60,13 +60,13 @@ namespace zalveRen.Business.Service.User
 
         public string GetPersonnelNameByUsername(string username)
         {
-            return equipContext.User.AsNoTracking().FirstOrDefault(t => t.LoginName == username).Personnel.PersonnelShortName ?? "";
+            return equipContext.User.AsNoTracking().FirstOrDefault(t => t.LoginName == username)?.Personnel?.PersonnelShortName ?? "";
         }
 
         public bool IsUserAdmin(string loginName)
         {
 
-            return equipContext.User.AsNoTracking().FirstOrDefault(t => t.LoginName == loginName).IsUserAdmin ?? false;
+            return equipContext.User.AsNoTracking().FirstOrDefault(t => t.LoginName == loginName)?.IsUserAdmin ?? false;
 
         }
 
@@ -91,6 +91,8 @@ namespace zalveRen.Business.Service.User
         {
 
             Personnel person = equipContext.Personnel.AsNoTracking().FirstOrDefault(p => p.EMail == email);
+            if (person == null)
+                return null;
             return equipContext.User.AsNoTracking().FirstOrDefault(t => t.PersonnelId == person.PersonnelId);
         }
 
@@ -199,7 +201,7 @@ namespace zalveRen.Business.Service.User
         {
             var eContext = new EquipContext();
             var user = eContext.User.FirstOrDefault(u => u.UserId.Trim() == UserId.Trim());
-            return !(user.Inactive ?? false);
+            return user != null && !(user.Inactive ?? false);
         }
 
         public bool AuthenticateUser(string username, string password, out string equipUserId)

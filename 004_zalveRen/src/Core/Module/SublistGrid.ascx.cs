@@ -56,20 +56,20 @@ namespace zalveRen.Core.Module
                     string val = ((ControlDataItem)(e.Row.Items[grdSummary.Columns[gridColumn.FieldName + "hidden"].Index])).Value.ToString();
                     if (string.IsNullOrEmpty(val))
                     {
-                        return;
+                        continue;
                     }
 
                     if (e.Row.Items.FindItemByKey("EmbeddedDocument") != null)
                     {
                         if (((bool)((ControlDataItem)(e.Row.Items[grdSummary.Columns["EmbeddedDocument"].Index])).Value))
-                            ((ControlDataItem)(e.Row.Items.FindItemByKey(gridColumn.FieldName))).Value = "<a href=\"" + NavigateDetailsPage + "?ID=" + id + "\" target=\"_blank\">" + val + "</a>";
+                            ((ControlDataItem)(e.Row.Items.FindItemByKey(gridColumn.FieldName))).Value = "<a href=\"" + NavigateDetailsPage + "?ID=" + id + "\" target=\"_blank\">" + Server.HtmlEncode(val) + "</a>";
                         else
-                            ((ControlDataItem)(e.Row.Items.FindItemByKey(gridColumn.FieldName))).Value = val;
+                            ((ControlDataItem)(e.Row.Items.FindItemByKey(gridColumn.FieldName))).Value = Server.HtmlEncode(val);
 
                     }
                     else
                     {
-                        ((ControlDataItem)(e.Row.Items.FindItemByKey(gridColumn.FieldName))).Value = "<a href=\"" + NavigateDetailsPage + "?ID=" + id + "\" target=\"_blank\">" + val + "</a>";
+                        ((ControlDataItem)(e.Row.Items.FindItemByKey(gridColumn.FieldName))).Value = "<a href=\"" + NavigateDetailsPage + "?ID=" + id + "\" target=\"_blank\">" + Server.HtmlEncode(val) + "</a>";
                     }
 
                 }

@@ -258,10 +258,10 @@ namespace zalveRen.Core.Module
                     string val = ((ControlDataItem)(e.Row.Items[grdSummary.Columns[gridColumn.FieldName  + "hidden"].Index])).Value.ToString();
                     if (string.IsNullOrEmpty(val))
                     {
-                        return;
+                        continue;
                     }
 
-                    ((ControlDataItem)(e.Row.Items.FindItemByKey(gridColumn.FieldName))).Value = "<a href=\"" + NavigateDetailsPage + "?ID=" + id + "\" target=\"_blank\">" + val + "</a>";
+                    ((ControlDataItem)(e.Row.Items.FindItemByKey(gridColumn.FieldName))).Value = "<a href=\"" + NavigateDetailsPage + "?ID=" + id + "\" target=\"_blank\">" + Server.HtmlEncode(val) + "</a>";
                 }
             }
         }

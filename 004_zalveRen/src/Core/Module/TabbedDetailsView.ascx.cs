@@ -259,7 +259,13 @@ namespace zalveRen.Core.Module
                 }
                 else
                 {
-                    btnSave.Visible = btnSaveBottom.Visible = false;
+                    // A signed-in user may save when the user's group may edit this kind of record,
+                    // or add it when the record is new.
+                    var group = UserGroupService.GetUserGroupByUserId(session.UserId);
+                    bool isNew = ObjectId == "NEW";
+                    btnSave.Visible = btnSaveBottom.Visible = ExplorerView == ExplorerView.Job
+                        ? (isNew ? group?.BRINERIACanAddJob : group?.BRINERIACanEditJob) == true
+                        : (isNew ? group?.BRINERIACanAddAsset : group?.BRINERIACanEditAsset) == true;
                 }
 
                 forceReadOnly = !btnSave.Visible;
@@ -407,10 +413,10 @@ namespace zalveRen.Core.Module
             {
                 parameters.Add(new SqlParameter("@EquipmentId", guid));
 
-                string equipmentId;
-                if (CommonHelper.TryQueryString("EquipmentId", out equipmentId))
+                string jobId;
+                if (CommonHelper.TryQueryString("JobId", out jobId))
                 {
-                    parameters.Add(new SqlParameter("@JobId", equipmentId));
+                    parameters.Add(new SqlParameter("@JobId", jobId));
                 }
                 parameters.Add(new SqlParameter("@EquipmentCode", NewRecordCode.Value));
             }
@@ -463,7 +469,7 @@ namespace zalveRen.Core.Module
                                             insertRecord = false;
                                         }
                                     }
-                                    else if (item.likelihoodValue == null || item.consequenceValue == null)
+                                    else if (string.IsNullOrEmpty(item.likelihoodValue.Text) || string.IsNullOrEmpty(item.consequenceValue.Text))
                                     {
                                         string param1 = "@RBMLikelihood";
                                         updateQuery += "RBMLikelihood" + " = " + param1 + ", ";
@@ -498,15 +504,20 @@ namespace zalveRen.Core.Module
                                             updateQuery += tabField.Field + "VAT" + " = " + param2 + ", ";
                                             parameters.Add(new SqlParameter(param2, HttpUtility.HtmlEncode(item.vatValue.Text)));
                                         }
+                                        else
+                                        {
+                                            saveResult += "<strong>" + label + " VAT </strong>" + validator.output + " <br/>";
+                                            insertRecord = false;
+                                        }
                                     }
                                     else
                                     {
-                                        if (item.priceValue == null || item.vatValue == null)
+                                        if (string.IsNullOrEmpty(item.priceValue.Text) || string.IsNullOrEmpty(item.vatValue.Text))
                                         {
                                             string param1 = "@" + tabField.Field;
                                             updateQuery += tabField.Field + " = " + param1 + ", ";
                                             parameters.Add(new SqlParameter(param1, DBNull.Value));
-                                            string param2 = "@" + tabField.Field;
+                                            string param2 = "@" + tabField.Field + "VAT";
                                             updateQuery += tabField.Field + "VAT" + " = " + param2 + ", ";
                                             parameters.Add(new SqlParameter(param2, DBNull.Value));
                                         }
@@ -695,11 +706,16 @@ namespace zalveRen.Core.Module
                         }
                         else if (tabField.DataType == "Summary" && tabField.Field == "JobSpareParts")
                         {
-                            JobService.DeleteAllJobSpareParts(ObjectId);
-                            var spareParts = SparePartJobService.GetSpareParts().FindAll((JobSpareParts) => JobSpareParts.JobId.Trim() == ObjectId.Trim());
-                            foreach (SparePartJobView sparePart in spareParts)
+                            // Without a parts list in the session (never loaded, or the session expired)
+                            // the stored parts are kept as they are.
+                            if (SparePartJobService.GetSpareParts() != null)
                             {
-                                JobService.AddJobSparePart(sparePart, SelmeZaSessionService.GetCurrentSession().UserId);
+                                JobService.DeleteAllJobSpareParts(ObjectId);
+                                var spareParts = SparePartJobService.GetSpareParts().FindAll((JobSpareParts) => JobSpareParts.JobId.Trim() == ObjectId.Trim());
+                                foreach (SparePartJobView sparePart in spareParts)
+                                {
+                                    JobService.AddJobSparePart(sparePart, SelmeZaSessionService.GetCurrentSession().UserId);
+                                }
                             }
                         }
                         else if (customControl != null)
@@ -808,7 +824,7 @@ namespace zalveRen.Core.Module
                         Response.Redirect("~/JobDetail.aspx?ID=" + guid.ToString());
                     }
 
-                    if (DataUpdateTable == "Asset")
+                    if (DataUpdateTable == "Equipment")
                     {
                         TextBox assetCode = (TextBox)this.FindControl("EquipmentCode");
                         PageNewRecordCreated(assetCode.Text);

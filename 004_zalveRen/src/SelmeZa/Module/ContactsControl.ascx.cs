@@ -37,6 +37,8 @@ namespace zalveRen.SelmeZa.Module
             ContactDD.DataValueField = "Id";
             ContactDD.DataTextField = "DisplayName";
             ContactDD.DataBind();
+            // A blank first entry stays selected when no contact is stored.
+            ContactDD.Items.Insert(0, "");
 
             foreach (var listItem in ContactDD.Items.Cast<ListItem>())
             {

@@ -44,6 +44,8 @@ namespace zalveRen.SelmeZa.Module
             {
                 hdnDate.Value = task.ToString();
                 hdnTime.Value = task.ToString("H:mm");
+                // The stored date stands until the text is changed, so a save keeps it.
+                date = task;
             }
 
             datePicker.Text = hdnDate.Value;
@@ -57,6 +59,11 @@ namespace zalveRen.SelmeZa.Module
             {
                 date = parsedDate;
                 TextChangedEventHandled = true;
+            }
+            else if (string.IsNullOrWhiteSpace(datePicker.Text))
+            {
+                // An emptied box clears the date.
+                date = DateTime.MinValue;
             }
 
         }

@@ -70,8 +70,8 @@ namespace zalveRen.SelmeZa.Module
             dropdown.DataSource = lookupItems.OrderBy(l => l.DisplayName);
             dropdown.DataValueField = "Id";
             dropdown.DataTextField = "DisplayName";
-            dropdown.Items.Insert(0, "");
             dropdown.DataBind();
+            dropdown.Items.Insert(0, "");
 
             dropdown.Value = "";
             dropdown.SelectedIndex = -1;

@@ -105,10 +105,10 @@ namespace zalveRen.SelmeZa.Module
             dropdown.DataSource = list.OrderBy(l => l.DisplayName);
             dropdown.DataValueField = "Id";
             dropdown.DataTextField = "DisplayName";
-            // The blank entry is inserted before DataBind so it stays first and the bound items
-            // follow it.
-            dropdown.Items.Insert(0, "");
+            // DataBind replaces the items, so the blank entry is inserted after it, in first
+            // place before the bound items.
             dropdown.DataBind();
+            dropdown.Items.Insert(0, "");
             // Clearing the value and index makes the blank entry the default when nothing matches
             // below.
             dropdown.Value = "";

@@ -107,7 +107,7 @@ namespace zalveRen.SelmeZa.WebCalls
 
             foreach (SparePartJobView v in results)
             {
-                v.Total = v.UnitPrice ?? (v.Quantity * 0 ?? 1);
+                v.Total = v.UnitPrice * (v.Quantity ?? 1) ?? (v.Quantity * 0 ?? 1);
                 v.TotalGross = (double)(v.Total + v.Total * (decimal)((v.UnitPriceVAT ?? 0) / 100));
             }
             return results;
@@ -369,7 +369,7 @@ namespace zalveRen.SelmeZa.WebCalls
             param.Add(new SqlParameter("@pk", (object)partCode ?? DBNull.Value));
             DataTable results = DataHelper.ExecuteDataTable(query, param);
 
-            if (results != null)
+            if (results != null && results.Rows.Count > 0)
                 return new String[] { results.Rows[0]["BrandId"].ToString(), results.Rows[0]["CategoryId"].ToString(), results.Rows[0]["RiskLevelId"].ToString(), results.Rows[0]["RBMLikelihood"].ToString(), results.Rows[0]["RBMConsequence"].ToString() };
 
 
@@ -384,7 +384,7 @@ namespace zalveRen.SelmeZa.WebCalls
             param.Add(new SqlParameter("@pk", (object)LocationId ?? DBNull.Value));
             DataTable results = DataHelper.ExecuteDataTable(query, param);
 
-            if (results != null)
+            if (results != null && results.Rows.Count > 0)
                 return new String[] { results.Rows[0]["SiteId"].ToString(), results.Rows[0]["OrganisationId"].ToString(), results.Rows[0]["BranchId"].ToString() };
 
             return null;
@@ -407,7 +407,7 @@ namespace zalveRen.SelmeZa.WebCalls
             if (results == null)
                 return null;
 
-            if (results != null && results2 != null)
+            if (results != null && results2 != null && results.Rows.Count > 0 && results2.Rows.Count > 0)
                 return new String[] { results2.Rows[0]["SerialNo"].ToString(), results.Rows[0]["BrandShortName"].ToString(), results.Rows[0]["ModelShortName"].ToString(), results.Rows[0]["CategoryShortName"].ToString(), results.Rows[0]["OrganisationShortName"].ToString(), results.Rows[0]["BranchShortName"].ToString(), results.Rows[0]["SiteShortName"].ToString(), results.Rows[0]["LocationShortName"].ToString(), results.Rows[0]["SupportLevelId"].ToString(), results.Rows[0]["JobPriorityId"].ToString(), results.Rows[0]["PatientId"].ToString(), results.Rows[0]["TechnicianId"].ToString(), results.Rows[0]["LastSeenDate"].ToString(), results.Rows[0]["WarrantyEndsDate"].ToString(), results.Rows[0]["TeamId"].ToString(), results.Rows[0]["BudgetId"].ToString(), results.Rows[0]["CustomerId"].ToString() };
 
             return null;

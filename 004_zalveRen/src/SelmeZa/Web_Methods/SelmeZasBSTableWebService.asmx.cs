@@ -9,6 +9,7 @@ using zalveRen.Data;
 using zalveRen.Core.Document;
 using zalveRen.Core.Domain.Document;
 using zalveRen.Core.Ixveren;
+using zalveRen.Core;
 
 namespace zalveRen.SelmeZa.Web_Methods
 {
@@ -21,13 +22,20 @@ namespace zalveRen.SelmeZa.Web_Methods
         [WebMethod]
         public object GetRawTableData(string DBOject, string ForeignColumn, string FK)
         {
-            EquipContext dc = new EquipContext();
+            // Only the tables and views named in the RawTableDataObjects setting may be read.
+            if (!CommonHelper.GetConfigSetting("RawTableDataObjects", "").Split(new char[] { ',', ';' }).Select(o => o.Trim()).Contains(DBOject, StringComparer.OrdinalIgnoreCase))
+            {
+                throw new HttpException(403, "The table " + DBOject + " cannot be read here.");
+            }
 
-            string sql = "SELECT * FROM " + QuoteIdentifier(DBOject) + " WHERE " + QuoteIdentifier(ForeignColumn) + " = @FK";
+            using (EquipContext dc = new EquipContext())
+            {
+                string sql = "SELECT * FROM " + QuoteIdentifier(DBOject) + " WHERE " + QuoteIdentifier(ForeignColumn) + " = @FK";
 
-            var data = DataHelper.GetDataTable(sql, new List<SqlParameter> { new SqlParameter("@FK", (object)FK ?? DBNull.Value) }).Rows.Cast<System.Data.DataRow>().Select(r => r.Table.Columns.Cast<System.Data.DataColumn>().ToDictionary(c => c.ColumnName, c => r.IsNull(c) ? null : r[c])).ToList();
+                var data = DataHelper.GetDataTable(sql, new List<SqlParameter> { new SqlParameter("@FK", (object)FK ?? DBNull.Value) }).Rows.Cast<System.Data.DataRow>().Select(r => r.Table.Columns.Cast<System.Data.DataColumn>().ToDictionary(c => c.ColumnName, c => r.IsNull(c) ? null : r[c])).ToList();
 
-            return data;
+                return data;
+            }
         }
 
         private static string QuoteIdentifier(string name)
