@@ -92,11 +92,11 @@ namespace zalveRen.Tests.Core
         }
 
         [Fact]
-        public void RequestsForTwoEntitiesAtOnceEachFindTheirFields()
+        public async Task RequestsForTwoEntitiesAtOnceEachFindTheirFields()
         {
             // Both read the one shared field table, which is refilled for each entity in turn.
             var start = new Barrier(2);
-            Task.WaitAll(
+            await Task.WhenAll(
                 Task.Run(() => ReadPrivateField(start, DBXEntityType.Asset, "[Model Like 'I%']", "ModelShortName")),
                 Task.Run(() => ReadPrivateField(start, DBXEntityType.Job, "[Job No = '1']", "JobCode")));
         }
