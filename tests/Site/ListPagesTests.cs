@@ -60,6 +60,18 @@ namespace zalveRen.Tests.Site
             browser.PostBack(new Dictionary<string, string> { { "__EVENTTARGET", target }, { "__EVENTARGUMENT", argument } });
         }
 
+        /// <summary>Applies the grid's filter row: serial numbers containing the given text.</summary>
+        private static void FilterBySerialNo(Browser browser, string text)
+        {
+            browser.PostBack(new Dictionary<string, string>
+            {
+                { "__EVENTTARGET", Grid + "grdSummary" },
+                { "__EVENTARGUMENT", "Filter:" },
+                { Grid + "grdSummary$r$SerialNo", "Contains" },
+                { Grid + "grdSummary$v$SerialNo", text }
+            });
+        }
+
         [Fact]
         public void NextPageOfAssetsShowsTheRemainingRows()
         {
@@ -96,13 +108,7 @@ namespace zalveRen.Tests.Site
         {
             var browser = Open("Asset.aspx");
 
-            browser.PostBack(new Dictionary<string, string>
-            {
-                { "__EVENTTARGET", Grid + "grdSummary" },
-                { "__EVENTARGUMENT", "Filter:" },
-                { Grid + "grdSummary$r$SerialNo", "Contains" },
-                { Grid + "grdSummary$v$SerialNo", "SNB4" }
-            });
+            FilterBySerialNo(browser, "SNB4");
 
             Assert.Equal(new[] { "SNB401074", "SNB401296", "SNB401518", "SNB401740" }, Column(browser, 1).OrderBy(s => s));
             Assert.Contains("<strong> of 1 </strong>", browser.Html);
@@ -115,13 +121,7 @@ namespace zalveRen.Tests.Site
             try
             {
                 var browser = Open("Asset.aspx");
-                browser.PostBack(new Dictionary<string, string>
-                {
-                    { "__EVENTTARGET", Grid + "grdSummary" },
-                    { "__EVENTARGUMENT", "Filter:" },
-                    { Grid + "grdSummary$r$SerialNo", "Contains" },
-                    { Grid + "grdSummary$v$SerialNo", "SNB401518" }
-                });
+                FilterBySerialNo(browser, "SNB401518");
 
                 Assert.Contains(">10014 R&amp;D</a>", browser.Html);
             }

@@ -50,6 +50,8 @@ namespace zalveRen.Core.Module
         }
         private List<DetailPageDataItem> data;
         private List<DetailPageDataItem> foreignData;
+        // Whether the signed-in user's group may save this record; read once per request.
+        private bool? groupMaySave;
         TableFieldService fieldService;
         CustomControlService customControlService;
         CustomControlBuilder controlBuilder;
@@ -261,11 +263,15 @@ namespace zalveRen.Core.Module
                 {
                     // A signed-in user may save when the user's group may edit this kind of record,
                     // or add it when the record is new.
-                    var group = UserGroupService.GetUserGroupByUserId(session.UserId);
-                    bool isNew = ObjectId == "NEW";
-                    btnSave.Visible = btnSaveBottom.Visible = ExplorerView == ExplorerView.Job
-                        ? (isNew ? group?.BRINERIACanAddJob : group?.BRINERIACanEditJob) == true
-                        : (isNew ? group?.BRINERIACanAddAsset : group?.BRINERIACanEditAsset) == true;
+                    if (groupMaySave == null)
+                    {
+                        var group = UserGroupService.GetUserGroupByUserId(session.UserId);
+                        bool isNew = ObjectId == "NEW";
+                        groupMaySave = ExplorerView == ExplorerView.Job
+                            ? (isNew ? group?.BRINERIACanAddJob : group?.BRINERIACanEditJob) == true
+                            : (isNew ? group?.BRINERIACanAddAsset : group?.BRINERIACanEditAsset) == true;
+                    }
+                    btnSave.Visible = btnSaveBottom.Visible = groupMaySave.Value;
                 }
 
                 forceReadOnly = !btnSave.Visible;
