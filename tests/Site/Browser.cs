@@ -44,10 +44,11 @@ namespace zalveRen.Tests.Site
         public string PostBack(IDictionary<string, string> fields)
         {
             var form = new Dictionary<string, string>();
-            foreach (Match input in Regex.Matches(Html, "<input[^>]*type=\"hidden\"[^>]*>"))
+            // A quoted value may hold a '>' (a sub-list's links), so the tag ends at the first '>' outside quotes.
+            foreach (Match input in Regex.Matches(Html, "<input(?:\"[^\"]*\"|[^\">])*>"))
             {
                 string name = Attribute(input.Value, "name");
-                if (name != null)
+                if (name != null && Attribute(input.Value, "type") == "hidden")
                     form[name] = Attribute(input.Value, "value") ?? "";
             }
             foreach (var field in fields)

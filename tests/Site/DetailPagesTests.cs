@@ -149,16 +149,16 @@ namespace zalveRen.Tests.Site
         public void EditorSavesAJobAndItsSparePartsStay()
         {
             var browser = new Browser(site.Url).SignIn(SampleData.User, SampleData.Password);
-            browser.Get("JobDetail.aspx?ID=JOB002");
+            browser.Get("JobDetail.aspx?ID=JOB004");
             var form = SaveForm(browser);
-            form[Form + "WorkDone"] = "Display ribbon cable replaced";
+            form[Form + "WorkDone"] = "Battery pack replaced and tested";
             Assert.Contains("Record Save Successful", browser.PostBack(form));
 
-            Assert.Contains("Display ribbon cable replaced", browser.Get("JobDetail.aspx?ID=JOB002"));
+            Assert.Contains("Battery pack replaced and tested", browser.Get("JobDetail.aspx?ID=JOB004"));
             // No caller contact was stored: the contact list shows its blank entry.
             Assert.Matches("CallerContact\"[^>]*>\\s*<option selected=\"selected\" value=\"\"></option>", browser.Html);
             // The form was saved without the spare-part list loaded, so the stored parts stay.
-            Assert.Contains("\"SparePartShortName\":\"Display ribbon cable\"", Call(DetailsService + "GetDataForSparePartOverviewTable", "{\"JobId\":\"JOB002\"}"));
+            Assert.Contains("\"SparePartShortName\":\"Battery pack MX450\"", Call(DetailsService + "GetDataForSparePartOverviewTable", "{\"JobId\":\"JOB004\"}"));
         }
 
         [Fact]
