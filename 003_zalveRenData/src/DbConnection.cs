@@ -29,7 +29,7 @@ namespace zalveRen.Data {
     /// Extension that repoints a DbContext at another catalog or server.
     /// </summary>
     public static class DbConnection {
-        public static void SetDatabase(this DbContext source, string initialCatalog, string dataSource, string userId = "", string password = "", bool ixverentedSecuity = true) {
+        public static void SetDatabase(this DbContext source, string initialCatalog, string dataSource, string userId = "", string password = "", bool integratedSecurity = true) {
             try {
                 // The builder starts from the context's current connection, so any setting not
                 // supplied here keeps its current value.
@@ -48,8 +48,8 @@ namespace zalveRen.Data {
                     sqlConnectionStrBuilder.Password = password;
 
                 // Always applied, and true by default, so passing a user and password also needs
-                // ixverentedSecuity set to false for them to be used.
-                sqlConnectionStrBuilder.IntegratedSecurity = ixverentedSecuity;
+                // integratedSecurity set to false for them to be used.
+                sqlConnectionStrBuilder.IntegratedSecurity = integratedSecurity;
 
                 // Any exception while building or assigning the string is passed on; the previous
                 // connection string then stays in place.

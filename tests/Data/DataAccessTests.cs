@@ -175,7 +175,7 @@ END"
         {
             using (var context = new EquipContext())
             {
-                context.SetDatabase("Equip", "", ixverentedSecuity: false);
+                context.SetDatabase("Equip", "", integratedSecurity: false);
                 Assert.True(context.User.Any(u => u.LoginName == "demo"));
 
                 context.Database.Connection.Open();
