@@ -11,18 +11,13 @@ using System.Data.Entity.Core;
 using System.Data.Entity.Core.EntityClient;
 using System.Data.SqlClient;
 using zalveRen.Core.Domain.Document;
-using zalveRen.Core.Domain.Setting;
 using zalveRen.Core.Domain.Userlk;
 using zalveRen.Core.Training;
 using zalveRen.Core.Domain.Training;
 using zalveRen.Core.Filter;
 using zalveRen.Core.Grid;
 using zalveRen.Core.Job;
-using zalveRen.Core.Domain.Job;
-using zalveRen.Core.Domain.User;
-using zalveRen.Core.Domain.Models;
 using zalveRen.Core.Common;
-using zalveRen.Core.Domain.Training;
 
 namespace zalveRen.Data {
     /// <summary>
