@@ -134,12 +134,12 @@ namespace zalveRen.Core.Common
         /// <summary>
         /// Any icon other than Error, including Warning, gets the "ok" glyph.
         /// </summary>
-        public static ValidationItem GenerateValidationError(string v1, string v2,ValidationErrorIcon error)
+        public static ValidationItem GenerateValidationError(string control, string errorMessage,ValidationErrorIcon error)
         {
             return new ValidationItem() {
 
-                Control = v1,
-                ErrorMessage = v2,
+                Control = control,
+                ErrorMessage = errorMessage,
                 ErrorIcon = error == ValidationErrorIcon.Error ? "glyphicon glyphicon-remove" : "glyphicon glyphicon-ok"
             };
         }
