@@ -16,8 +16,7 @@ namespace zalveRen.Core.Security
             {
                 using (PrincipalContext pc = new PrincipalContext(ContextType.Domain, domain))
                 {
-                    bool validate = pc.ValidateCredentials(username, pwd);
-                    return validate;
+                    return pc.ValidateCredentials(username, pwd);
                 }
             }
             catch (Exception ex)
