@@ -31,12 +31,11 @@ namespace zalveRen.Core.WebControls
             // A read-only field comes out disabled.
             bitControl.Enabled = !ReadOnly;
             
-            DetailPageDataItem display = data;
-            if (display != null)
+            if (data != null)
             {
                 // Only "true" or "false", in any case, parse; anything else leaves the box
                 // unchecked.
-                if (Boolean.TryParse(display.Value, out bool boolValue))
+                if (Boolean.TryParse(data.Value, out bool boolValue))
                 {
                     bitControl.Checked = boolValue;
                 }

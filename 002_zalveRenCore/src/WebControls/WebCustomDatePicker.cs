@@ -30,10 +30,9 @@ namespace zalveRen.Core.WebControls
             datePicker.CssClass = "form-control";
             datePicker.ReadOnly = false;
             // A null item, or text that does not parse as a date, leaves the picker empty.
-            DetailPageDataItem display = data;
-            if (display != null)
+            if (data != null)
             {
-                if (DateTime.TryParse(display.Value, out DateTime date))
+                if (DateTime.TryParse(data.Value, out DateTime date))
                 {
                     datePicker.Value = date;
                 }

@@ -34,9 +34,7 @@ namespace zalveRen.Core.WebControls
             ddlControl.Style.Add("width", "100%");
             ddlControl.Attributes.Add("class", "select-two-dd");
 
-            List<DropDownDataList> objectDataList = DataObjects;
-
-            ddlControl.DataSource = objectDataList;
+            ddlControl.DataSource = DataObjects;
 
             // Each item needs public Id and DisplayName properties, or DataBind throws.
             ddlControl.DataValueField = "Id";
@@ -48,13 +46,12 @@ namespace zalveRen.Core.WebControls
             ddlControl.Value = "";
 
             ddlControl.SelectedIndex = -1;
-            DetailPageDataItem display = data;
             foreach (ListItem item in ddlControl.Items)
             {
-                if (display != null)
+                if (data != null)
                 {
                     // Matching is on display text, not Id. When texts repeat, the last match wins.
-                    if (item.Text == display.Value)
+                    if (item.Text == data.Value)
                     {
                         ddlControl.Value = item.Value;
                     }
@@ -79,12 +76,11 @@ namespace zalveRen.Core.WebControls
                 TextBox textBox = new TextBox();
                 textBox.ID = telField;
 
-                display = data;
-                if (display != null)
+                if (data != null)
                 {
                     // The tel box shows the same value as the select; the text box encodes it when
                     // it renders.
-                    textBox.Text = HttpUtility.HtmlDecode(display.Value);
+                    textBox.Text = HttpUtility.HtmlDecode(data.Value);
                 }
                 textBox.CssClass = "form-control";
                 textBox.ReadOnly = true;
