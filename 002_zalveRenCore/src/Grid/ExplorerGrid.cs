@@ -86,11 +86,11 @@ namespace zalveRen.Core.Grid
                 // The added key column gets ColumnIndex 0, the same as the first parsed column. It
                 // still sorts first because it sits at list position 0 and the sort is stable. If
                 // the view has no key name, no key column is added.
-                string s = IxverenView.GetPrimaryKeyColumnName(explorerView);
+                string primaryKeyColumnName = IxverenView.GetPrimaryKeyColumnName(explorerView);
 
-                if (s != null)
+                if (primaryKeyColumnName != null)
                 {
-                    gridColumns.Insert(0, new GridColumn(s, s, ColumnDataType.id, 100, 0, ""));
+                    gridColumns.Insert(0, new GridColumn(primaryKeyColumnName, primaryKeyColumnName, ColumnDataType.id, 100, 0, ""));
                 }
             }
             else
@@ -99,8 +99,8 @@ namespace zalveRen.Core.Grid
                 // holds the same objects, so IndexOf finds the column in the stored list. Display
                 // follows ColumnIndex, so the key also takes index 0, ahead of the first parsed
                 // column by its list position.
-                int rowIndex = gridColumns.IndexOf((from p in this.GridColumns where p.ColumnDataType == ColumnDataType.id select p).FirstOrDefault());
-                gridColumns.MoveItemAtIndexToFront(rowIndex);
+                int columnPosition = gridColumns.IndexOf((from p in this.GridColumns where p.ColumnDataType == ColumnDataType.id select p).FirstOrDefault());
+                gridColumns.MoveItemAtIndexToFront(columnPosition);
                 gridColumns[0].ColumnIndex = 0;
             }
             // Insert(1) below needs at least one column already in the list, or it throws.
@@ -120,8 +120,8 @@ namespace zalveRen.Core.Grid
                     // Display order follows ColumnIndex, so the index is set as well as the list
                     // position.
                     gridColumn.ColumnIndex = 1;
-                    int rowIndex = gridColumns.IndexOf(gridColumn);
-                    gridColumns.MoveItemAtIndexToIndex(rowIndex, 1);
+                    int columnPosition = gridColumns.IndexOf(gridColumn);
+                    gridColumns.MoveItemAtIndexToIndex(columnPosition, 1);
                 }
             }
         }
@@ -157,8 +157,8 @@ namespace zalveRen.Core.Grid
                 else
                 {
                     gridColumn.ColumnIndex = 1;
-                    int rowIndex = gridColumns.IndexOf(gridColumn);
-                    gridColumns.MoveItemAtIndexToIndex(rowIndex, 1);
+                    int columnPosition = gridColumns.IndexOf(gridColumn);
+                    gridColumns.MoveItemAtIndexToIndex(columnPosition, 1);
                 }
             }
         }
@@ -301,13 +301,13 @@ namespace zalveRen.Core.Grid
         {
             if (table == null) return;
 
-            foreach (dsEquip.BRINERIA_WebLayoutDetailsRow table1row in table.Rows)
+            foreach (dsEquip.BRINERIA_WebLayoutDetailsRow layoutRow in table.Rows)
             {
                 GridColumn gridColumn = new GridColumn();
 
-                gridColumn.ColumnIndex = table1row.Ordinal;
-                gridColumn.FieldName = table1row.FieldName;
-                gridColumn.HeaderText = table1row.ColumnHeading;
+                gridColumn.ColumnIndex = layoutRow.Ordinal;
+                gridColumn.FieldName = layoutRow.FieldName;
+                gridColumn.HeaderText = layoutRow.ColumnHeading;
                 this.gridColumns.Add(gridColumn);
             }
         }
