@@ -189,10 +189,10 @@ namespace zalveRen.Core.Grid
                 grid.Behaviors.Add(sorting);
             }
 
-            var SortingColumnSetting = new SortingColumnSetting();
-            SortingColumnSetting.ColumnKey = columnKey;
-            SortingColumnSetting.Sortable = false;
-            grid.Behaviors.Sorting.ColumnSettings.Add(SortingColumnSetting);
+            var columnSetting = new SortingColumnSetting();
+            columnSetting.ColumnKey = columnKey;
+            columnSetting.Sortable = false;
+            grid.Behaviors.Sorting.ColumnSettings.Add(columnSetting);
         }
     }
 
