@@ -102,7 +102,7 @@ namespace Infragistics.Web.UI.GridControls
         /// The handler gets cancellable args that list the filters about to be applied.
         /// </summary>
         [LocalizedDescription("LD_CV_DataFiltering")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v" + Version.NumberConstants.VersionShort + ", Version=" + Version.NumberConstants.FullVersion + ", Culture=neutral, PublicKeyToken=" + Version.NumberConstants.PublicKeyToken, typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v" + Version.NumberConstants.VersionShort + ", Version=" + Version.NumberConstants.FullVersion + ", Culture=neutral, PublicKeyToken=" + Version.NumberConstants.PublicKeyToken, typeof(UITypeEditor))]
         [SwitchToDesignView(true)]        
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataGrid", "eventArgs", "Infragistics.Web.UI.CancelApplyFiltersEventArgs")]
         [DefaultValue("")]
@@ -119,7 +119,7 @@ namespace Infragistics.Web.UI.GridControls
         #region DataFiltered
 
         [LocalizedDescription("LD_CV_DataFiltered")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v" + Version.NumberConstants.VersionShort + ", Version=" + Version.NumberConstants.FullVersion + ", Culture=neutral, PublicKeyToken=" + Version.NumberConstants.PublicKeyToken, typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v" + Version.NumberConstants.VersionShort + ", Version=" + Version.NumberConstants.FullVersion + ", Culture=neutral, PublicKeyToken=" + Version.NumberConstants.PublicKeyToken, typeof(UITypeEditor))]
         [SwitchToDesignView(true)]        
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataGrid", "eventArgs", "Infragistics.Web.UI.DataFilteredArgs")]
         [DefaultValue("")]
@@ -135,7 +135,7 @@ namespace Infragistics.Web.UI.GridControls
         #region ColumnFilterAdded
 
         [LocalizedDescription("LD_CV_ColumnFilterAdded")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v" + Version.NumberConstants.VersionShort + ", Version=" + Version.NumberConstants.FullVersion + ", Culture=neutral, PublicKeyToken=" + Version.NumberConstants.PublicKeyToken, typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v" + Version.NumberConstants.VersionShort + ", Version=" + Version.NumberConstants.FullVersion + ", Culture=neutral, PublicKeyToken=" + Version.NumberConstants.PublicKeyToken, typeof(UITypeEditor))]
         [SwitchToDesignView(true)]        
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataGrid", "eventArgs", "Infragistics.Web.UI.ColumnFilterAddedArgs")]
         [DefaultValue("")]
@@ -155,7 +155,7 @@ namespace Infragistics.Web.UI.GridControls
         /// handlers get plain dropdown args.
         /// </summary>
         [LocalizedDescription("LD_CV_FilterDropdownDisplaying")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v" + Version.NumberConstants.VersionShort + ", Version=" + Version.NumberConstants.FullVersion + ", Culture=neutral, PublicKeyToken=" + Version.NumberConstants.PublicKeyToken, typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v" + Version.NumberConstants.VersionShort + ", Version=" + Version.NumberConstants.FullVersion + ", Culture=neutral, PublicKeyToken=" + Version.NumberConstants.PublicKeyToken, typeof(UITypeEditor))]
         [SwitchToDesignView(true)]        
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataGrid", "eventArgs", "Infragistics.Web.UI.CancelDropDownEventArgs")]
         [DefaultValue("")]
@@ -171,7 +171,7 @@ namespace Infragistics.Web.UI.GridControls
         #region FilterDropdownDisplayed
 
         [LocalizedDescription("LD_CV_FilterDropdownDisplayed")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v" + Version.NumberConstants.VersionShort + ", Version=" + Version.NumberConstants.FullVersion + ", Culture=neutral, PublicKeyToken=" + Version.NumberConstants.PublicKeyToken, typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v" + Version.NumberConstants.VersionShort + ", Version=" + Version.NumberConstants.FullVersion + ", Culture=neutral, PublicKeyToken=" + Version.NumberConstants.PublicKeyToken, typeof(UITypeEditor))]
         [SwitchToDesignView(true)]        
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataGrid", "eventArgs", "Infragistics.Web.UI.DropDownEventArgs")]
         [DefaultValue("")]
@@ -187,7 +187,7 @@ namespace Infragistics.Web.UI.GridControls
         #region FilterDropdownHiding
 
         [LocalizedDescription("LD_CV_FilterDropdownHiding")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v" + Version.NumberConstants.VersionShort + ", Version=" + Version.NumberConstants.FullVersion + ", Culture=neutral, PublicKeyToken=" + Version.NumberConstants.PublicKeyToken, typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v" + Version.NumberConstants.VersionShort + ", Version=" + Version.NumberConstants.FullVersion + ", Culture=neutral, PublicKeyToken=" + Version.NumberConstants.PublicKeyToken, typeof(UITypeEditor))]
         [SwitchToDesignView(true)]        
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataGrid", "eventArgs", "Infragistics.Web.UI.CancelDropDownEventArgs")]
         [DefaultValue("")]
@@ -203,7 +203,7 @@ namespace Infragistics.Web.UI.GridControls
         #region FilterDropdownHidden
 
         [LocalizedDescription("LD_CV_FilterDropdownHidden")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v" + Version.NumberConstants.VersionShort + ", Version=" + Version.NumberConstants.FullVersion + ", Culture=neutral, PublicKeyToken=" + Version.NumberConstants.PublicKeyToken, typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v" + Version.NumberConstants.VersionShort + ", Version=" + Version.NumberConstants.FullVersion + ", Culture=neutral, PublicKeyToken=" + Version.NumberConstants.PublicKeyToken, typeof(UITypeEditor))]
         [SwitchToDesignView(true)]        
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataGrid", "eventArgs", "Infragistics.Web.UI.DropDownEventArgs")]
         [DefaultValue("")]

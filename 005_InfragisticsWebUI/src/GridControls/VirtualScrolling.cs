@@ -939,7 +939,7 @@ namespace Infragistics.Web.UI.GridControls
         [DefaultValue("")]
         [NotifyParentProperty(true)]
         [LocalizedDescription("LD_VirtualScrollingClientEvents_MoreRowsRequesting")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
         [SwitchToDesignView(true)]
         [ClientSideEventArguments(new string[] { "sender", "Infragistics.Web.UI.WebDataGrid", "eventArgs", "Infragistics.Web.UI.CancelMoreRowsRequestingEventArgs" }) ]
         public String MoreRowsRequesting
@@ -963,7 +963,7 @@ namespace Infragistics.Web.UI.GridControls
         [DefaultValue("")]
         [NotifyParentProperty(true)]
         [LocalizedDescription("LD_VirtualScrollingClientEvents_MoreRowsReceived")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
         [SwitchToDesignView(true)]
         [ClientSideEventArguments(new string[] { "sender", "Infragistics.Web.UI.WebDataGrid", "eventArgs", "Infragistics.Web.UI.MoreRowsReceivedEventArgs" }) ]
         public String MoreRowsReceived
@@ -988,7 +988,7 @@ namespace Infragistics.Web.UI.GridControls
         [DefaultValue("")]
         [NotifyParentProperty(true)]
         [LocalizedDescription("LD_VirtualScrollingClientEvents_FormatToolTip")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(System.Drawing.Design.UITypeEditor))]
         [SwitchToDesignView(true)]
         [ClientSideEventArguments(new string[] { "sender", "Infragistics.Web.UI.WebDataGrid", "eventArgs", "Infragistics.Web.UI.VirtualScrollingFormatToolTipEventArgs" })]
         public String FormatToolTip

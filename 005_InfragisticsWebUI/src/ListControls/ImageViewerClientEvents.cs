@@ -90,7 +90,7 @@ namespace Infragistics.Web.UI.ListControls
 		[DefaultValue("")]
 		[NotifyParentProperty(true)]
 		[LocalizedDescription("LD_CV_ImageMouseOver")]
-		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 		[ClientSideEventArguments( new string[] { "sender", "Infragistics.Web.UI.WebImageViewer", "eventArgs", "Infragistics.Web.UI.EventArgs" } )]
 		[SwitchToDesignView(true)]
 		public string ImageMouseOver
@@ -115,7 +115,7 @@ namespace Infragistics.Web.UI.ListControls
 		[DefaultValue("")]
 		[NotifyParentProperty(true)]
 		[LocalizedDescription("LD_CV_ImageMouseOut")]
-		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 		[ClientSideEventArguments( new string[] { "sender", "Infragistics.Web.UI.WebImageViewer", "eventArgs", "Infragistics.Web.UI.EventArgs" } )]
 		[SwitchToDesignView(true)]
 		public string ImageMouseOut
@@ -140,7 +140,7 @@ namespace Infragistics.Web.UI.ListControls
 		[DefaultValue("")]
 		[NotifyParentProperty(true)]
 		[LocalizedDescription("LD_CV_ImageClick")]
-		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 		[ClientSideEventArguments( new string[] { "sender", "Infragistics.Web.UI.WebImageViewer", "eventArgs", "Infragistics.Web.UI.ImageViewerEventArgs" } )]
 		[SwitchToDesignView(true)]
 		public string ImageClick
@@ -165,7 +165,7 @@ namespace Infragistics.Web.UI.ListControls
 		[DefaultValue("")]
 		[NotifyParentProperty(true)]
 		[LocalizedDescription("LD_CV_NextButtonClicked")]
-		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 		[ClientSideEventArguments( new string[] { "sender", "Infragistics.Web.UI.WebImageViewer", "eventArgs", "Infragistics.Web.UI.ImageViewerButtonEventArgs" } )]
 		[SwitchToDesignView(true)]
 		public string NextButtonClicked
@@ -190,7 +190,7 @@ namespace Infragistics.Web.UI.ListControls
 		[DefaultValue("")]
 		[NotifyParentProperty(true)]
 		[LocalizedDescription("LD_CV_PrevButtonClicked")]
-		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 		[ClientSideEventArguments( new string[] { "sender", "Infragistics.Web.UI.WebImageViewer", "eventArgs", "Infragistics.Web.UI.ImageViewerButtonEventArgs" } )]
 		[SwitchToDesignView(true)]
 		public string PrevButtonClicked
@@ -215,7 +215,7 @@ namespace Infragistics.Web.UI.ListControls
 		[DefaultValue("")]
 		[NotifyParentProperty(true)]
 		[LocalizedDescription("LD_CV_ImageSelected")]
-		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 		[ClientSideEventArguments( new string[] { "sender", "Infragistics.Web.UI.WebImageViewer", "eventArgs", "Infragistics.Web.UI.ImageViewerEventArgs" } )]
 		[SwitchToDesignView(true)]
 		public string ImageSelected
@@ -239,7 +239,7 @@ namespace Infragistics.Web.UI.ListControls
         [DefaultValue("")]
 		[NotifyParentProperty(true)]
 		[LocalizedDescription("LD_CV_ImageItemAdded")]
-		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 		[ClientSideEventArguments( new string[] { "sender", "Infragistics.Web.UI.WebImageViewer", "eventArgs", "Infragistics.Web.UI.ImageViewerEventArgs" } )]
 		[SwitchToDesignView(true)]
 		public string ImageItemAdded
@@ -263,7 +263,7 @@ namespace Infragistics.Web.UI.ListControls
         [DefaultValue("")]
 		[NotifyParentProperty(true)]
 		[LocalizedDescription("LD_CV_ImageItemRemoved")]
-		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 		[ClientSideEventArguments( new string[] { "sender", "Infragistics.Web.UI.WebImageViewer", "eventArgs", "Infragistics.Web.UI.ImageViewerEventArgs" } )]
 		[SwitchToDesignView(true)]
 		public string ImageItemRemoved
@@ -286,7 +286,7 @@ namespace Infragistics.Web.UI.ListControls
 		[DefaultValue("")]
 		[NotifyParentProperty(true)]
 		[LocalizedDescription("LD_CV_ImageItemInserted")]
-		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
 		[ClientSideEventArguments( new string[] { "sender", "Infragistics.Web.UI.WebImageViewer", "eventArgs", "Infragistics.Web.UI.ImageViewerEventArgs" } )]
 		[SwitchToDesignView(true)]
 		public string ImageItemInserted

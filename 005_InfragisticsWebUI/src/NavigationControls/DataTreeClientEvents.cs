@@ -175,7 +175,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_KeyDown")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView( true )]
 		public string KeyDown
@@ -208,7 +208,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_KeyPress")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string KeyPress
@@ -237,7 +237,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_KeyUp")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string KeyUp
@@ -264,7 +264,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeClick")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeClick
@@ -294,7 +294,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeCollapsed")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeCollapsed
@@ -324,7 +324,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeCollapsing")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeCollapsing
@@ -354,7 +354,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeExpanded")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeExpanded
@@ -383,7 +383,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeExpanding")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeExpanding
@@ -412,7 +412,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeHovered")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeHovered
@@ -440,7 +440,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeUnhovered")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeUnhovered
@@ -468,7 +468,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodePopulated")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodePopulated
@@ -496,7 +496,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodePopulating")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodePopulating
@@ -524,7 +524,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeEditingEntered")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.NodeEditingEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeEditingEntered
@@ -554,7 +554,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeEditingEntering")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.CancelNodeEditingEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeEditingEntering
@@ -584,7 +584,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeEditingExited")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.NodeEditingEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeEditingExited
@@ -612,7 +612,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeEditingExiting")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.CancelNodeEditingEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeEditingExiting
@@ -637,7 +637,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeEditingTextChanged")]
-		[Editor( "Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( UITypeEditor ) )]
+		[Editor( "Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( UITypeEditor ) )]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.TextChangeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeEditingTextChanged
@@ -664,7 +664,7 @@ namespace Infragistics.Web.UI.NavigationControls
         /// The function name or the function body of the client function that will be called when the node's text changes.
         /// </summary>
 		[LocalizedDescription("LD_DT_CE_NodeEditingTextChanging")]
-		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+		[Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.TextChangeEventArgs")]
 		[SwitchToDesignView(true)]
         [DefaultValue("")]
@@ -693,7 +693,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue("")]
         [NotifyParentProperty(true)]
 		[LocalizedDescription("LD_DT_CE_SelectionChanged")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeSelectionEventArgs")]
 		[SwitchToDesignView( true )]
 		public string SelectionChanged
@@ -720,7 +720,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue("")]
         [NotifyParentProperty(true)]
 		[LocalizedDescription("LD_DT_CE_SelectionChanging")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeSelectionEventArgs")]
 		[SwitchToDesignView( true )]
 		public string SelectionChanging
@@ -745,7 +745,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue("")]
         [NotifyParentProperty(true)]
 		[LocalizedDescription("LD_DT_CE_CheckBoxSelectionChanged")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeCheckBoxSelectionEventArgs")]
 		[SwitchToDesignView( true )]
 		public string CheckBoxSelectionChanged
@@ -771,7 +771,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue("")]
         [NotifyParentProperty(true)]
 		[LocalizedDescription("LD_DT_CE_NodeChecking")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView( true )]
 		public string NodeChecking
@@ -800,7 +800,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_DragStart")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeDragMoveEventArgs")]
 		[SwitchToDesignView(true)]
 		public string DragStart
@@ -829,7 +829,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_DragOver")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeDragMoveEventArgs")]
 		[SwitchToDesignView(true)]
 		public string DragMove
@@ -859,7 +859,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_DragEnter")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeDragDropEventArgs")]
 		[SwitchToDesignView(true)]
 		public string DragEnter
@@ -886,7 +886,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_DragLeave")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeDragDropEventArgs")]
 		[SwitchToDesignView(true)]
 		public string DragLeave
@@ -913,7 +913,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_DragEnd")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeDragDropEventArgs")]
 		[SwitchToDesignView(true)]
 		public string DragEnd
@@ -940,7 +940,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_DragCancel")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeDragDropEventArgs")]
 		[SwitchToDesignView(true)]
 		public string DragCancel
@@ -967,7 +967,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_DragDroped")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeDragDropEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeDropped
@@ -996,7 +996,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_DragDroping")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeDragDropEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeDropping
@@ -1023,7 +1023,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_ActivationChanged")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeActivationEventArgs")]
 		[SwitchToDesignView(true)]
 		public string ActivationChanged
@@ -1049,7 +1049,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_ActivationChanging")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeActivationEventArgs")]
 		[SwitchToDesignView(true)]
 		public string ActivationChanging
@@ -1077,7 +1077,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_DataBinding")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeRangeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string DataBinding
@@ -1108,7 +1108,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_DataBound")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeRangeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string DataBound 
@@ -1133,7 +1133,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeRendering")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
         [SwitchToDesignView(true)]
 		public string NodeRendering
@@ -1159,7 +1159,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeRendered")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeRendered
@@ -1184,7 +1184,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeCollectionRendering")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeRangeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeCollectionRendering
@@ -1209,7 +1209,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeCollectionRendered")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeRangeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeCollectionRendered
@@ -1236,7 +1236,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeAdding")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeAdding
@@ -1264,7 +1264,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeAdded")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeAdded
@@ -1292,7 +1292,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeRemoving")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeRemoving
@@ -1320,7 +1320,7 @@ namespace Infragistics.Web.UI.NavigationControls
 		[DefaultValue( "" )]
         [NotifyParentProperty( true )]
 		[LocalizedDescription("LD_DT_CE_NodeRemoved")]
-        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Fensarix.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
+        [Editor("Infragistics.Web.UI.Design.ClientSideEventEditor, Infragistics.Web.Design.v20.2, Version=20.2.20202.1, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor))]
         [ClientSideEventArguments("sender", "Infragistics.Web.UI.WebDataTree", "eventArgs", "Infragistics.Web.UI.DataTreeNodeEventArgs")]
 		[SwitchToDesignView(true)]
 		public string NodeRemoved
