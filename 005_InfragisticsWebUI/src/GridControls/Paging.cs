@@ -8,12 +8,12 @@ using Infragistics.Web.UI.Framework;
 using Infragistics.Web.UI.Framework.AppStyling;
 using Infragistics.Web.UI.Framework.Data;
 namespace Infragistics.Web.UI.GridControls {
- #region P_Paging
+ #region Paging
 
  [LocalizedDescription("BHVRD_Paging")]
  [LocalizedDisplayName("BHVR_Paging")]
  public class Paging : GridBehavior, IPaging, IBehaviorInterface, ITemplateBehavior, IRecordOffsetIndex, IInheritableBehavior, IHierarchicalBehavior {
-  #region Const_Paging
+  #region Constants
 
   internal const string BehaviorName = "Paging";
   private const string PAGESIZE = "P0";
@@ -33,9 +33,9 @@ namespace Infragistics.Web.UI.GridControls {
 
   private const int DefaultPageIndex = 0;
 
-  #endregion //Const_Paging
+  #endregion //Constants
 
-  #region P_Paging
+  #region Member Variables
 
   private bool _isPageIndexChanged;
   private StyleBot _styleBot;
@@ -55,7 +55,7 @@ namespace Infragistics.Web.UI.GridControls {
   // set to true while copying so Pager's property setter will not clear records.
   internal bool _doNotClearRecords;
 
-  #endregion //P_Paging
+  #endregion //Member Variables
 
   private RoleInfo[] _roleInfos = new RoleInfo[] 
     {
@@ -66,7 +66,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #region IBehaviorInterface Members
 
-  #region P_Paging_Name
+  #region Name
 
   /// <summary>
   /// Returns "Paging"
@@ -80,7 +80,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //Name
 
-  #region P_Paging_Enabled
+  #region Enabled
 
   /// <summary>
   /// Sets or gets a value indicating if the behavior is enabled.
@@ -104,7 +104,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //Enabled
 
-  #region P_Paging_OnLoad
+  #region OnLoad
 
   protected override void OnLoad() {
    EnsureHandledEvents();
@@ -122,7 +122,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //OnLoad
 
-  #region P_Paging_EnsureHandledEvents
+  #region EnsureHandledEvents
 
   private void EnsureHandledEvents() {
    // Nothing is wired until the grid is initialized, except in design mode, and never while the
@@ -172,7 +172,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //EnsureHandledEvents
 
-  #region P_Paging_DisconnectEvents
+  #region DisconnectEvents
 
   private void DisconnectEvents() {
    if (_beforeContentEvent != null) {
@@ -203,7 +203,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //DisconnectEvents
 
-  #region P_Paging_RegisterScripts
+  #region RegisterScripts
 
   protected override void RegisterScripts(List<System.Web.UI.ScriptReference> scriptReferences) {
    base.RegisterScripts(scriptReferences);
@@ -212,7 +212,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //RegisterScripts
 
-  #region P_Paging_OnUnload
+  #region OnUnload
 
   /// <summary>
   /// Called when the behavior is unloaded.
@@ -228,7 +228,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #region Behavior
 
-  #region P_Paging_GetRoleCount
+  #region GetRoleCount
 
   /// <summary>
   /// Subscribers should return an integer representing the number of roles needed.
@@ -241,7 +241,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion 
 
-  #region P_Paging_GetRoleInfo
+  #region GetRoleInfo
 
   /// <summary>
   /// Returns the <see cref="Infragistics.Web.UI.Framework.AppStyling.RoleInfo"/> object at a specific index.
@@ -259,7 +259,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //GetRoleInfo
 
-  #region P_Paging_RequiresDataBinding
+  #region RequiresDataBinding
 
   /// <devdoc>Subclasses need to indicate whether they require a call to DatagBind() in
   /// order to completely load.</devdoc>
@@ -275,7 +275,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #region Public Properties
 
-  #region P_Paging_PageSize
+  #region PageSize
 
   [LocalizedDescription("LD_WDG_PAGER_P_PageSize")]
   [DefaultValue(8)]
@@ -301,7 +301,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //PageSize
 
-  #region P_Paging_CurrentPageSize
+  #region CurrentPageSize
 
   [Browsable(false)]
   [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -319,7 +319,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //CurrentPageSize
 
-  #region P_Paging_PagerAppearance
+  #region PagerAppearance
 
   [LocalizedCategory("LC_Appearance")]
   [LocalizedDescription("LD_WDG_PAGER_P_PagerAppearance")]
@@ -337,7 +337,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //PagerAppearance
 
-  #region P_Paging_PagerMode
+  #region PagerMode
 
   [LocalizedDescription("LD_WDG_PAGER_P_PagerMode")]
   [DefaultValue(typeof(PagerMode), "Numeric")]
@@ -354,7 +354,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //PagerMode
 
-  #region P_Paging_PageIndex
+  #region PageIndex
 
   [LocalizedDescription("LD_WDG_PAGER_P_PageIndex")]
   [DefaultValue(0)]
@@ -382,7 +382,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //PageIndex
 
-  #region P_Paging_PageCount
+  #region PageCount
 
   [LocalizedDescription("LD_WDG_PAGER_P_PageCount")]
   [Browsable(false)]
@@ -395,7 +395,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //PageCount
 
-  #region P_Paging_DataView
+  #region DataView
 
   private DataSourceObjectView DataView {
    get {
@@ -411,7 +411,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //DataView
 
-  #region P_Paging_PagerCssClass
+  #region PagerCssClass
 
   [LocalizedDescription("LD_WDG_PAGER_P_PagerCssClass")]
   [DefaultValue("")]
@@ -428,7 +428,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //PagerCssClass
 
-  #region P_Paging_CurrentPageLinkCssClass
+  #region CurrentPageLinkCssClass
 
   [LocalizedDescription("LD_WDG_PAGER_P_CurrentPageLinkCssClass")]
   [DefaultValue("")]
@@ -445,7 +445,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //CurrentPageLinkCssClass
 
-  #region P_Paging_PageLinkCssClass
+  #region PageLinkCssClass
 
   [LocalizedDescription("LD_WDG_PAGER_P_PageLinkCssClass")]
   [DefaultValue("")]
@@ -462,7 +462,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //PageLinkCssClass
 
-  #region P_Paging_NextPageText
+  #region NextPageText
 
   [LocalizedDescription("LD_WDG_PAGER_P_NextPageText")]
   [DefaultValue("&gt;")]
@@ -479,7 +479,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //NextPageText
 
-  #region P_Paging_PreviousPageText
+  #region PreviousPageText
 
   [LocalizedDescription("LD_WDG_PAGER_P_PreviousPageText")]
   [DefaultValue("&lt;")]
@@ -496,7 +496,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //PreviousPageText
 
-  #region P_Paging_FirstPageText
+  #region FirstPageText
 
   [LocalizedDescription("LD_WDG_PAGER_P_FirstPageText")]
   [DefaultValue("&lt;&lt;")]
@@ -513,7 +513,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //FirstPageText
 
-  #region P_Paging_LastPageText
+  #region LastPageText
 
   [LocalizedDescription("LD_WDG_PAGER_P_LastPageText")]
   [DefaultValue("&gt;&gt;")]
@@ -530,7 +530,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //LastPageText
 
-  #region P_Paging_QuickPages
+  #region QuickPages
 
   [LocalizedDescription("LD_WDG_PAGER_P_QuickPages")]
   [DefaultValue(0)]
@@ -547,7 +547,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //QuickPages
 
-  #region P_Paging_EnableInheritance
+  #region EnableInheritance
 
   [LocalizedDescription("LD_WHDG_HB_P_EnableInheritance")]
   [DefaultValue(false)]
@@ -585,7 +585,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #region Protected Methods
 
-  #region P_Paging_RenderTop
+  #region RenderTop
 
   protected virtual void RenderTop(object sender, RenderEventArgs e) {
    HtmlTextWriter writer = e.Writer;
@@ -595,7 +595,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //RenderTop
 
-  #region P_Paging_RenderBottom
+  #region RenderBottom
 
   protected virtual void RenderBottom(object sender, RenderEventArgs e) {
    HtmlTextWriter writer = e.Writer;
@@ -605,7 +605,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //RenderBottom
 
-  #region P_Paging_RenderPager
+  #region RenderPager
 
   /// <param name="writer">The <b>HtmlTextWriter</b> object that receives the server control content.</param>
   protected virtual void RenderPager(HtmlTextWriter writer, PagerAppearance appearance) {
@@ -659,7 +659,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //RenderPager
 
-  #region P_Paging_RenderSeoPager
+  #region RenderSeoPager
 
   /// <param name="writer">The <b>HtmlTextWriter</b> object that receives the server control content.</param>
   protected virtual void RenderSeoPager(HtmlTextWriter writer) {
@@ -675,7 +675,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //RenderSeoPager
 
-  #region P_Paging_RenderNumericPager
+  #region RenderNumericPager
 
   /// <param name="writer">The <b>HtmlTextWriter</b> object that receives the server control content.</param>
   protected virtual void RenderNumericPager(HtmlTextWriter writer) {
@@ -707,7 +707,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //RenderNumericPager
 
-  #region P_Paging_RenderNumericFirstLastPager
+  #region RenderNumericFirstLastPager
 
   /// <param name="writer">The <b>HtmlTextWriter</b> object that receives the server control content.</param>
   protected virtual void RenderNumericFirstLastPager(HtmlTextWriter writer) {
@@ -728,7 +728,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //RenderNumericFirstLastPager
 
-  #region P_Paging_RenderNextPreviousPager
+  #region RenderNextPreviousPager
 
   /// <summary>
   /// Renders the NextPrevious pager (w/o and w/First-Last).
@@ -765,7 +765,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //RenderNextPreviousPager
 
-  #region P_Paging_RenderSeoPageLink
+  #region RenderSeoPageLink
 
   /// <param name="writer">The <b>HtmlTextWriter</b> object that receives the server control content.</param>
   /// <param name="index">Index</param>
@@ -788,7 +788,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //RenderSeoPageLink
 
-  #region P_Paging_RenderPageLink
+  #region RenderPageLink
 
   /// <param name="writer">The <b>HtmlTextWriter</b> object that receives the server control content.</param>
   /// <param name="index">Index</param>
@@ -814,7 +814,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //RenderPageLink
 
-  #region P_Paging_RenderPageLink
+  #region RenderPageLink
 
   /// <param name="writer">The <b>HtmlTextWriter</b> object that receives the server control content.</param>
   /// <param name="text">Text</param>
@@ -841,7 +841,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //RenderPageLink
 
-  #region P_Paging_WriteClientOnlyProperty
+  #region WriteClientOnlyProperty
 
   protected override void WriteClientOnlyProperty(string name, object prop) {
    base.WriteClientOnlyProperty(name, prop);
@@ -853,7 +853,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #region Private Methods
 
-  #region P_Paging_CalculatePageCount
+  #region CalculatePageCount
 
   private int CalculatePageCount() {
    WebDataGrid grid = Grid;
@@ -886,7 +886,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //CalculatePageCount
 
-  #region P_Paging_DataBound
+  #region DataBound
 
   private void DataBound(object sender, EventArgs e) {
    // If a bind returns no rows while past the first page (for example after rows were deleted),
@@ -898,7 +898,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //DataBound
 
-  #region P_Paging_DataBinding
+  #region DataBinding
 
   /// <summary>
   /// Before the grid binds, this narrows the data source to the rows of the current page. It
@@ -932,7 +932,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //DataBinding
 
-  #region P_Paging_BehaviorEvents_ResetToDefault
+  #region BehaviorEvents_ResetToDefault
 
   private void BehaviorEvents_ResetToDefault(object sender, EventArgs e) {
    PageIndex = 0;
@@ -940,7 +940,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //BehaviorEvents_ResetToDefault
 
-  #region P_Paging_BehaviorEvents_PartialResetToDefault
+  #region BehaviorEvents_PartialResetToDefault
 
   private void BehaviorEvents_PartialResetToDefault(object sender, EventArgs e) {
    PageIndex = 0;
@@ -952,7 +952,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #region Overrides
 
-  #region P_Paging_SaveClientProperties
+  #region SaveClientProperties
 
   /// <devdoc>Allows behaviors to specify properties that will be written to the
   /// client markup regardless of the behavior's Enabled state.  Not intended to
@@ -986,13 +986,13 @@ namespace Infragistics.Web.UI.GridControls {
 
   #region IPaging Members
 
-  #region P_Paging_PageIndexChanged
+  #region PageIndexChanged
 
   public event PageIndexChangedHandler PageIndexChanged { add { Grid.PageIndexChanged += value; } remove { Grid.PageIndexChanged -= value; } }
 
   #endregion //PageIndexChanged
 
-  #region P_Paging_HasPageIndexChanged
+  #region HasPageIndexChanged
 
   [Browsable(false)]
   [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -1017,7 +1017,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //HasPageIndexChanged
 
-  #region P_Paging_OnPageIndexChanged
+  #region OnPageIndexChanged
 
   public void OnPageIndexChanged(int oldIndex) {
    if (HasPageIndexChanged) {
@@ -1030,7 +1030,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //OnPageIndexChanged
 
-  #region P_Paging_OnAction
+  #region OnAction
 
   protected override void OnAction(string actionType, object id, object value, object tag) {
    base.OnAction(actionType, id, value, tag);
@@ -1058,7 +1058,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //OnAction
 
-  #region P_Paging_OnCallbackCreated
+  #region OnCallbackCreated
 
   /// <summary>
   /// For internal use only.
@@ -1072,7 +1072,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //OnCallbackCreated
 
-  #region P_Paging_OnItemCommand
+  #region OnItemCommand
 
   protected override bool OnItemCommand(object source, HandleCommandEventArgs args) {
    if (args.CommandName == "Page") {
@@ -1128,7 +1128,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //OnItemCommand
 
-  #region P_Paging_PagingClientEvents
+  #region PagingClientEvents
 
   /// <devdoc>Property for getting at events associated with the behavior.</devdoc>
   [TypeConverter(typeof(System.ComponentModel.ExpandableObjectConverter))]
@@ -1145,7 +1145,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //PagingClientEvents
 
-  #region P_Paging_CreateClientEvents
+  #region CreateClientEvents
 
   protected override ClientEventsBase CreateClientEvents() {
    return new PagingClientEvents(Grid, this, IsTrackingViewState);
@@ -1153,7 +1153,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //CreateClientEvents
 
-  #region P_Paging_PageIndexChanging
+  #region PageIndexChanging
 
   private event PageIndexChangingHandler _pageIndexChanging;
   event PageIndexChangingHandler IPaging.PageIndexChanging {
@@ -1167,7 +1167,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //PageIndexChanging
 
-  #region P_Paging_OnPageIndexChanging
+  #region OnPageIndexChanging
 
   /// <summary>
   /// Fires IPaging_PageIndexChanging event
@@ -1184,7 +1184,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #region ITemplateContainer Members
 
-  #region P_Paging_PagerTemplate
+  #region PagerTemplate
 
   [Browsable(false)]
   [PersistenceMode(PersistenceMode.InnerProperty)]
@@ -1199,7 +1199,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //PagerTemplate
 
-  #region P_Paging_PagerTemplateContainerTop
+  #region PagerTemplateContainerTop
 
   [Browsable(false)]
   [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -1214,7 +1214,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //PagerTemplateContainerTop
 
-  #region P_Paging_PagerTemplateContainerBottom
+  #region PagerTemplateContainerBottom
 
   [Browsable(false)]
   [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -1246,7 +1246,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //ITemplateContainer_PagerTemplateContainer
 
-  #region P_Paging_HasPagerTemplate
+  #region HasPagerTemplate
 
   [Browsable(false)]
   [DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
@@ -1260,7 +1260,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //HasPagerTemplate
 
-  #region P_Paging_ITemplateContainer_GetTemplateNames
+  #region ITemplateContainer_GetTemplateNames
 
   public string[] GetTemplateNames() {
    return new string[] { "PagerTemplate", SR.GetString("PagerTemplate") };
@@ -1268,7 +1268,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //ITemplateContainer_GetTemplateNames
 
-  #region P_Paging_InstantiateTemplates
+  #region InstantiateTemplates
 
   public void InstantiateTemplates() {
    // A template is instantiated only the first time, into the containers that match the current
@@ -1302,7 +1302,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #region IRecordOffsetIndex Members
 
-  #region P_Paging_RecordOffsetIndex
+  #region RecordOffsetIndex
 
   int IRecordOffsetIndex.RecordOffsetIndex {
    get {
@@ -1318,7 +1318,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #region IInheritableBehavior Members
 
-  #region P_Paging_CopyTo
+  #region CopyTo
 
   /// <summary>
   /// For internal use only.
@@ -1339,9 +1339,9 @@ namespace Infragistics.Web.UI.GridControls {
    }
   }
 
-  #endregion //Paging_CopyTo
+  #endregion //CopyTo
 
-  #region P_Paging_LoadViewState
+  #region LoadViewState
 
   protected override void LoadViewState(object savedState) {
    base.LoadViewState(savedState);
@@ -1358,7 +1358,7 @@ namespace Infragistics.Web.UI.GridControls {
 
   #endregion //LoadViewState
   
-  #region P_Paging_CopyBandEvents
+  #region CopyBandEvents
 
   void IInheritableBehavior.CopyBandEvents(IBand band) {
    Band gridBand = band as Band;
@@ -1381,5 +1381,5 @@ namespace Infragistics.Web.UI.GridControls {
   #endregion //Methods
  }
 
- #endregion //P_Paging
+ #endregion //Paging
 }
