@@ -367,7 +367,7 @@ namespace Infragistics.Web.UI.GridControls
 			foreach( KeyValuePair<string, object> entry in fieldStates )
 			{
 				// From client previous column layout
-				GridField field = (GridField)(object)Grid.Fields[int.Parse( entry.Key )];
+				GridField field = Grid.Fields[int.Parse( entry.Key )];
 				if( field != null )
 				{
 					( (IClientState)field ).LoadClientProperties( entry.Value as object[] );
@@ -726,7 +726,7 @@ namespace Infragistics.Web.UI.GridControls
 			this.Grid._suspendCustomDataBind = false;
 			if( DeferLoadPostDataProcessing )
 			{
-				( this.Grid as WebDataGrid ).RequireDataBinding( false );
+				this.Grid.RequireDataBinding( false );
 			}
 
 			base.HandleRaisePostDataChangedEvent();
@@ -737,7 +737,7 @@ namespace Infragistics.Web.UI.GridControls
 			while( i-- > 0 )
 			{
 				WebControl editorObj = editorProviders[i].GetEditor( );
-				RunBot editorBot = ( (object)editorObj is IControlMain ? ( (IControlMain)(object)editorObj ).RunBot : null );
+				RunBot editorBot = ( editorObj is IControlMain ? ( (IControlMain)editorObj ).RunBot : null );
 
 				// Editors that already loaded their client data are skipped, so post data is never
 				// processed twice.

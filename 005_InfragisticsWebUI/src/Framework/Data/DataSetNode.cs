@@ -219,8 +219,7 @@ namespace Infragistics.Web.UI.Framework.Data
             PropertyDescriptor defaultProperty = TypeDescriptor.GetDefaultProperty(this._item);
             if (defaultProperty == null)
                 return null;
-            DataSetNodePropertyDescriptor dspd = new DataSetNodePropertyDescriptor(defaultProperty);
-            return dspd;
+            return new DataSetNodePropertyDescriptor(defaultProperty);
 		}
         public object GetEditor( Type editorBaseType)
 		{
