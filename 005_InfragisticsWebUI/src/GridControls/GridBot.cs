@@ -244,8 +244,8 @@ namespace Infragistics.Web.UI.GridControls
 			position += behaviorCount.Count;
 
 			// behaviorCount returns the count of behavior positional state objects.  Enabled Column behaviors are dynamically applied and loaded via the rendering process.
-			BehaviorCount bCount2 = new BehaviorCount( 0 );
-            ( (IClientState)bCount2 ).LoadClientState( objects[position++] as object[] );
+			BehaviorCount enabledBehaviorCount = new BehaviorCount( 0 );
+            ( (IClientState)enabledBehaviorCount ).LoadClientState( objects[position++] as object[] );
 			// Everything after the behavior count is copied, including any client binding objects.
 			// The behavior loop reads by index and stops when it runs out, so trailing entries are
 			// not applied as behaviors.
@@ -258,11 +258,11 @@ namespace Infragistics.Web.UI.GridControls
 				// behaviors, so they are skipped here. For example, 2 bindings and 3 behaviors
 				// return position + 3 + 3.
 				int clientBindingCount = 1 + Grid.ClientBindingSettings.Count;
-				return position + bCount2.Count + clientBindingCount;
+				return position + enabledBehaviorCount.Count + clientBindingCount;
 			}
 			else
 			{
-				return position + bCount2.Count;
+				return position + enabledBehaviorCount.Count;
 			}
 		}
 

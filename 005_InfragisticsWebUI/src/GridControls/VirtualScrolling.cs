@@ -651,9 +651,9 @@ namespace Infragistics.Web.UI.GridControls
             if (!Grid.EnableClientRendering)
             {
                 // The buffer gives room for a large row table before it grows.
-                StringBuilder r = new StringBuilder(65536);
-                StringWriter s = new StringWriter(r);
-                HtmlTextWriter w = new HtmlTextWriter(s);
+                StringBuilder builder = new StringBuilder(65536);
+                StringWriter stringWriter = new StringWriter(builder);
+                HtmlTextWriter writer = new HtmlTextWriter(stringWriter);
                 // Lets other behaviors prepare before the rows are rendered.
                 Grid.BehaviorEvents.OnRenderingContent();
 
@@ -670,11 +670,11 @@ namespace Infragistics.Web.UI.GridControls
                 xmlTransformSettings.NewLineChars = "";
                 XmlReader inputData = XmlReader.Create(new StringReader(Grid.XmlRoot.CreateNavigator().OuterXml));
                 XmlWriter outputData =
-                    XmlWriter.Create(w, xmlTransformSettings);
+                    XmlWriter.Create(writer, xmlTransformSettings);
                 transform.Transform(inputData, outputData); // output the transform.
 
                 // The string is trimmed here since serialization would trim it anyway.
-                response.RowsHTML = r.ToString().Trim();  // Serialize trims the string ...
+                response.RowsHTML = builder.ToString().Trim();  // Serialize trims the string ...
 
                 responseJSONString.Append("\"vsResponse\":");
                 responseJSONString.Append(BaseGrid.JavaScriptSerializer.Serialize(response)); // Response object to json

@@ -129,18 +129,18 @@ namespace Infragistics.Web.UI.Framework.Data
 				}
 
 				//Self-ref relation
-				string[] builder = new string[selfRefRelation.ChildColumns.Length];
-				for (int i = 0; i < builder.Length; i++)
+				string[] conditions = new string[selfRefRelation.ChildColumns.Length];
+				for (int i = 0; i < conditions.Length; i++)
 				{
 					// Example: a child column ParentId gives the filter "ParentId IS NULL".
 					// Composite keys join their columns with AND.
-					builder[i] = String.Format("{0} IS NULL", selfRefRelation.ChildColumns[i]);
+					conditions[i] = String.Format("{0} IS NULL", selfRefRelation.ChildColumns[i]);
 				}
 
 				// Uses a new view rather than DefaultView, so the row filter does not change the
 				// table's shared default view.
 				DataView dataView = new DataView(table);
-				dataView.RowFilter = String.Join(" AND ", builder);
+				dataView.RowFilter = String.Join(" AND ", conditions);
 				foreach (DataRowView rowView in dataView)
 				{
 					base.Add(new DataSetNode(rowView, table.TableName));

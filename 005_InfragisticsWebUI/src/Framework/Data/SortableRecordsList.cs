@@ -234,11 +234,11 @@ namespace Infragistics.Web.UI.Framework.Data
 		{
 			// Reads the record before removing its key, because the lookup needs the Hashtable
 			// entry.
-			var r = this[key];
+			var record = this[key];
 			if (key != null)
 				_hastable.Remove(key);
 
-			_arrayList.Remove(r);
+			_arrayList.Remove(record);
 			return true;
 		}
 
