@@ -41,10 +41,10 @@ namespace zalveRen.Business.Service.Explorer
             #endregion
 
             #region SQL String Condition Addition
-            DataTable CheckFlag = DataHelper.GetDataTable(sql + "MappingName = @mappingName", parameters);
+            DataTable lookupTable = DataHelper.GetDataTable(sql + "MappingName = @mappingName", parameters);
             #endregion
 
-            return CheckFlag != null && CheckFlag.Rows.Count > 0 ? (CheckFlag.Rows[0].IsNull(0) ? (int?)null : Convert.ToInt32(CheckFlag.Rows[0].ItemArray[0])) : -1;
+            return lookupTable != null && lookupTable.Rows.Count > 0 ? (lookupTable.Rows[0].IsNull(0) ? (int?)null : Convert.ToInt32(lookupTable.Rows[0].ItemArray[0])) : -1;
         }
     }
 }
