@@ -21,7 +21,7 @@ namespace zalveRen.Business.Service.Common
             p2.Direction = ParameterDirection.Output;
 
             var dbContext = new EquipContext();
-            var nextRecord = dbContext.Database.ExecuteSqlCommand(sql,p1, p2);
+            dbContext.Database.ExecuteSqlCommand(sql,p1, p2);
 
             // Read only after execution, since output values arrive when the command completes.
             return p2.Value.ToString();
