@@ -29,7 +29,7 @@ namespace zalveRen.Business.Service.Training
             string BaseUrl = CommonHelper.GetConfigSetting("PasswordResetBaseUrl", "");
 
             // Email the password reset link to the user
-            EmailJobDetails(BaseUrl, Email, PasswordRequest);
+            EmailPasswordResetLink(BaseUrl, Email, PasswordRequest);
 
         }
 
@@ -59,7 +59,7 @@ namespace zalveRen.Business.Service.Training
         /// <param name="BaseURL"></param>
         /// <param name="Email"></param>
         /// <param name="Request"></param>
-        private static void EmailJobDetails(string BaseURL, string Email, BRINERIA_TrainingPasswordResetRequest Request)
+        private static void EmailPasswordResetLink(string BaseURL, string Email, BRINERIA_TrainingPasswordResetRequest Request)
         {
 
             MicrositeSettingsService msService = new MicrositeSettingsService();
