@@ -86,7 +86,7 @@ namespace zalveRen.Business.Service
             // User - If this is not specified, the cross-user switch is disabled
             SqlParameter spUserId = new SqlParameter("@UserId", userId);
 
-            string parameters = sql + "@UserId, ";
+            string commandText = sql + "@UserId, ";
             if (userId == null)
             {
                 spUserId.Value = DBNull.Value;
@@ -94,23 +94,23 @@ namespace zalveRen.Business.Service
             param.Add(spUserId);
 
             SqlParameter spLookupId = new SqlParameter("@LookupId", (int)lookup);
-            parameters += "@LookupId, ";
+            commandText += "@LookupId, ";
             param.Add(spLookupId);
 
             SqlParameter spSearchText = new SqlParameter("@SearchText", searchText);
 
-            parameters += "@SearchText, ";
+            commandText += "@SearchText, ";
 
             param.Add(spSearchText);
 
             SqlParameter spFootprint = new SqlParameter("@IgnoreFootprint", false);
-            parameters += "@IgnoreFootprint, ";
+            commandText += "@IgnoreFootprint, ";
 
             param.Add(spFootprint);
             
             SqlParameter spMsg = new SqlParameter("@msg", SqlDbType.VarChar, 1000);
             spMsg.Direction = ParameterDirection.Output;
-            parameters += " @msg output, ";
+            commandText += " @msg output, ";
 
             param.Add(spMsg);
 
@@ -122,7 +122,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionParameter1.Value = DBNull.Value;
             }
-            parameters += "@RestrictionName1, ";
+            commandText += "@RestrictionName1, ";
 
             param.Add(restrictionParameter1);
 
@@ -133,7 +133,7 @@ namespace zalveRen.Business.Service
                 restrictionValueParameter1.Value = DBNull.Value;
             }
 
-            parameters += "@RestrictionValue1, ";
+            commandText += "@RestrictionValue1, ";
 
             param.Add(restrictionValueParameter1);
 
@@ -144,7 +144,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionParameter2.Value = DBNull.Value;
             }
-            parameters += "@RestrictionName2, ";
+            commandText += "@RestrictionName2, ";
 
             param.Add(restrictionParameter2);
 
@@ -154,7 +154,7 @@ namespace zalveRen.Business.Service
                 restrictionValueParameter2.Value = DBNull.Value;
             }
 
-            parameters += "@RestrictionValue2, ";
+            commandText += "@RestrictionValue2, ";
 
 
             param.Add(restrictionValueParameter2);
@@ -165,7 +165,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionParameter3.Value = DBNull.Value;
             }
-            parameters += "@RestrictionName3, ";
+            commandText += "@RestrictionName3, ";
 
             param.Add(restrictionParameter3);
 
@@ -174,7 +174,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionValueParameter3.Value = DBNull.Value;
             }
-            parameters += "@RestrictionValue3, ";
+            commandText += "@RestrictionValue3, ";
 
 
             param.Add(restrictionValueParameter3);
@@ -186,7 +186,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionParameter4.Value = DBNull.Value;
             }
-            parameters += "@RestrictionName4, ";
+            commandText += "@RestrictionName4, ";
 
             param.Add(restrictionParameter4);
 
@@ -195,7 +195,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionValueParameter4.Value = DBNull.Value;
             }
-            parameters += "@RestrictionValue4, ";
+            commandText += "@RestrictionValue4, ";
 
             param.Add(restrictionValueParameter4);
 
@@ -205,7 +205,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionParameter5.Value = DBNull.Value;
             }
-            parameters += "@RestrictionName5, ";
+            commandText += "@RestrictionName5, ";
 
             param.Add(restrictionParameter5);
 
@@ -214,7 +214,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionValueParameter5.Value = DBNull.Value;
             }
-            parameters += "@RestrictionValue5, ";
+            commandText += "@RestrictionValue5, ";
 
             param.Add(restrictionValueParameter5);
 
@@ -224,7 +224,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionParameter6.Value = DBNull.Value;
             }
-            parameters += "@RestrictionName6, ";
+            commandText += "@RestrictionName6, ";
 
             param.Add(restrictionParameter6);
 
@@ -233,7 +233,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionValueParameter6.Value = DBNull.Value;
             }
-            parameters += "@RestrictionValue6, ";
+            commandText += "@RestrictionValue6, ";
 
 
             param.Add(restrictionValueParameter6);
@@ -245,7 +245,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionParameter7.Value = DBNull.Value;
             }
-            parameters += "@RestrictionName7, ";
+            commandText += "@RestrictionName7, ";
 
             param.Add(restrictionParameter7);
 
@@ -254,7 +254,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionValueParameter7.Value = DBNull.Value;
             }
-            parameters += "@RestrictionValue7, ";
+            commandText += "@RestrictionValue7, ";
 
             param.Add(restrictionValueParameter7);
 
@@ -264,7 +264,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionParameter8.Value = DBNull.Value;
             }
-            parameters += "@RestrictionName8, ";
+            commandText += "@RestrictionName8, ";
 
             param.Add(restrictionParameter8);
 
@@ -273,7 +273,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionValueParameter8.Value = DBNull.Value;
             }
-            parameters += "@RestrictionValue8, ";
+            commandText += "@RestrictionValue8, ";
 
 
             param.Add(restrictionValueParameter8);
@@ -284,7 +284,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionParameter9.Value = DBNull.Value;
             }
-            parameters += "@RestrictionName9, ";
+            commandText += "@RestrictionName9, ";
 
             param.Add(restrictionParameter9);
 
@@ -293,7 +293,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionValueParameter9.Value = DBNull.Value;
             }
-            parameters += "@RestrictionValue9, ";
+            commandText += "@RestrictionValue9, ";
 
             param.Add(restrictionValueParameter9);
 
@@ -303,7 +303,7 @@ namespace zalveRen.Business.Service
             {
                 restrictionParameter10.Value = DBNull.Value;
             }
-            parameters += "@RestrictionName10, ";
+            commandText += "@RestrictionName10, ";
 
             param.Add(restrictionParameter10);
 
@@ -312,11 +312,11 @@ namespace zalveRen.Business.Service
             {
                 restrictionValueParameter10.Value = DBNull.Value;
             }
-            parameters += "@RestrictionValue10 ";
+            commandText += "@RestrictionValue10 ";
 
             param.Add(restrictionValueParameter10);
 
-            return DataHelper.GetDataTable(parameters, param);
+            return DataHelper.GetDataTable(commandText, param);
 
         }
 
