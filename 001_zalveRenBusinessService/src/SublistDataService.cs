@@ -32,11 +32,11 @@ namespace zalveRen.Business.Service
         }
 
         
-        public DataTable GetSublistData(string objectId, string fk, string fkValue)
+        public DataTable GetSublistData(string dbObject, string fk, string fkValue)
         {
               
             
-            string sql = "SELECT " + ExplorerGrid.FieldNameList + " FROM " + objectId +
+            string sql = "SELECT " + ExplorerGrid.FieldNameList + " FROM " + dbObject +
                " WHERE " + fk + " = @objectId ";
 
                 if (!string.IsNullOrEmpty(BaseFilter))
