@@ -55,11 +55,11 @@ namespace zalveRen.Business.Service.Job
             {
                 return jobTasks.Where(s => s.JobId.Trim() == jobId.Trim()).ToList();
             }
-            var job = db.JobTask.Where(s => s.JobId == jobId);
-            jobTasks.AddRange(job.ToList());
+            var storedTasks = db.JobTask.Where(s => s.JobId == jobId);
+            jobTasks.AddRange(storedTasks.ToList());
             // The query runs a second time here, returning fresh objects that are not the ones
             // held in the session.
-            return job.ToList();
+            return storedTasks.ToList();
         }
 
         /// <summary>
