@@ -39,7 +39,7 @@ namespace zalveRen.Business.Service.Job
         /// Ids of jobs whose parts were already loaded into the session list; a job listed here is
         /// served from the session, not the database.
         /// </summary>
-        private List<string> sparePartJobId
+        private List<string> loadedJobIds
         {
             get { return (List<string>)System.Web.HttpContext.Current.Session["SparePartJobId"]; }
             set { System.Web.HttpContext.Current.Session["SparePartJobId"] = value; }
@@ -57,7 +57,7 @@ namespace zalveRen.Business.Service.Job
             }
             if (isSparePartJobIdNull)
             {
-                sparePartJobId = new List<string>();
+                loadedJobIds = new List<string>();
             }
         }
 
@@ -66,7 +66,7 @@ namespace zalveRen.Business.Service.Job
         {
             // Once a job is loaded, its session copy wins, so unsaved edits and deletions are not
             // overwritten by a reload.
-            if (sparePartJobId.Any(s => s == jobId.Trim()))
+            if (loadedJobIds.Any(s => s == jobId.Trim()))
             {
                 return spareParts.Where(p => p.JobId.Trim() == jobId.Trim()).ToList();                
             }
@@ -77,7 +77,7 @@ namespace zalveRen.Business.Service.Job
             var jobSpareParts = db.SparePartJob.Where(p => p.JobId.Trim() == jobId.Trim()).ToList();
             spareParts.AddRange(jobSpareParts);
             // Stored trimmed to match the trimmed comparison above.
-            sparePartJobId.Add(jobId.Trim());
+            loadedJobIds.Add(jobId.Trim());
             return jobSpareParts.ToList();            
         }
 
