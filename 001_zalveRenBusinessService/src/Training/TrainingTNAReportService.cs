@@ -18,8 +18,8 @@ namespace zalveRen.Business.Service.Training
 
         public System.Data.DataTable GetAllTNAStats()
         {
-            SummaryService db = new SummaryService("BRINERIA_CompGroupSummaryForSimple");            
-            return db.GetAllSummaryData();
+            SummaryService summaryService = new SummaryService("BRINERIA_CompGroupSummaryForSimple");            
+            return summaryService.GetAllSummaryData();
         }
 
         public System.Data.DataTable GetAllTNAStatsForManager(string personnelId)
@@ -31,22 +31,22 @@ namespace zalveRen.Business.Service.Training
 
             List<Parameter> parameters = new List<Parameter>();
 
-            SummaryService db = new SummaryService("BRINERIA_CompGroupSummaryForSimple");
+            SummaryService summaryService = new SummaryService("BRINERIA_CompGroupSummaryForSimple");
             int cnt = 0;
-            db.BaseFilter = "";
+            summaryService.BaseFilter = "";
             foreach (BRINERIACompetenceGroupManagers cg in CGList)
             {            
-                db.BaseFilter += "  "+ "@CompetenceGroupId" + cnt.ToString() +",";
+                summaryService.BaseFilter += "  "+ "@CompetenceGroupId" + cnt.ToString() +",";
                 parameters.Add(new Parameter("@CompetenceGroupId" + cnt.ToString(), cg.CompetenceGroupId + "  ", SqlDbType.VarChar));
                 cnt++;
             }
-            if (!string.IsNullOrEmpty(db.BaseFilter))
+            if (!string.IsNullOrEmpty(summaryService.BaseFilter))
             {
-                db.BaseFilter = db.BaseFilter.TrimEnd(',');
-                db.BaseFilter = " CompetenceGroupId IN ("+db.BaseFilter+") ";
+                summaryService.BaseFilter = summaryService.BaseFilter.TrimEnd(',');
+                summaryService.BaseFilter = " CompetenceGroupId IN ("+summaryService.BaseFilter+") ";
             }
-            db.SetParameters(parameters);
-            return db.GetAllSummaryDataExplicit();
+            summaryService.SetParameters(parameters);
+            return summaryService.GetAllSummaryDataExplicit();
         }
 
 
@@ -62,10 +62,10 @@ namespace zalveRen.Business.Service.Training
 
         public System.Data.DataTable GetAllTNAStaffStatsById(string CompetenceGroupId)
         {
-            SummaryService db = new SummaryService("BRINERIA_UserSummaryForSimple");
-            db.BaseFilter = " CompetenceGroupId = @CompetenceGroupId";
-            db.AddParameter("@CompetenceGroupId", CompetenceGroupId, SqlDbType.NVarChar);
-            return db.GetAllSummaryDataExplicit();
+            SummaryService summaryService = new SummaryService("BRINERIA_UserSummaryForSimple");
+            summaryService.BaseFilter = " CompetenceGroupId = @CompetenceGroupId";
+            summaryService.AddParameter("@CompetenceGroupId", CompetenceGroupId, SqlDbType.NVarChar);
+            return summaryService.GetAllSummaryDataExplicit();
             
 
         }
