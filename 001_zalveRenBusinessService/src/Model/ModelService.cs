@@ -10,6 +10,7 @@ using zalveRen.Core.Domain.Training;
 using zalveRen.Core.Domain.Users;
 using zalveRen.Core.Domain.WorkOrders;
 using zalveRen.Data;
+using zalveRen.Core.Ixveren;
 
 namespace zalveRen.Business.Service.Model
 {
@@ -69,7 +70,7 @@ namespace zalveRen.Business.Service.Model
             db.Database.ExecuteSqlCommand(sql, parms.ToArray());
             // EntityTypeId 11 is the value that RemoveModelImage and GetModelImageLinks filter on.
             // A link written with any other value would not be found by them.
-            db.ExplorerDocumentLink.Add(new ExplorerDocumentLink() { DocumentId = DocumentId, DocumentLinkId = Guid.NewGuid().ToString(), EntityId = ModelId, EntityTypeId = 11 });
+            db.ExplorerDocumentLink.Add(new ExplorerDocumentLink() { DocumentId = DocumentId, DocumentLinkId = Guid.NewGuid().ToString(), EntityId = ModelId, EntityTypeId = (int)IP2EntityType.Model });
             db.SaveChanges();
         }
         public static void RemoveModelImage(string ModelId)
@@ -79,7 +80,7 @@ namespace zalveRen.Business.Service.Model
                        join ed in db.ExplorerDocument
                        on edl.DocumentId equals ed.DocumentId
                        where ed.DocumentTypeId == DocumentTypeId &&
-                               edl.EntityId == ModelId && edl.EntityTypeId == 11
+                               edl.EntityId == ModelId && edl.EntityTypeId == (int)IP2EntityType.Model
                        select new { edl, ed }).ToList();
             // Links are removed and saved before their documents, since a link row refers to its
             // document and deleting the documents first could fail on that reference. A document
@@ -111,7 +112,7 @@ namespace zalveRen.Business.Service.Model
                         join edl in db.ExplorerDocumentLink
                             on ed.DocumentId equals edl.DocumentId
                         where ed.DocumentTypeId == DocumentTypeId &&
-                        edl.EntityTypeId == 11 && ModelIds.Contains(edl.EntityId)
+                        edl.EntityTypeId == (int)IP2EntityType.Model && ModelIds.Contains(edl.EntityId)
                         select edl).ToList();
                     
             }
