@@ -49,7 +49,7 @@ namespace zalveRen.Business.Service.Job
             parms.Add(new SqlParameter("@JobTypeShortName", (Job.JobTypeShortName != null ? (object)Job.JobTypeShortName : System.DBNull.Value)));
             sql += "@JobTypeShortName, ";
             // Always sends an empty string, never a user id.
-            parms.Add(new SqlParameter("@UserId", (object)""));
+            parms.Add(new SqlParameter("@UserId", ""));
             sql += "@UserId, ";
             // When DeconCert is false the procedure receives NULL, otherwise the literal "Yes".
             parms.Add(new SqlParameter("@DeconCert", (Job.DeconCert==false ? System.DBNull.Value : (object)"Yes")));

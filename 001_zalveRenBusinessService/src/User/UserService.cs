@@ -284,7 +284,7 @@ namespace zalveRen.Business.Service.User
             double key = 0;
             for (int i = 0; i < PlainText.Length; i++)
             {
-                double ascii = PlainText[i] * Math.Pow((double)Seed, (double)(i + 1));
+                double ascii = PlainText[i] * Math.Pow(Seed, i + 1);
                 key += ascii;
             }
 
