@@ -15,11 +15,9 @@ namespace zalveRen.Business.Service.User
         {
             EquipContext context = new EquipContext();
 
-            Group group = (from g in context.Group
+            return (from g in context.Group
                            where g.GroupId == GroupId
                            select g).FirstOrDefault();
-
-            return group;
         }
 
         /// <summary>
@@ -29,20 +27,18 @@ namespace zalveRen.Business.Service.User
         {
             EquipContext context = new EquipContext();
 
-            UserGrouplk user = (from u in context.UserGroupLink
+            UserGrouplk link = (from u in context.UserGroupLink
                                where u.UserId == UserId
                                select u).FirstOrDefault();
 
-            if (user == null)
+            if (link == null)
             {
                 return null;
             }
 
-            Group group = (from g in context.Group
-                           where g.GroupId == user.GroupId
+            return (from g in context.Group
+                           where g.GroupId == link.GroupId
                            select g).FirstOrDefault();
-
-            return group;
         }
     }
 
