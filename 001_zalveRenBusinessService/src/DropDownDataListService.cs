@@ -505,9 +505,7 @@ namespace zalveRen.Business.Service
 
             using (var context = new EquipContext())
             {
-                List<DropDownDataList> dataList = context.Database.SqlQuery<DropDownDataList>(sql).ToList();
-
-                return dataList;
+                return context.Database.SqlQuery<DropDownDataList>(sql).ToList();
             }
         }
 

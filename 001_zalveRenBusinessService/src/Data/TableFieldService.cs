@@ -32,8 +32,7 @@ namespace zalveRen.Business.Service.Data
             #endregion
             // ToList runs the query now, so the later lookups use this snapshot and do not go back
             // to the database.
-            var t = db.Database.SqlQuery<zalveRen.Core.Data.DataTableField>(SQL, tableNameParam);
-            DataTableField = t.ToList<zalveRen.Core.Data.DataTableField>();
+            DataTableField = db.Database.SqlQuery<zalveRen.Core.Data.DataTableField>(SQL, tableNameParam).ToList<zalveRen.Core.Data.DataTableField>();
         }
         #endregion
 

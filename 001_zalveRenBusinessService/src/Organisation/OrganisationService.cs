@@ -30,9 +30,7 @@ namespace zalveRen.Business.Service.Organisation
         {
 
          
-            var Result = db.Branch.Where(b => b.BranchId == Serviceid).FirstOrDefault();
-            
-            return Result?.OrganisationId;
+            return db.Branch.Where(b => b.BranchId == Serviceid).FirstOrDefault()?.OrganisationId;
 
         }
     }

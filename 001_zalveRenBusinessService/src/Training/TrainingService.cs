@@ -366,8 +366,7 @@ namespace zalveRen.Business.Service.Training
         {
             using (var context = new EquipContext())
             {
-                var ret = context.TrainingUser.Where(t => t.PersonnelId.Trim() == personnelId.Trim()).FirstOrDefault();
-                return ret;
+                return context.TrainingUser.Where(t => t.PersonnelId.Trim() == personnelId.Trim()).FirstOrDefault();
             }
         }
 

@@ -54,9 +54,7 @@ namespace zalveRen.Business.Service.Training
         public List<BRINERIA_UserSummaryForSimple> GetAllTNAStaffStats()
         {
             EquipContext _context = new EquipContext();
-            List<BRINERIA_UserSummaryForSimple> result = _context.BRINERIA_UserSummaryForSimple.AsNoTracking().ToList();
-
-            return result;
+            return _context.BRINERIA_UserSummaryForSimple.AsNoTracking().ToList();
 
         }
 
@@ -73,9 +71,7 @@ namespace zalveRen.Business.Service.Training
         public BRINERIA_UserSummaryForSimple GetTNAStaffStatsById(string PersonnelId, string CompetenceGroupId)
         {
             EquipContext _context = new EquipContext();
-            BRINERIA_UserSummaryForSimple result = _context.BRINERIA_UserSummaryForSimple.Where(g => g.CompetenceGroupId == CompetenceGroupId && g.PersonnelId == PersonnelId).FirstOrDefault();
-
-            return result;
+            return _context.BRINERIA_UserSummaryForSimple.Where(g => g.CompetenceGroupId == CompetenceGroupId && g.PersonnelId == PersonnelId).FirstOrDefault();
 
         }
 
@@ -88,9 +84,7 @@ namespace zalveRen.Business.Service.Training
             param.Add(new SqlParameter("@CompetenceGroupId", competenceGroupId == null ? (object)DBNull.Value : competenceGroupId));
             
         
-            BRINERIA_GetStaffTNAStatsForGroup res = _context.Database.SqlQuery<BRINERIA_GetStaffTNAStatsForGroup>("BRINERIA_GetStaffTNAStatsForGroup @PersonnelId, @CompetenceGroupId", param.ToArray()).FirstOrDefault(); ;
-
-            return res;
+            return _context.Database.SqlQuery<BRINERIA_GetStaffTNAStatsForGroup>("BRINERIA_GetStaffTNAStatsForGroup @PersonnelId, @CompetenceGroupId", param.ToArray()).FirstOrDefault();
         }
 
         public BRINERIA_GetStaffTNAStats GetStaffTNAStats(string personnelId)
@@ -102,9 +96,7 @@ namespace zalveRen.Business.Service.Training
             param.Add(new SqlParameter("@PersonnelId", personnelId == null ? (object)DBNull.Value : personnelId));
             
 
-            BRINERIA_GetStaffTNAStats res = _context.Database.SqlQuery<BRINERIA_GetStaffTNAStats>("BRINERIA_GetStaffTNAStats @PersonnelId", param.ToArray()).FirstOrDefault(); ;
-
-            return res;
+            return _context.Database.SqlQuery<BRINERIA_GetStaffTNAStats>("BRINERIA_GetStaffTNAStats @PersonnelId", param.ToArray()).FirstOrDefault();
         }    
         
     }
