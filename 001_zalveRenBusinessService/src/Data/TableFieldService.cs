@@ -9,7 +9,7 @@ namespace zalveRen.Business.Service.Data
     public class TableFieldService
     {
         #region Member Variables
-        List<zalveRen.Core.Data.DataTableField> DataTableField;
+        List<zalveRen.Core.Data.DataTableField> dataTableFields;
         #endregion
 
         #region Constructors
@@ -32,7 +32,7 @@ namespace zalveRen.Business.Service.Data
             #endregion
             // ToList runs the query now, so the later lookups use this snapshot and do not go back
             // to the database.
-            DataTableField = db.Database.SqlQuery<zalveRen.Core.Data.DataTableField>(SQL, tableNameParam).ToList<zalveRen.Core.Data.DataTableField>();
+            dataTableFields = db.Database.SqlQuery<zalveRen.Core.Data.DataTableField>(SQL, tableNameParam).ToList<zalveRen.Core.Data.DataTableField>();
         }
         #endregion
 
@@ -41,7 +41,7 @@ namespace zalveRen.Business.Service.Data
         public bool IsFieldInDataList(string fieldName)
         {
             // Names are compared with case-sensitive string equality.
-            var result = from d in DataTableField
+            var result = from d in dataTableFields
                          where d.FieldName == fieldName
                          select d;
             return result.ToList().Count > 0;
@@ -49,7 +49,7 @@ namespace zalveRen.Business.Service.Data
 
         public DataTableField GetDataTableField(string fieldName)
         {
-            var result = from d in DataTableField
+            var result = from d in dataTableFields
                          where d.FieldName == fieldName
                          select d;
 
