@@ -224,8 +224,7 @@ namespace zalveRen.Core.Module
                         phTabDetail.Controls.Add(controlBuilder.CreateWell(tabField, specialMappingPosition, label));
                         break;
                     case "guide":
-                        string str = tabField.Label;
-                        controlBuilder.CreateGuide(tabField, specialMappingPosition, str);
+                        controlBuilder.CreateGuide(tabField, specialMappingPosition, tabField.Label);
                         break;
                     case "addjobbutton":
                         break;
@@ -458,9 +457,9 @@ namespace zalveRen.Core.Module
 
                                     string label = item.Label;
                                     ValidationHelper validator = new ValidationHelper();
-                                    if (validator.ValidateSQLData(tableField.DataType, HttpUtility.HtmlEncode(item.likelihoodValue.Text), (int)(tableField.MaxLength)) && Convert.ToInt32(HttpUtility.HtmlEncode(item.likelihoodValue.Text)) <= 5 && Convert.ToInt32(HttpUtility.HtmlEncode(item.likelihoodValue.Text)) >= 1)
+                                    if (validator.ValidateSQLData(tableField.DataType, HttpUtility.HtmlEncode(item.likelihoodValue.Text), tableField.MaxLength) && Convert.ToInt32(HttpUtility.HtmlEncode(item.likelihoodValue.Text)) <= 5 && Convert.ToInt32(HttpUtility.HtmlEncode(item.likelihoodValue.Text)) >= 1)
                                     {
-                                        if (validator.ValidateSQLData(tableField.DataType, HttpUtility.HtmlEncode(item.consequenceValue.Text), (int)(tableField.MaxLength)) && Convert.ToInt32(HttpUtility.HtmlEncode(item.consequenceValue.Text)) <= 5 && Convert.ToInt32(HttpUtility.HtmlEncode(item.consequenceValue.Text)) >= 1)
+                                        if (validator.ValidateSQLData(tableField.DataType, HttpUtility.HtmlEncode(item.consequenceValue.Text), tableField.MaxLength) && Convert.ToInt32(HttpUtility.HtmlEncode(item.consequenceValue.Text)) <= 5 && Convert.ToInt32(HttpUtility.HtmlEncode(item.consequenceValue.Text)) >= 1)
                                         {
                                             string param1 = "@RBMLikelihood";
                                             updateQuery += "RBMLikelihood" + " = " + param1 + ", ";
@@ -499,9 +498,9 @@ namespace zalveRen.Core.Module
                                     PriceBarControl item = (PriceBarControl)control;
                                     string label = item.Label;
                                     ValidationHelper validator = new ValidationHelper();
-                                    if (validator.ValidateSQLData(tableField.DataType, HttpUtility.HtmlEncode(item.priceValue.Text), (int)(tableField.MaxLength)))
+                                    if (validator.ValidateSQLData(tableField.DataType, HttpUtility.HtmlEncode(item.priceValue.Text), tableField.MaxLength))
                                     {
-                                        if (validator.ValidateSQLData(tableField.DataType, HttpUtility.HtmlEncode(item.vatValue.Text), (int)(tableField.MaxLength)))
+                                        if (validator.ValidateSQLData(tableField.DataType, HttpUtility.HtmlEncode(item.vatValue.Text), tableField.MaxLength))
                                         {
                                             string param1 = "@" + tabField.Field;
                                             updateQuery += tabField.Field + " = " + param1 + ", ";
@@ -553,9 +552,8 @@ namespace zalveRen.Core.Module
 
                                     string param = "@" + tabField.Field;
                                     updateQuery += tabField.Field + " = " + param + ", ";
-                                    var hasSet = item.date;
 
-                                    if(hasSet == DateTime.MinValue)
+                                    if(item.date == DateTime.MinValue)
                                     {
                                         parameters.Add(new SqlParameter(param, DBNull.Value));
                                     }
@@ -586,7 +584,7 @@ namespace zalveRen.Core.Module
                                     TextBox item = (TextBox)control;
                                     Label label = (Label)labelControl;
                                     ValidationHelper validator = new ValidationHelper();
-                                    if (validator.ValidateSQLData(tableField.DataType, HttpUtility.HtmlEncode(item.Text), (int)(tableField.MaxLength)))
+                                    if (validator.ValidateSQLData(tableField.DataType, HttpUtility.HtmlEncode(item.Text), tableField.MaxLength))
                                     {
                                         string param = "@" + tabField.Field;
                                         updateQuery += tabField.Field + " = " + param + ", ";
