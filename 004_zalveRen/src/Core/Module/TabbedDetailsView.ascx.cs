@@ -635,10 +635,10 @@ namespace zalveRen.Core.Module
                                             break;
                                     }
 
-                                    HiddenField textBox = (HiddenField)item;
-                                    if (textBox != null)
+                                    HiddenField hiddenField = (HiddenField)item;
+                                    if (hiddenField != null)
                                     {
-                                        if (string.IsNullOrEmpty(textBox.Value))
+                                        if (string.IsNullOrEmpty(hiddenField.Value))
                                         {
                                             string param = "@" + name.Replace("ShortName", "Id");
                                             updateQuery += name.Replace("ShortName", "Id") + " = " + param + ", ";
@@ -648,7 +648,7 @@ namespace zalveRen.Core.Module
                                         {
                                             string param = "@" + name.Replace("ShortName", "Id");
                                             updateQuery += name.Replace("ShortName", "Id") + " = " + param + ", ";
-                                            parameters.Add(new SqlParameter(param, HttpUtility.HtmlEncode(textBox.Value)));
+                                            parameters.Add(new SqlParameter(param, HttpUtility.HtmlEncode(hiddenField.Value)));
                                         }
                                     }
                                 }
@@ -678,10 +678,10 @@ namespace zalveRen.Core.Module
                                             break;
                                     }
 
-                                    HiddenField textBox = (HiddenField)item;
-                                    if (textBox != null)
+                                    HiddenField hiddenField = (HiddenField)item;
+                                    if (hiddenField != null)
                                     {
-                                        if (string.IsNullOrEmpty(textBox.Value))
+                                        if (string.IsNullOrEmpty(hiddenField.Value))
                                         {
                                             string param = "@" + name.Replace("ShortName", "Id");
                                             updateQuery += name.Replace("ShortName", "Id") + " = " + param + ", ";
@@ -691,7 +691,7 @@ namespace zalveRen.Core.Module
                                         {
                                             string param = "@" + name.Replace("ShortName", "Id");
                                             updateQuery += name.Replace("ShortName", "Id") + " = " + param + ", ";
-                                            parameters.Add(new SqlParameter(param, HttpUtility.HtmlEncode(textBox.Value)));
+                                            parameters.Add(new SqlParameter(param, HttpUtility.HtmlEncode(hiddenField.Value)));
                                         }
                                     }
                                 }
@@ -715,7 +715,7 @@ namespace zalveRen.Core.Module
                             if (SparePartJobService.GetSpareParts() != null)
                             {
                                 JobService.DeleteAllJobSpareParts(ObjectId);
-                                var spareParts = SparePartJobService.GetSpareParts().FindAll((JobSpareParts) => JobSpareParts.JobId.Trim() == ObjectId.Trim());
+                                var spareParts = SparePartJobService.GetSpareParts().FindAll((sparePartJob) => sparePartJob.JobId.Trim() == ObjectId.Trim());
                                 foreach (SparePartJobView sparePart in spareParts)
                                 {
                                     JobService.AddJobSparePart(sparePart, SelmeZaSessionService.GetCurrentSession().UserId);
