@@ -25,12 +25,12 @@ namespace zalveRen.SelmeZa.Module
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            switch ((int)dateTimeType)
+            switch (dateTimeType)
             {
-                case (int)DateTimeType.DateTime:
+                case DateTimeType.DateTime:
                     DateSpan.Attributes.Add("Class", "input-group dateTimePicker");
                     break;
-                case (int)DateTimeType.DateOnly:
+                case DateTimeType.DateOnly:
                     DateSpan.Attributes.Add("Class", "input-group datePicker");
                     break;
             }
@@ -39,13 +39,13 @@ namespace zalveRen.SelmeZa.Module
 
             datePicker.ReadOnly = ReadOnly;
             
-            DateTime task;
-            if (data != null && DateTime.TryParse(data.Value, out task))
+            DateTime storedDate;
+            if (data != null && DateTime.TryParse(data.Value, out storedDate))
             {
-                hdnDate.Value = task.ToString();
-                hdnTime.Value = task.ToString("H:mm");
+                hdnDate.Value = storedDate.ToString();
+                hdnTime.Value = storedDate.ToString("H:mm");
                 // The stored date stands until the text is changed, so a save keeps it.
-                date = task;
+                date = storedDate;
             }
 
             datePicker.Text = hdnDate.Value;
