@@ -49,14 +49,14 @@ namespace zalveRen.SelmeZa.Module
 
             if (technicialHoursData != null && !String.IsNullOrWhiteSpace(technicialHoursData.Value))
             {
-                decimal woPrice = System.Convert.ToDecimal(technicialHoursData.Value);
-                TechnicianHours.Text = woPrice.ToString("0.##");
+                decimal hours = System.Convert.ToDecimal(technicialHoursData.Value);
+                TechnicianHours.Text = hours.ToString("0.##");
             }
 
             if (technicialRateData != null && !String.IsNullOrWhiteSpace(technicialRateData.Value))
             {
-                decimal woVAT = System.Convert.ToDecimal(technicialRateData.Value);
-                TechnicianRate.Text = woVAT.ToString("0.##");
+                decimal rate = System.Convert.ToDecimal(technicialRateData.Value);
+                TechnicianRate.Text = rate.ToString("0.##");
             }
 
             if (technicialRateVATData != null && !String.IsNullOrWhiteSpace(technicialRateVATData.Value))
