@@ -32,9 +32,7 @@ namespace zalveRen.SelmeZa.Web_Methods
             {
                 string sql = "SELECT * FROM " + QuoteIdentifier(DBOject) + " WHERE " + QuoteIdentifier(ForeignColumn) + " = @FK";
 
-                var data = DataHelper.GetDataTable(sql, new List<SqlParameter> { new SqlParameter("@FK", (object)FK ?? DBNull.Value) }).Rows.Cast<System.Data.DataRow>().Select(r => r.Table.Columns.Cast<System.Data.DataColumn>().ToDictionary(c => c.ColumnName, c => r.IsNull(c) ? null : r[c])).ToList();
-
-                return data;
+                return DataHelper.GetDataTable(sql, new List<SqlParameter> { new SqlParameter("@FK", (object)FK ?? DBNull.Value) }).Rows.Cast<System.Data.DataRow>().Select(r => r.Table.Columns.Cast<System.Data.DataColumn>().ToDictionary(c => c.ColumnName, c => r.IsNull(c) ? null : r[c])).ToList();
             }
         }
 
