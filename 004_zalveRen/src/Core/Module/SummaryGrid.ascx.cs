@@ -131,8 +131,8 @@ namespace zalveRen.Core.Module
         protected void WebDataGridView_DataBound(object sender, EventArgs e)
         {
             this.pagerControl.PageList.Items.Clear();
-            this.pagerControl.SetupPageList((this.grdSummary).Behaviors.Paging.PageCount);
-            this.pagerControl.SetCurrentPageNumber((this.grdSummary).Behaviors.Paging.PageIndex);
+            this.pagerControl.SetupPageList(this.grdSummary.Behaviors.Paging.PageCount);
+            this.pagerControl.SetCurrentPageNumber(this.grdSummary.Behaviors.Paging.PageIndex);
         }
 
         protected void lnkBtnExport_Click(object sender, EventArgs e)
@@ -160,7 +160,7 @@ namespace zalveRen.Core.Module
                 return;
             }
 
-            if (string.IsNullOrEmpty((DataObject)))
+            if (string.IsNullOrEmpty(DataObject))
             {
                 return;
             }
