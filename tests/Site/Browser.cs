@@ -16,6 +16,9 @@ namespace zalveRen.Tests.Site
         public CookieContainer Cookies { get; } = new CookieContainer();
         private readonly Uri baseUri;
 
+        /// <summary>An input tag: a quoted value may hold a '>' (a sub-list's links), so it ends at the first '>' outside quotes.</summary>
+        private const string InputTag = "<input(?:\"[^\"]*\"|[^\">])*>";
+
         public Browser(string url)
         {
             baseUri = new Uri(url);
@@ -44,8 +47,7 @@ namespace zalveRen.Tests.Site
         public string PostBack(IDictionary<string, string> fields)
         {
             var form = new Dictionary<string, string>();
-            // A quoted value may hold a '>' (a sub-list's links), so the tag ends at the first '>' outside quotes.
-            foreach (Match input in Regex.Matches(Html, "<input(?:\"[^\"]*\"|[^\">])*>"))
+            foreach (Match input in Regex.Matches(Html, InputTag))
             {
                 string name = Attribute(input.Value, "name");
                 if (name != null && Attribute(input.Value, "type") == "hidden")
@@ -64,7 +66,7 @@ namespace zalveRen.Tests.Site
         public Dictionary<string, string> Fields()
         {
             var fields = new Dictionary<string, string>();
-            foreach (Match input in Regex.Matches(Html, "<input[^>]*>"))
+            foreach (Match input in Regex.Matches(Html, InputTag))
             {
                 string type = Attribute(input.Value, "type"), name = Attribute(input.Value, "name");
                 if (name != null && type != "hidden" && type != "submit" && (type != "checkbox" || input.Value.Contains("checked")))
